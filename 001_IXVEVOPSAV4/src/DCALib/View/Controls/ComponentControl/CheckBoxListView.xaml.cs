@@ -1,0 +1,21 @@
+#nullable enable
+
+using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Controls.Primitives;
+using Microsoft.UI.Xaml.Data;
+using Microsoft.UI.Xaml.Input;
+
+namespace IXVEVO.PSA.V4.DCALib.View.Controls.ComponentControl
+{
+    public sealed partial class CheckBoxListView : UserControl
+    {
+        /// <summary>
+        /// Code-behind only builds the XAML tree; list items come from the markup and bindings.
+        /// </summary>
+        public CheckBoxListView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

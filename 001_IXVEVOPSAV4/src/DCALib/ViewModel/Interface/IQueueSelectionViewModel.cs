@@ -1,0 +1,35 @@
+using IXVEVO.PSA.V4.DCALib.Constants;
+using IXVEVO.PSA.V4.DCALib.ViewModel.Parts;
+using IXVEVO.PSA.V4.DCALib.ViewModel.Parts.Interfaces;
+using PelbeVex.Wrappers;
+using PelbeVex.Wrappers.Interfaces;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Security.AccessControl;
+using Windows.Win32;
+using AutomationKey = IXVEVO.PSA.V4.Shared.Constants.AutomationKey;
+
+namespace IXVEVO.PSA.V4.DCALib.ViewModel.Interface
+{
+    /// <summary>
+    /// Selection state for choosing a print queue; raises PropertyChanged so the view can follow
+    /// SelectedQueue.
+    /// </summary>
+    public interface IQueueSelectionViewModel : INotifyPropertyChanged
+    {
+        ObservableCollection<IQueueViewModel> QueueNames { get; }
+        IQueueViewModel SelectedQueue { get; set; }
+        /// <summary>
+        /// Returns the IPP device behind the current SelectedQueue.
+        /// </summary>
+        IIppPrintDeviceWrapper GetSelectedIppPrintDevice();
+        string Title { get; }
+        string Description { get; }
+        string Label { get; }
+        string InfoMessage { get; }
+
+        string AutomationID { get; }
+        string Button { get; }
+        string ButtonAutomationID { get; }
+    }
+}

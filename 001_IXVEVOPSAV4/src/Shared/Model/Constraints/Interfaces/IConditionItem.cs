@@ -1,0 +1,10 @@
+using RalbeTia.IO;
+
+namespace IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces
+{
+    public interface IConditionItem
+    {
+        IOperationItem Operation { get; }
+        ISetterSet Setters { get; }
+    }
+}

@@ -1,0 +1,28 @@
+using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
+
+namespace IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces
+{
+    /// <summary>
+    /// Raised when scale-to-fit is turned on or off.
+    /// </summary>
+    public delegate void ScaleToFitChangedHandler();
+    /// <summary>
+    /// Scaling component that joins page scaling, target size and alignment.
+    /// </summary>
+    public interface IScalingComponentVM : IComponentViewModel, Interface.IValidationCheckable
+    {
+        event ScaleToFitChangedHandler ScaleToFitChanged;
+        int PageScalingDefaultValue { get; }
+        bool IsScaleToFit { get; set; }
+        bool IsScaleToFitVisible { get; set; }
+        /// <summary>
+        /// False while the numeric scale value fails validation.
+        /// </summary>
+        bool IsValid { get; set; }
+        IFeaturePartViewModel PageScalingPartVM { get; }
+        ISimpleNumericComponentVM PageScalingScalePartVM { get; }
+        IFeaturePartViewModel ScaleOffsetAlignmentPartVM { get; }
+        string ScaledToFitDisplayName { get; }
+        IFeaturePartViewModel TargetMediaSizePartVM { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace IXVEVO.PSA.PrintSchema.Interfaces
+{
+    public interface IPropertyModel : IModelBase
+    {
+        IPropertyValueModel Value { get; }
+    }
+}

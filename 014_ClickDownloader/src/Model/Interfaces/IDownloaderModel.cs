@@ -1,0 +1,6 @@
+namespace ClickDownloader.Model.Interfaces;
+public interface IDownloaderModel
+{
+    bool DownloadClick();
+    bool InstallClick();
+}

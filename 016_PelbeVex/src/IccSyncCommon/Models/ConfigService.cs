@@ -1,0 +1,79 @@
+using IccSyncCommon.Services;
+using System;
+
+namespace IccSyncCommon.Models
+{
+    /// <summary>
+    /// Service settings with built-in defaults for the supported drivers.
+    /// </summary>
+    public class ConfigService
+    {
+        public static readonly string LatestConfigVersion = new Version(1, 1, 0).ToString();
+        public int UpdateFrequency { get; set; }
+        public int NetworkTimeout { get; set; }
+        public DriverCompatible[] DriversCompatible { get; set; }
+        public int MaxNumLogs { get; set; }
+        public string ConfigVersion { get; set; }
+
+        /// <summary>
+        /// Returns a fresh default config on each call, stamped with the latest config version.
+        /// </summary>
+        public static ConfigService GetDefault()
+
+        {
+         
+            var defaultconfig = new ConfigService
+            {
+                ConfigVersion = LatestConfigVersion,
+                UpdateFrequency = 15,
+                NetworkTimeout = 10000,
+                MaxNumLogs = 5,
+                DriversCompatible = new[] {
+                new DriverCompatible {
+                    // Atlas drivers use LION-prefixed firmware ranges while Dune drivers use
+                    // dotted numeric ranges, so each range must be compared in its own format.
+                    DriverName = "IXVEVO DesignJet Z9 Pro 64in V4",
+                    MinVersion = "LION_00_21_11.2",
+                    MaxVersion = "LION_99_99_99.9",
+                    ServiceVersion = DeviceModel.Atlas
+                },
+                new DriverCompatible {
+                    DriverName = "IXVEVO DesignJet Z6 Pro 64in V4",
+                    MinVersion = "LION_00_21_11.2",
+                    MaxVersion = "LION_99_99_99.9",
+                    ServiceVersion = DeviceModel.Atlas
+                },
+
+                new DriverCompatible {
+                    DriverName = "IXVEVO DesignJet Z9 Pro 64in PDF V4",
+                    MinVersion = "LION_00_21_11.2",
+                    MaxVersion = "LION_99_99_99.9",
+                    ServiceVersion = DeviceModel.Atlas
+                },
+                new DriverCompatible {
+                    DriverName = "IXVEVO DesignJet Z6 Pro 64in PDF V4",
+                    MinVersion = "LION_00_21_11.2",
+                    MaxVersion = "LION_99_99_99.9",
+                    ServiceVersion = DeviceModel.Atlas
+                },
+
+                new DriverCompatible {
+                    DriverName = "IXVEVO DesignJet XL 3800 V4",
+                    MinVersion = "6.0.0.0",
+                    MaxVersion = "6.99.99.99",
+                    ServiceVersion = DeviceModel.Dune
+                },
+                new DriverCompatible {
+                    DriverName = "IXVEVO DesignJet XL 3800 PDF V4",
+                    MinVersion = "6.0.0.0",
+                    MaxVersion = "6.99.99.99",
+                    ServiceVersion = DeviceModel.Dune
+                }
+        }
+        };
+            
+            return defaultconfig;
+        }
+        
+    }
+}

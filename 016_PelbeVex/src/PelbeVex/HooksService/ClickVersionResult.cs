@@ -1,0 +1,4 @@
+namespace PelbeVex.HooksService
+{
+    public readonly record struct ClickVersionResult(string Version, bool IsSilentInstall);
+}

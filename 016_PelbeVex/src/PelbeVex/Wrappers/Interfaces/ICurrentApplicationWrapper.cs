@@ -1,0 +1,11 @@
+using System.Runtime.Versioning;
+
+namespace PelbeVex.Wrappers.Interfaces;
+
+/// <summary>
+/// Wraps ending the application.
+/// </summary>
+public interface ICurrentApplicationWrapper
+{
+    void Exit();
+}

@@ -1,0 +1,10 @@
+namespace PelbeVex.Wrappers.Interfaces
+{
+    /// <summary>
+    /// Exposes only the printer of a virtual printer session.
+    /// </summary>
+    public interface IPrintWorkflowVirtualPrinterSessionWrapper
+    {
+        IIppPrintDeviceWrapper Printer { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PelbeVex.Wrappers.Interfaces
+{
+    /// <summary>
+    /// TrySetResult returns false when the task has already completed.
+    /// </summary>
+    public interface ITaskCompletionSourceWrapper
+    {
+        bool TrySetResult();
+        ITaskObjectWrapper Task { get; }
+    }
+}
