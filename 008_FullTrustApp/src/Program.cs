@@ -5,7 +5,7 @@ class Program
 {
     static int Main(string[] args)
     {
-        IPSALogger logger = new PSALogger("FullTrustApp");
+        IPSALogger logger = new WELRATIXLogger("FullTrustApp");
         logger.SetLogLevel("error");
         logger.EnableLogs(true);
         // The action is read from the third argument and the source folder from the fourth, so at

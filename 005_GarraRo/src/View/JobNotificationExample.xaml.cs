@@ -21,7 +21,7 @@ namespace GarraRo.View
         {
             // The logger is created before InitializeComponent so it exists for any handler that
             // runs during page setup.
-            _log = new PSALogger("PSA");
+            _log = new WELRATIXLogger("PSA");
             this.InitializeComponent();
         }
         IDictionary<string, IppAttributeValue> result;

@@ -20,7 +20,7 @@ namespace GarraRo.View
         IPSALogger _log;
         public PSAHostAppConnector()
         {
-            _log = new PSALogger("PSA");
+            _log = new WELRATIXLogger("PSA");
             this.InitializeComponent();
         }
         private Action<bool> _userConsentAction;

@@ -15,5 +15,9 @@ namespace IXVEVO.PSA.PrintSchema.Enums
         DeviceSettings,
         [Description("adminSettings")]
         AdminSettings,
+        [Description("application")]
+        Application,
+        [Description("job")]
+        Job,
     }
 }

@@ -55,7 +55,7 @@ namespace WorkflowManager
                 // are always recreated on each run.
                 if (_log == null)
                 {
-                    _log = new PSALogger("PSA");
+                    _log = new WELRATIXLogger("PSA");
                 }
 
                 // Logs only errors until AppConfig.xml has been read, then applies the configured

@@ -74,7 +74,7 @@ namespace WorkflowManager
                 // The deferral keeps the background task alive after OnRun returns. It is
                 // completed only at the end of OnVirtualPrinterDataAvailable.
                 _workflowTaskInstanceDeferral = taskInstance.GetDeferral();
-                _log = new PSALogger("PSA");
+                _log = new WELRATIXLogger("PSA");
                 _log.SetLogLevel("error");
                 _log.EnableLogs(true);
                 stopwatchOnpld.Start();

@@ -87,7 +87,7 @@ namespace WorkflowManager
                 // of PDL modification, at the end of virtual printer data handling, or on
                 // cancellation.
                 _workflowTaskInstanceDeferral = taskInstance.GetDeferral();
-                _log = new PSALogger("PSA");
+                _log = new WELRATIXLogger("PSA");
                 // Logging starts at error level with logs enabled. The level and the on/off switch
                 // are replaced by the configured values once the configuration task has run.
                 _log.SetLogLevel("error");

@@ -174,7 +174,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
         /// runs when the view model's summary could not be wired up.
         /// </summary>
         private void AddText() {
-            var logger = new PSALogger("PSA");
+            var logger = new WELRATIXLogger("PSA");
             var str = new StringWrapper();
             var cultureInfoWrapper = new CultureInfoWrapper();
             var globalProfile = new GlobalizationPreferencesWrapper();

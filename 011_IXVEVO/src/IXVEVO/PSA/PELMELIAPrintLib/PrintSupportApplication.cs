@@ -62,7 +62,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
             _navigateAction = navigateAction;
             // The logger is created first because most of the collaborators built below take it as
             // a dependency.
-            _log = new PSALogger("PSA");
+            _log = new WELRATIXLogger("PSA");
             var pathWrapper = new PathWrapper();
             var fileWrapper = new FileWrapper();
             var fileCache = new FileCache(fileWrapper, _log);

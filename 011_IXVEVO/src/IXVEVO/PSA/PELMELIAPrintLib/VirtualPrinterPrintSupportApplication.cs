@@ -49,7 +49,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
             _navigateAction = navigateAction;
             // The logger is created first because most services below take it in their
             // constructors.
-            _log = new PSALogger("PSA");
+            _log = new WELRATIXLogger("PSA");
             IPathWrapper fileTypepathWrapper = new PathWrapper();
             IFileWrapper fileTypefileWrapper = new FileWrapper();
             IFileCache fileTypefileCache = new FileCache(fileTypefileWrapper, _log);
