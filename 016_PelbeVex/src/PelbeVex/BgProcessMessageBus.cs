@@ -22,7 +22,7 @@ namespace PelbeVex
 		private readonly ConcurrentDictionary<string, PendingRequest> _pendingRequests = new();
 
 		public BgProcessMessageBus(IPathWrapper path, IFileLockManager lockManager, IGuidWrapper guid, IFileWrapper file, IEnvironmentWrapper environment, IJsonSerializerWrapper jsonSerializer, IStringWrapper s, IPSALogger log, IWrapperFactory wrapperFactory, IQueueHelper queueHelper)
-													: base(isServer: true, path, lockManager, guid, file, environment, jsonSerializer, s, log, wrapperFactory, queueHelper)
+													: base(isBackground: true, path, lockManager, guid, file, environment, jsonSerializer, s, log, wrapperFactory, queueHelper)
 		{
 			this.MessageReceived += this.OnMessageReceived;
 		}

@@ -527,7 +527,7 @@ namespace PelbeVex
                 }
 
                 // Get all Feature child nodes
-                IXmlNodeList featureNodes = _xmlManager.GetChildNodes(featuresConfigNode);
+                var featureNodes = _xmlManager.GetChildNodes(featuresConfigNode);
 
                 // Parse each Feature node
                 foreach(IXmlNode featureNode in featureNodes)

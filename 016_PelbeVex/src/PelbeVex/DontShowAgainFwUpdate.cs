@@ -64,9 +64,7 @@ namespace PelbeVex
             IXmlNode dsaElement = _persistenceManager.GetFeaturePersistenceNode(_queueName, "FWUpdateDontShowAgain");
             dsaElement.InnerText = dontShowAgain ? "true" : "false";
             XmlDocument doc = _persistenceManager[_queueName];
-            // The save result is discarded, so a failed write goes unnoticed and only the
-            // in-memory node keeps the change.
-            _ = _persistenceManager.Save(_queueName, doc);
+            _persistenceManager.Save(_queueName, doc);
         }
 
         /// <summary>

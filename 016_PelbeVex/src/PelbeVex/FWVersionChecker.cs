@@ -25,10 +25,10 @@ public class FWVersionChecker(
             // The executing assembly's folder is passed as the startup path.
             var folder = path.GetDirectoryName(assembly.GetExecutingAssemblyLocation());
             var update = CheckFirmware.CheckFirmware.UpdateNeeded(
-                ephemeralModelID: model,
-                ephemeralFWVersion: fw,
-                ephemeralLanguageCode: language,
-                startupPath: folder
+                modelName: model,
+                firmwareVersion: fw,
+                culture: language,
+                dir: folder
             );
 
             return update;

@@ -204,7 +204,7 @@ namespace PelbeVex
                         return IntValueExists(ippValue.GetIntegerArray(), value);
                     case IppAttributeValueKind.Boolean:
                         return BooleanValueExists(ippValue.GetBooleanArray(), value);
-                    case IppAttributeValueKind.Enumeration:
+                    case IppAttributeValueKind.Enum:
                         return IntValueExists(ippValue.GetEnumArray(), value);
                     case IppAttributeValueKind.OctetString:
                         return OctetStringValueExists(ippValue.GetOctetStringArray(), value);
@@ -453,7 +453,7 @@ namespace PelbeVex
                             GetValues(root).EnumerateArray().Select(value => value.GetInt32()).ToArray()),
                         IppAttributeValueKind.Boolean => IppAttributeValue.CreateBooleanArray(
                             GetValues(root).EnumerateArray().Select(value => value.GetBoolean()).ToArray()),
-                        IppAttributeValueKind.Enumeration => IppAttributeValue.CreateEnumArray(
+                        IppAttributeValueKind.Enum => IppAttributeValue.CreateEnumArray(
                             GetValues(root).EnumerateArray().Select(value => value.GetInt32()).ToArray()),
                         IppAttributeValueKind.OctetString => IppAttributeValue.CreateOctetStringArray(
                             GetValues(root).EnumerateArray()
@@ -543,7 +543,7 @@ namespace PelbeVex
                     case IppAttributeValueKind.Boolean:
                         WriteBooleanValues(writer, value.GetBooleanArray(), value.Kind);
                         break;
-                    case IppAttributeValueKind.Enumeration:
+                    case IppAttributeValueKind.Enum:
                         WriteIntegerValues(writer, value.GetEnumArray(), value.Kind);
                         break;
                     case IppAttributeValueKind.OctetString:

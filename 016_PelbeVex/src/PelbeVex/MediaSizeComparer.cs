@@ -29,7 +29,7 @@ namespace PelbeVex
         /// </summary>
         /// <param name="i">The int.</param>
         /// <param name="isHeight">True to use Height, false to use Width.</param>
-        public MediaSizeComparer(IInt32Wrapper i, bool isHeight)
+        public MediaSizeComparer(IInt32Wrapper i, bool isHeight = false)
         {
             this._int = i;
             // Selects the psf:Value of the Height or Width ScoredProperty, depending on isHeight.

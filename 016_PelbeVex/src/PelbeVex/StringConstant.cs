@@ -95,6 +95,9 @@ namespace PelbeVex
         /// three places together.
         /// </summary>
         public const string XmlNs0000MSIppNameSpace = @"xmlns:ns0000=""http://schemas.microsoft.com/windows/2018/04/printing/printschemakeywords/Ipp""";
+        public const string PSF = Psf2.Namespace;
+        public const string PSK = Psk.Namespace;
+        public const string PTPCNS = Hp.Namespace;
         public const string configfileName = "AppConfig.xml";
         public const string PresetFileName = "Presets.xml";
         public const string DPBFileName = "PdlDPB.xml";

@@ -6,7 +6,6 @@ using System.Management;
 
 using DevicesManager.Contracts;
 using DevicesManager.Models;
-using DevicesManager.Utilities;
 
 using IccSyncCommon.Services;
 

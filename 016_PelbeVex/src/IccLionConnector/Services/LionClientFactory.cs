@@ -1,5 +1,4 @@
 using IccLionConnector.Contracts;
-using IccLionConnector.Lion;
 using IccSyncCommon.Services;
 using Microsoft.Extensions.Options;
 using System;

@@ -1,5 +1,4 @@
 namespace IccLionConnector.Services {
-    using IccLionConnector.Lion;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

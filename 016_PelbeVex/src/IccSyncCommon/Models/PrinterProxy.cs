@@ -1,6 +1,5 @@
 using IccSyncCommon.Models;
 using IccSyncCommon.Utilities;
-using IccSyncService.Models;
 using System;
 
 namespace IccSyncCommon.Models

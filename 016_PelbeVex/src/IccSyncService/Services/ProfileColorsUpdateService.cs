@@ -7,7 +7,6 @@ using IccSyncCommon.Services;
 using IccSyncCommon.Wrappers;
 using IccSyncCommonModels.Models;
 using IccSyncService.Contracts;
-using IccSyncService.Extensions;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using PelbeVex.Wrappers.Interfaces;

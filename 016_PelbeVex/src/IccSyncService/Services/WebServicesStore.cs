@@ -1,9 +1,7 @@
 using IccDuneConnector.Services;
 using IccLionConnector.Services;
 using IccSyncCommon.Contracts;
-using IccSyncCommon.Extensions;
 using IccSyncCommon.Models;
-using IccSyncService.Extensions;
 using System;
 using System.Collections.Generic;
 

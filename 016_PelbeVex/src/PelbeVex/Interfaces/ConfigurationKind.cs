@@ -7,6 +7,8 @@ namespace PelbeVex.Interfaces
     public enum ConfigurationKind
     {
         Disable = 0,
-        Remove = 1
+        Remove = 1,
+        Install = 2,
+        Enforce = 3
     }
 }

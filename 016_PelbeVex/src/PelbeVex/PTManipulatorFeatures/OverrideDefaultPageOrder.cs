@@ -1,3 +1,4 @@
+using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Interfaces;
 using PelbeVex.PTManipulatorFeatures.Interfaces;
 using PelbeVex.Wrappers.Interfaces;

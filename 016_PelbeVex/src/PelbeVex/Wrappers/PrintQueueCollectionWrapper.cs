@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Printing;
 using PelbeVex.Wrappers.Interfaces;
 using PelbeVex.Interfaces;
-using PelbeVex.SystemAPI;
 
 namespace PelbeVex.Wrappers
 {

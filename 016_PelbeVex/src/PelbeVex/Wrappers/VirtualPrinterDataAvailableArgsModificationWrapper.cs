@@ -1,5 +1,4 @@
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.PrintTicket;
 using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System.Collections.Generic;

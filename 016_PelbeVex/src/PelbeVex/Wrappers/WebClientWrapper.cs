@@ -62,7 +62,7 @@ namespace PelbeVex.Wrappers
         /// Returns as soon as the headers arrive so the body can be streamed; the caller owns the
         /// stream and must dispose it. ContentLength is null when the server sends no length.
         /// </summary>
-        public async Task<(Stream ContentStream, long? ContentLength)> GetStreamAsync(string uri)
+        public async Task<(Stream contentStream, long? length)> GetStreamAsync(string uri)
         {
             HttpResponseMessage response = await _httpClient.GetAsync(
                 uri,

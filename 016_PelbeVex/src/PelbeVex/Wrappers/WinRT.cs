@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Windows.ApplicationModel.Core;
 using Windows.ApplicationModel.Resources.Core;
-using Windows.ApplicationModel.ResourceManagement;
 using Windows.Data.Xml.Dom;
 using Windows.Devices.Printers;
 using Windows.Foundation;

@@ -19,7 +19,7 @@ namespace PelbeVex.Wrappers
             _pt = pt;
 
             //Threading can be an issue when calling non UI thread.
-            WorkflowPrintTicketCapabilities capabilities = _pt.GetCapabilities();
+            PrintTicketCapabilities capabilities = _pt.GetCapabilities();
         }
 
         /// <summary>

@@ -59,16 +59,18 @@ public class CustomMediaSizeFeature : UIPTPCFeature, IUIPTPCFeature
                     IXmlNode height = option.SelectSingleNodeNS("psf:ScoredProperty[@name='psk:MediaSizeHeight']/psf:Value", "xmlns:psf=\"http://schemas.microsoft.com/windows/2003/08/printing/printschemaframework\" xmlns:psk=\"http://schemas.microsoft.com/windows/2003/08/printing/printschemakeywords\"");
                     // An option is renamed only if it has a display name, a width and a height
                     // that both parse as integers, and the printer opens.
+                    IntPtr hPrinter = IntPtr.Zero;
                     if (displayName is not null && 
                         width is not null &&
                         height is not null && 
                         int.TryParse(width.InnerText, out int widthInt) && 
                         int.TryParse(height.InnerText, out int heightInt) &&
-                        WinFormWrapper.OpenPrinter(_printerName, out IntPtr hPrinter))
+                        WinFormWrapper.OpenPrinter(_printerName, ref hPrinter, IntPtr.Zero))
                     {
                         // The first call passes no buffer and only reports the byte count needed
                         // for the level 2 form list.
-                        WinFormWrapper.EnumForms(hPrinter, 2, IntPtr.Zero, 0, out uint needed, out uint returned);
+                        uint needed = 0, returned = 0;
+                        WinFormWrapper.EnumForms(hPrinter, 2, IntPtr.Zero, 0, ref needed, ref returned);
 
                         if (needed == 0)
                         {
@@ -83,7 +85,7 @@ public class CustomMediaSizeFeature : UIPTPCFeature, IUIPTPCFeature
 
                         try
                         {
-                            if (WinFormWrapper.EnumForms(hPrinter, 2, ptr, needed, out uint _, out returned))
+                            if (WinFormWrapper.EnumForms(hPrinter, 2, ptr, needed, ref needed, ref returned))
                             {
                                 // The digits in the keyword are taken as the form's position in
                                 // the list. "UserForm12" gives "12", which matches only index 12.

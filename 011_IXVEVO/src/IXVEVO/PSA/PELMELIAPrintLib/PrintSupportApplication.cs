@@ -109,7 +109,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
             var jsonHelper = new JsonHelper();
             var previewStatusChecker = new PelbeVex.HooksService.PreviewStatusChecker(fileSystemManager, environmentWrapper, jsonHelper, _log);
             var dontShowAgainChecker = new DontShowAgainChecker(environmentWrapper, _log, fileWrapper);
-            var swlsManager = new SWLSManager(webClientWrapper: webClientWrapper, jsonHelper: jsonHelper);
+            var swlsManager = new SWLSManager(webClientWrapper, jsonHelper);
             ProcessStaticWrapper processStaticWrapper = new ProcessStaticWrapper();
             var regexWrapper = new RegexWrapper();
             var int32Wrapper = new Int32Wrapper();

@@ -107,8 +107,8 @@ namespace PelbeVex.Wrappers.Interfaces
         /// The delta ticket wins wherever it overlaps the base ticket, and the result reports any
         /// conflicts that were resolved.
         /// </summary>
-        ValidationResult MergeAndValidatePrintTicket(PrintTicket basePrintTicket, PrintTicket deltaPrintTicket);
-        ValidationResult MergeAndValidatePrintTicket(PrintTicket basePrintTicket, PrintTicket deltaPrintTicket, PrintTicketScope scope);
+        System.Printing.ValidationResult MergeAndValidatePrintTicket(PrintTicket basePrintTicket, PrintTicket deltaPrintTicket);
+        System.Printing.ValidationResult MergeAndValidatePrintTicket(PrintTicket basePrintTicket, PrintTicket deltaPrintTicket, PrintTicketScope scope);
         void Pause();
         void Purge();
         void Resume();

@@ -90,10 +90,10 @@ namespace IXVEVO.PSA.PELMELIAPrintLib.View
             // Types not listed here fall through silently apart from the closing log line.
             switch (e.Message.Type)
             {
-                case MessageType.RequestWindow:
+                case MessageType.WindowRequest:
                     HandleWindowRequest(e.Message.Payload, e.Message.Id);
                     break;
-                case MessageType.NotificationWindow:
+                case MessageType.WindowNotification:
                     HandleWindowNotification(e.Message.Payload);
                     break;
                 case MessageType.Request:
