@@ -45,7 +45,7 @@ namespace ABI.LFPRenderingComponent
         /// match the ABI slot exactly: this pointer, arguments, then the out pointer for the
         /// result.
         /// </summary>
-        [System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
+        [global::System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
         private static unsafe int Do_Abi_Invoke(IntPtr thisPtr, IntPtr filePath, int pageNumber, int totalPages, byte* result)
         {
             // The out byte is zeroed before the call so native callers read false, not stale
@@ -70,7 +70,7 @@ namespace ABI.LFPRenderingComponent
             return 0;
         }
 
-        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, System.Runtime.InteropServices.IDynamicInterfaceCastable, System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
+        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, global::System.Runtime.InteropServices.IDynamicInterfaceCastable, global::System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
         {
             private readonly global::WinRT.ObjectReference<global::WinRT.Interop.IUnknownVftbl> _nativeDelegate;
 
@@ -124,9 +124,9 @@ namespace ABI.LFPRenderingComponent
     /// </summary>
     internal sealed class CompletedPageDelegateWinRTTypeDetails : global::WinRT.DelegateTypeDetails<global::LFPRenderingComponent.CompletedPageDelegate>
     {
-        public override System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry GetDelegateInterface()
+        public override global::System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry GetDelegateInterface()
         {
-            return new System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry() { IID = CompletedPageDelegate.IID, Vtable = CompletedPageDelegate.AbiToProjectionVftablePtr };
+            return new global::System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry() { IID = CompletedPageDelegate.IID, Vtable = CompletedPageDelegate.AbiToProjectionVftablePtr };
         }
     }
 }
@@ -212,7 +212,7 @@ namespace ABI.LFPRenderingComponent
         /// Native entry for the create-job callback; the argument order here must stay the ABI
         /// order of width, height, copies, input tray, then the out stream.
         /// </summary>
-        [System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
+        [global::System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
         private static unsafe int Do_Abi_Invoke(IntPtr thisPtr, int xDim, int yDim, int copies, int inputBin, IntPtr* result)
         {
             // The out stream pointer is zeroed first so a throwing delegate leaves native code
@@ -236,7 +236,7 @@ namespace ABI.LFPRenderingComponent
             return 0;
         }
 
-        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, System.Runtime.InteropServices.IDynamicInterfaceCastable, System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
+        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, global::System.Runtime.InteropServices.IDynamicInterfaceCastable, global::System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
         {
             private readonly global::WinRT.ObjectReference<global::WinRT.Interop.IUnknownVftbl> _nativeDelegate;
 
@@ -277,9 +277,9 @@ namespace ABI.LFPRenderingComponent
     /// </summary>
     internal sealed class IPPCreateJobRequestDelegateWinRTTypeDetails : global::WinRT.DelegateTypeDetails<global::LFPRenderingComponent.IPPCreateJobRequestDelegate>
     {
-        public override System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry GetDelegateInterface()
+        public override global::System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry GetDelegateInterface()
         {
-            return new System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry() { IID = IPPCreateJobRequestDelegate.IID, Vtable = IPPCreateJobRequestDelegate.AbiToProjectionVftablePtr };
+            return new global::System.Runtime.InteropServices.ComWrappers.ComInterfaceEntry() { IID = IPPCreateJobRequestDelegate.IID, Vtable = IPPCreateJobRequestDelegate.AbiToProjectionVftablePtr };
         }
     }
 }
@@ -321,7 +321,7 @@ namespace ABI.LFPRenderingComponent
         /// <summary>
         /// Native entry for the release callback; it takes only the this pointer.
         /// </summary>
-        [System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
+        [global::System.Runtime.InteropServices.UnmanagedCallersOnlyAttribute(CallConvs = new Type[] { typeof(global::System.Runtime.CompilerServices.CallConvStdcall) })]
         private static int Do_Abi_Invoke(IntPtr thisPtr)
         {
             // This delegate has no result, so there is nothing to clear before the call; only the
@@ -340,7 +340,7 @@ namespace ABI.LFPRenderingComponent
             return 0;
         }
 
-        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, System.Runtime.InteropServices.IDynamicInterfaceCastable, System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
+        private sealed partial class NativeDelegateWrapper : global::WinRT.IWinRTObject, global::System.Runtime.InteropServices.IDynamicInterfaceCastable, global::System.Runtime.InteropServices.Marshalling.IUnmanagedVirtualMethodTableProvider
         {
             private readonly global::WinRT.ObjectReference<global::WinRT.Interop.IUnknownVftbl> _nativeDelegate;
 
