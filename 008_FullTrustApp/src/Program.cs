@@ -8,19 +8,19 @@ class Program
         IPSALogger logger = new WELRATIXLogger("FullTrustApp");
         logger.SetLogLevel("error");
         logger.EnableLogs(true);
-        // The action is read from the third argument and the source folder from the fourth, so at
-        // least three arguments are needed before either is checked.
-        if(args.Length > 2)
+        // The launcher hands over "iccs <folder>": the action is the first argument and the source
+        // folder the second.
+        if(args.Length > 0)
         {
-            if(args[2].Equals("iccs"))
+            if(args[0].Equals("iccs"))
             {
                 // With "iccs" but no folder argument, execution falls through to the generic error
                 // and exit code 1.
-                if(args.Length > 3)
+                if(args.Length > 1)
                 {
                     try
                     {
-                        FullTrustApp.Utils.CopyIccFilesToSystem(args[3], logger);
+                        FullTrustApp.Utils.CopyIccFilesToSystem(args[1], logger);
                         // Exit code 0 is returned even when individual files were skipped or
                         // failed, because those are only logged.
                         return 0;

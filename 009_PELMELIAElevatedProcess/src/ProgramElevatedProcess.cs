@@ -37,7 +37,7 @@ namespace PELMELIAElevatedProcess
 
             // The log4net configuration is loaded after the argument loop, so the logging calls
             // above run before the configuration is applied.
-            XmlConfigurator.Configure(new FileInfo(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile));
+            XmlConfigurator.Configure(new FileInfo(Assembly.GetEntryAssembly().Location + ".config"));
             Dictionary<string, string> commandDictionary = ParseCommand(args);
             if (commandDictionary.Count == 0)
             {
