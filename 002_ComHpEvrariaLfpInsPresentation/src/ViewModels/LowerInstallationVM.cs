@@ -92,7 +92,7 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             string latestVersion = ConfigManager.ConfigData.Version;
             // ToString is called on the result directly, so a missing registry value shows up as
             // an exception here rather than as an empty version.
-            string oldVersion = HPDesignjetModifyRegistry.ReadRegisterEntry("Installer Version", completeInstallerRegistryPath, HPDesignjetTypeOfRegistryBase.LOCAL_MACHINE, Microsoft.Win32.RegistryView.Registry32).ToString();
+            string oldVersion = HPDesignjetModifyRegistry.ReadRegisterEntry("Installer Version", completeInstallerRegistryPath, HPDesignjetTypeOfRegistryBase.LocalMachineRoot, Microsoft.Win32.RegistryView.Registry32).ToString();
             // Without a locator, the method logs the problem and returns an empty string instead
             // of throwing.
             if (this.Locator != null)

@@ -1,5 +1,3 @@
-using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Log;
-using Com.Hp.Evraria.Lfp.Ins.Infrastructure.MessageManager;
 using Com.Hp.Evraria.Lfp.Ins.Model.Enumerators;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels;
 using System;

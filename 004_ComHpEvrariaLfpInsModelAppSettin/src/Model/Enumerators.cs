@@ -32,11 +32,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Model.Enumerators
 
     public enum HPDIICheckProcessStatus
     {
-        NotStarted,
-        InProgress,
-        Completed,
-        Failed,
-        Cancelled,
     }
 
     public enum HPDIIPortType
@@ -52,8 +47,6 @@ namespace Com.Hp.Evraria.Lfp.Ins.Model.Enumerators
 
     public enum ComponentId
     {
-        App,
-        Driver,
     }
 
     public enum DriverType

@@ -1,6 +1,3 @@
-using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Log;
-using Com.Hp.Evraria.Lfp.Ins.Infrastructure.MessageManager;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels.Pages;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
