@@ -71,7 +71,7 @@ namespace PDCManager
                 _log.I(() => "AddCustomPDC() Started");
 
                 _pdcWrapper.Initialize(pdc);
-                var pageSizeNode = _pdcWrapper.GetFeatureNode(Psk.PageMediaSize, isRequired: true);
+                var pageSizeNode = _pdcWrapper.GetFeatureNode(Psk.PageMediaSize, createNewIfNotFound: true);
 
                 // Guard against adding a second custom option; running Update twice on the same
                 // PDC leaves it unchanged.

@@ -4,7 +4,7 @@ using System.Linq;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using PDCManager.Interfaces;
-using PelbeVex;
+using FeatureMapper = PelbeVex.FeatureMapper;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System.Globalization;
@@ -73,7 +73,7 @@ namespace PDCManager
             _pdcWrapper.Initialize(pdc);
 
             var pageMediaSizeFeature =
-                _pdcWrapper.GetFeatureNode(Psk.PageMediaSize, isRequired: true);
+                _pdcWrapper.GetFeatureNode(Psk.PageMediaSize, createNewIfNotFound: true);
 
             this.MediaSizePDC(pageMediaSizeFeature, ippBidiData);
             // Region-based default overrides the default chosen from bidi data; prefixes are

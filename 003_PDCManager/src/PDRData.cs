@@ -1,3 +1,4 @@
+using PDCManager.Interfaces;
 using PelbeVex.Interfaces;
 using RalbeTia;
 using Windows.ApplicationModel.Resources.Core;

@@ -1,12 +1,8 @@
 using Windows.Data.Xml.Dom;
 using BIDIManager.Templates;
-using IXVEVO.PSA.PrintSchema.WindowsPlatformExtension;
 using PDCManager.Interfaces;
 using RalbeTia;
-using PelbeVex.Constants;
-using PelbeVex.FeatureMapper;
 using PelbeVex.Interfaces;
-using PelbeVex.JsonHelper;
 using Windows.Storage;
 
 namespace PDCManager;

@@ -1,7 +1,6 @@
 using BIDIManager.Interfaces;
 using BIDIManager.Templates;
 using RalbeTia;
-using RalbeTia.Utilities.Extensions;
 using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System;

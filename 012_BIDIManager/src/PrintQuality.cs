@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
-using PSAConstClass;
-using PelbeVex.Converters;
 using Windows.Devices.Printers;
 
 namespace BIDIManager

@@ -1,8 +1,6 @@
 using BIDIManager.Templates;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.WindowsPlatformExtension;
 using PDCManager.Interfaces;
-using PelbeVex.Constants;
 using PelbeVex.Helpers.Xml.Interfaces;
 using Windows.Data.Xml.Dom;
 

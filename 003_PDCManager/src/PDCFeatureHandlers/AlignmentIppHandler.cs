@@ -2,7 +2,6 @@ using System.Linq;
 using System.Xml.Linq;
 using BIDIManager.Templates;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.WindowsPlatformExtension;
 using PDCManager.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
 using Windows.Data.Xml.Dom;
@@ -22,10 +21,10 @@ public class AlignmentIppHandler : IPDCFeatureHandler
     /// </summary>
     private readonly Dictionary<AlignmentMode, XName> _nameDict = new Dictionary<AlignmentMode, XName>
     {
-        { AlignmentMode.KeepLeftCorner, PSNS.Ns0000.KeepLeft },
-        { AlignmentMode.Center, PSNS.Ns0000.Center },
-        { AlignmentMode.KeepRightCorner, PSNS.Ns0000.KeepRight },
-        { AlignmentMode.AutoSelect, PSNS.Ns0000.AutoSelect }
+        { AlignmentMode.left, PSNS.Ns0000.KeepLeft },
+        { AlignmentMode.center, PSNS.Ns0000.Center },
+        { AlignmentMode.right, PSNS.Ns0000.KeepRight },
+        { AlignmentMode.auto, PSNS.Ns0000.AutoSelect }
     };
 
     public AlignmentIppHandler(IXmlPrintDeviceCapabilitiesWrapper pdcWrapper)

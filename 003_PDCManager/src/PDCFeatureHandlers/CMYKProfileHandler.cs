@@ -2,7 +2,7 @@ using BIDIManager.Templates;
 using PDCManager.Interfaces;
 using RalbeTia;
 using PelbeVex.Interfaces;
-using PelbeVex.FeatureMapper;
+using static PelbeVex.FeatureMapper;
 using Windows.Data.Xml.Dom;
 
 namespace PDCManager.PDCFeatureHandlers;

@@ -2,7 +2,6 @@ using BIDIManager.Templates;
 using PDCManager.Interfaces;
 using RalbeTia;
 using PelbeVex;
-using PelbeVex.Constants;
 using PelbeVex.Interfaces;
 using Windows.Data.Xml.Dom;
 

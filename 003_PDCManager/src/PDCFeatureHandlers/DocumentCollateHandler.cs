@@ -1,6 +1,5 @@
 using BIDIManager.Templates;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.WindowsPlatformExtension;
 using PDCManager.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
 using Windows.Data.Xml.Dom;
@@ -24,7 +23,7 @@ public class DocumentCollateHandler : IPDCFeatureHandler
         _pdcWrapper.Initialize(pdc);
 
         // When the document has no DocumentCollate feature there is nothing to change.
-        var collateNode = _pdcWrapper.GetFeatureNode(PSNS.Psk.DocumentCollate, true);
+        var collateNode = _pdcWrapper.GetFeatureNode(PSNS.Psk.DocumentCollate, false);
         if (collateNode == null)
         {
             return;

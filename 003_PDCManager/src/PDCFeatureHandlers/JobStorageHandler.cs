@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using Namespaces = IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000;
+using IXVEVO.PSA.PrintSchema.Namespaces;
 using BIDIManager.Templates;
 using PDCManager.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
@@ -30,10 +30,10 @@ namespace PDCManager.PDCFeatureHandlers
       // throws KeyNotFoundException.
       _jobStorageSupportedModes = new Dictionary<JobStorageMode, XName>()
       {
-        {JobStorageMode.None, Namespaces.PrivateSecureOff},
-        {JobStorageMode.Pin, Namespaces.PrivateSecurePINtoPrint},
-        {JobStorageMode.Encrypt, Namespaces.PrivateSecureEncryptJob},
-        {JobStorageMode.Delete, Namespaces.PrivateSecureDelete}
+        {JobStorageMode.Store, PSNS.Ns0000.PrivateSecureOff},
+        {JobStorageMode.PINtoPrint, PSNS.Ns0000.PrivateSecurePINtoPrint},
+        {JobStorageMode.Encryption, PSNS.Ns0000.PrivateSecureEncryptJob},
+        {JobStorageMode.Delete, PSNS.Ns0000.PrivateSecureDelete}
       };
     }
     /// <summary>
@@ -62,7 +62,7 @@ namespace PDCManager.PDCFeatureHandlers
     {
       // The feature is added without checking for an existing one, and there is no try/catch, so
       // lookup errors propagate to the caller.
-      var jobStorageNode = _pdcWrapper.AddFeatureNode(Namespaces.JobStoragePrivateSecure);
+      var jobStorageNode = _pdcWrapper.AddFeatureNode(PSNS.Ns0000.JobStoragePrivateSecure);
 
       var firstJobStorageOption = true;
       foreach (var jobStorageTemplate in jobStorageList)
@@ -70,7 +70,7 @@ namespace PDCManager.PDCFeatureHandlers
         jobStorageNode.AddOption(_jobStorageSupportedModes[jobStorageTemplate.Mode], firstJobStorageOption);
         firstJobStorageOption = false;
       }
-      jobStorageNode.AddOption(Namespaces.JobStoragePrivateSecureIpp, false);
+      jobStorageNode.AddOption(PSNS.Ns0000.JobStoragePrivateSecureIpp, false);
     }
     /// <summary>
     /// Checks if the data on the object ippBidiData is enough to add the features.

@@ -57,12 +57,10 @@ namespace PDCManager.PDCFeatureHandlers
         {
             _log.I(() => $"PDCManager.PDCFeatureHandlers.NonIppFeatureHandler::Update() Started");
 
-            // This variable is shared across loop passes. If a lookup fails, it may still hold the
-            // previous feature's name.
             string currentFeatureNode = default;
             foreach (var partialNodeName in _supportedFeatures)
             {
-                _dpbMapHandler.TryGetValue(PelbeVex.Interfaces.DpbMapNodeType.PartialName, partialNodeName, ref currentFeatureNode);
+                _dpbMapHandler.TryGetValue(PelbeVex.Interfaces.DpbMapNodeType.PartialName, partialNodeName, out currentFeatureNode);
                 INonIppFeatureNodeWrapper nonIppFeatureDpbNode = ippBidiData.DPB.GetNonIppFeatureNode(currentFeatureNode);
                 // Only features the device data reports as valid are written, so unsupported
                 // features leave the PDC as it is.

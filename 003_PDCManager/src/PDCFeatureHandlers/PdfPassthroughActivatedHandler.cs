@@ -35,7 +35,7 @@ namespace PDCManager.PDCFeatureHandlers
             if (ippBidiData.PdfPassthroughSupported)
             {
                 // Check if the node already exists
-                var passthroughNode = _pdcWrapper.GetFeatureNode(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.PagePdfPassthroughActivated, exactMatching: false);
+                var passthroughNode = _pdcWrapper.GetFeatureNode(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.PagePdfPassthroughActivated, createNewIfNotFound: false);
 
                 if (passthroughNode == null)
                 {

@@ -1,10 +1,5 @@
-using BIDIManager.Converters;
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
-using BIDIManager.Utility.Wrappers;
-using PSAConstClass;
-using PelbeVex.Converters;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Devices.Printers;

@@ -1,8 +1,5 @@
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
-using PSAConstClass;
-using PelbeVex.Converters;
 using System.Collections.Generic;
 using System.Linq;
 using Windows.Devices.Printers;

@@ -1,8 +1,6 @@
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
 using RalbeTia;
-using PelbeVex.Converters;
 using System;
 using System.Collections.Generic;
 using System.Linq;

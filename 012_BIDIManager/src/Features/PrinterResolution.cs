@@ -1,12 +1,7 @@
-using BIDIManager.Converters;
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
-using PSAConstClass;
-using PelbeVex.Converters;
 using System.Collections.Generic;
 using Windows.Devices.Printers;
-using static PSAConstClass.ProductFamilyBIDIConstClass.PrinterResolutionAttributes;
 
 namespace BIDIManager.Features
 {

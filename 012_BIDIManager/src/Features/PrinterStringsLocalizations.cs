@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using BIDIManager.Interfaces;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
-using PelbeVex.Converters;
 using Windows.Devices.Printers;
 
 namespace BIDIManager.Features

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BIDIManager.RequestModels;
 using BIDIManager.Templates;
 using Windows.Devices.Printers;
 

@@ -238,6 +238,13 @@ namespace PelbeVex
 
         public bool TryGetValue(DpbMapNodeType nodeType, string key, out string value)
         {
+            if (nodeType == DpbMapNodeType.PartialName)
+            {
+                // A partial name is a feature's PT name without its prefix, e.g. "JobAlignment"
+                // gives the full "prefix:JobAlignment" from the Feature table.
+                value = _FeatureParams?.Values.FirstOrDefault(ptName => ptName.EndsWith(":" + key, StringComparison.Ordinal));
+                return value != null;
+            }
             if (_Map != null && _Map.TryGetValue(nodeType, out var dict))
             {
                 // Unlike the overload above, a miss in an existing table logs nothing. Only a

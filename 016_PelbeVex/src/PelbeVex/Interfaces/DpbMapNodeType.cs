@@ -10,7 +10,8 @@ namespace PelbeVex.Interfaces
         Option,
         Property,
         ParameterDef,
-        Messages
+        Messages,
+        PartialName
     };
 
 }
