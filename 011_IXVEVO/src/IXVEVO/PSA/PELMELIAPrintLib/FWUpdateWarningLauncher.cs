@@ -1,12 +1,9 @@
 using IXVEVO.PSA.V4.DCALib.View;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;
-using GarraRo.Library;
 using RalbeTia;
 using PelbeVex.Interfaces;
-using PelbeVex.ProgressMonitor;
 using PelbeVex.Wrappers.Interfaces;
-using PelbeVex.WSDLGenerator;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel.Design;

@@ -5,8 +5,6 @@ using IXVEVO.PSA.PSALib.Utilities;
 using IXVEVO.PSA.V4.DCALib;
 using IXVEVO.PSA.V4.Shared.Model;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Presenter;
-using IXVEVO.PSA.V4.Shared.View;
 using IXVEVO.PSA.V4.Shared.ViewModel;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;
 using RalbeTia;

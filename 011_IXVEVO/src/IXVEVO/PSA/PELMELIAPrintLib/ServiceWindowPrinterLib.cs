@@ -1,7 +1,6 @@
 using IXVEVO.PSA.PELMELIAPrintLib.View;
 using IXVEVO.PSA.PSALib.Models;
 using IXVEVO.PSA.PSALib.Utilities;
-using IXVEVO.PSA.User.Models;
 using RalbeTia;
 using PelbeVex;
 using PelbeVex.Interfaces;

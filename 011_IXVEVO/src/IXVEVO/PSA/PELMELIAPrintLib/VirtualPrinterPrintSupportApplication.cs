@@ -23,6 +23,7 @@ using IXVEVO.PSA.PSALib.Interfaces;
 using IXVEVO.PSA.PSALib;
 using IXVEVO.PSA.PSALib.Models;
 using IXVEVO.PSA.V4.Shared.Model;
+using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;
 using IXVEVO.PSA.PSALib.Utilities;

@@ -1,0 +1,15 @@
+using System.Xml.Serialization;
+
+namespace GarraRo.ViewModel
+{
+    /// <summary>
+    /// The settings AppInfoViewModel reads from and writes to AppConfig.xml (root element Configuration).
+    /// </summary>
+    [XmlRoot("Configuration")]
+    public class AppConfigModel
+    {
+        public bool EnableDump { get; set; }
+        public bool EnableLog { get; set; }
+        public int PdcTimeout { get; set; }
+    }
+}
