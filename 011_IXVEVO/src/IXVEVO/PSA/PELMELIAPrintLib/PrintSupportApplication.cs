@@ -3,6 +3,7 @@ using IXVEVO.PSA.PELMELIAPrintLib.View;
 using IXVEVO.PSA.PSALib.Models;
 using IXVEVO.PSA.PSALib.Utilities;
 using IXVEVO.PSA.V4.DCALib;
+using IXVEVO.PSA.V4.DCALib.Utility;
 using IXVEVO.PSA.V4.Shared.Model;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel;
