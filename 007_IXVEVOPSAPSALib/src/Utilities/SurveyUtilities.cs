@@ -138,9 +138,9 @@ namespace IXVEVO.PSA.PSALib.Utilities
                         WriteDate(needsWriteLastDate);
 
                         // Add date in milliseconds
-                        if (_storageFileWrapper.OpenAndReadFile(file) != "")
+                        if (_storageFileWrapper.ReadTextAsync(file).Result != "")
                         {
-                            dateFile = _storageFileWrapper.OpenAndReadFile(file);
+                            dateFile = _storageFileWrapper.ReadTextAsync(file).Result;
                         }
 
                         // Converts the stored value in place to the milliseconds elapsed since

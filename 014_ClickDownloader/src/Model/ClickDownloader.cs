@@ -95,7 +95,7 @@ public class ClickDownloader : IDownloader
         Dictionary<Version, string> versionAndUrl = new();
         var matches = _regex.Matches(contents, "{(?:\"([^\"]+)\":(\\[[^\\]]+\\],?|[^,}]+),?)+}");
 
-        foreach (var item in matches)
+        foreach (System.Text.RegularExpressions.Match item in matches)
         {
             if (GetValueFromMatch(item, "Identifier") != targetSoftware)
                 continue;

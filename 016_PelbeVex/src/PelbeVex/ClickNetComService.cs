@@ -186,6 +186,11 @@ public class ClickNetComService : IClickNetComService
         return true;
     }
 
+    public Task<ClickNetStatusValue> GetClickNetStatusValueAsync(Constants.ClickNetStatusType statusType)
+    {
+        return Task.Run(() => new ClickNetStatusValue(_netComLibrary.CallRemoteCode(ServicePort, "GetClickNetStatusValue", statusType.ToString())));
+    }
+
     private bool CheckLegacyMode()
     {
         var response = _netComLibrary.CallRemoteCode(ServicePort, "CheckSvcVersion", string.Empty);

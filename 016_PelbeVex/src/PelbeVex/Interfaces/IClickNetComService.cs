@@ -23,5 +23,7 @@ namespace PelbeVex.Interfaces
         bool InstallLatestClick(bool isDontShowAgain, bool isVirtualPrinter, IPrintJobWindowManager printJobWindowManager = null, IDispatcherQueueWrapper dispatcherQueue = null);
 
         bool IccSyncService(string param);
+
+        Task<ClickNetStatusValue> GetClickNetStatusValueAsync(Constants.ClickNetStatusType statusType);
     }
 }

@@ -6,6 +6,10 @@ namespace PelbeVex.Interfaces;
 public interface IRhineheartHelper
 {
     string SurveyURL { get; } 
+    string SurveyPreview { get; }
+    int ManagedPrinters { get; }
+    string SurveyFiles { get; }
+    string SurveyDays { get; }
     /// <summary>
     /// Despite its name this member returns a plain bool rather than a task, so callers wait for it
     /// to finish.

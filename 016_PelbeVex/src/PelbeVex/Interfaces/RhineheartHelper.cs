@@ -8,6 +8,12 @@ namespace PelbeVex.Interfaces
     public class RhineheartHelper : IRhineheartHelper
     {
         public string SurveyURL => rhineheartURL + "/survey";
+        // Survey settings: preview off, one managed printer, no configured date-file location
+        // (the roaming folder is used) and no configured day count (the caller's 7 applies).
+        public string SurveyPreview => "off";
+        public int ManagedPrinters => 1;
+        public string SurveyFiles => string.Empty;
+        public string SurveyDays => string.Empty;
         string healthURL = "/health";
         string rhineheartURL = "https://us1.api.example/url-retrieval";
         private IWebClientWrapper _webClientWrapper;
