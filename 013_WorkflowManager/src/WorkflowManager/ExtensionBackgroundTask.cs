@@ -1,5 +1,3 @@
-namespace WorkflowManager
-{
     using Windows.ApplicationModel.Background;
     using Windows.Data.Xml.Dom;
     using Windows.Foundation;
@@ -23,6 +21,8 @@ namespace WorkflowManager
     using System.Collections.Generic;
     using IXVEVO.PSA.PrintSchema.Namespaces;
 
+namespace WorkflowManager
+{
     public class ExtensionBackgroundTask : WorkflowManager.Interfaces.IExtensionBackgroundTask
     {
         private IPSALogger _log;

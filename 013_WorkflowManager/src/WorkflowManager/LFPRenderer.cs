@@ -339,21 +339,21 @@ namespace WorkflowManager
                                 {
                                     if (!_string.IsNullOrWhiteSpace(modelInfoModel) && modelInfoModel.Contains(JupiterModel, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        return Actions.Line_Page_Pdf_PassThrough_lppm;
+                                        return Actions.PDFPackage;
                                     }
-                                    return Actions.Line_Job_Pdf_PassThrough_lpjm;
+                                    return Actions.PJLPDF;
                                 }
-                                return Actions.DuneLFP;
+                                return Actions.PCL3GuiBertDune;
                             }
                             else if (platform.Equals(SiriusPlatform, StringComparison.OrdinalIgnoreCase))
                             {
-                                return Actions.SiriusLFP;
+                                return Actions.PCL3GuiBertSirius;
                             }
                             else if (platform.Equals(AtlasPlatform, StringComparison.OrdinalIgnoreCase))
                             {
-                                                                    if (!isPDFPassThrough) return Actions.AtlasLFP;
+                                                                    if (!isPDFPassThrough) return Actions.PCL3GuiAtlas;
 
-                                return Actions.Line_Page_Pdf_PassThrough_lppm;
+                                return Actions.PDFPackage;
                             }
                         }
                         break;
@@ -364,25 +364,25 @@ namespace WorkflowManager
                     // back to the platform's LFP action.
                     if (isPDFPassThrough)
                         if ((!_string.IsNullOrWhiteSpace(modelInfoModel) && modelInfoModel.Contains(JupiterModel, StringComparison.OrdinalIgnoreCase))
-                            || platform.Equals(AtlasPlatform, StringComparison.OrdinalIgnoreCase)) { return Actions.Line_Page_Pdf_PassThrough_lppm; }
+                            || platform.Equals(AtlasPlatform, StringComparison.OrdinalIgnoreCase)) { return Actions.PDFPackage; }
                         else
-                            return Actions.Line_Job_Pdf_PassThrough_lpjm;
+                            return Actions.PJLPDF;
 
                     break;
 
                 case PdlOperation.opOnlySaveAsImageLFP:
-                    return Actions.SaveMaxPNG;
+                    return Actions.OnlySaveAsImage;
             }
             _log.E($"PdlOperation {op} not supported in LFP. Calling default PCL3GuiBertDune");
             if (platform.Equals(SiriusPlatform, StringComparison.OrdinalIgnoreCase))
             {
-                return Actions.SiriusLFP;
+                return Actions.PCL3GuiBertSirius;
             }
             else if (platform.Equals(AtlasPlatform, StringComparison.OrdinalIgnoreCase))
             {
-                return Actions.AtlasLFP;
+                return Actions.PCL3GuiAtlas;
             }
-            return Actions.DuneLFP;
+            return Actions.PCL3GuiBertDune;
         }
 
         private Dictionary<string, IppAttributeValue> GetJobAttributes(IPdlModificationEventArgsWrapper args, IXmlDevicePropertyBagWrapper propertyBag, int x, int y, int copies, int inputBin)
@@ -402,7 +402,7 @@ namespace WorkflowManager
                 { "media-col", IppAttributeValue.CreateCollection(GetMediaCol(mediaType, x, y, propertyBag, inputBin, marginInt, jobMarginsLayout))},
                 { "copies", IppAttributeValue.CreateInteger(copies) },
                 { "print-quality", IppAttributeValue.CreateEnum(NameToEnum(printQuality)) },
-                { "orientation-requested", IppAttributeValue.CreateEnum(_pdlActions == Actions.Line_Job_Pdf_PassThrough_lpjm ? NoneOrientationRequested : PortraitOrientationRequested) },
+                { "orientation-requested", IppAttributeValue.CreateEnum(_pdlActions == Actions.PJLPDF ? NoneOrientationRequested : PortraitOrientationRequested) },
                 { "print-scaling",  IppAttributeValue.CreateKeyword("auto") }
             };
 
@@ -546,7 +546,7 @@ namespace WorkflowManager
             if (!(platform.Equals(AtlasPlatform) && jobMarginsLayout.Equals(PSNS.Ns0000.Oversize.LocalName)))
             {
                 //For LFP with PDF job passthrough, no margins are sent when Oversize or ClipContentsByMargins is selected
-                if (!(_pdlActions == Actions.Line_Job_Pdf_PassThrough_lpjm
+                if (!(_pdlActions == Actions.PJLPDF
                       && (jobMarginsLayout.Equals(PSNS.Ns0000.Oversize.LocalName) || jobMarginsLayout.Equals(PSNS.Ns0000.ClipContentsByMargins.LocalName))))
                 {
                     // Borderless layouts send 0 on all four sides. Other layouts send the same

@@ -7,9 +7,7 @@ using RalbeTia;
 
 using PelbeVex;
 using PelbeVex.Interfaces;
-using PelbeVex.PTManipulatorFeatures.Impl;
 using PelbeVex.PTManipulatorFeatures.Interfaces;
-using PelbeVex.PTManipulatorFeatures.Workarounds.BlendCompatibility.Impl;
 using PelbeVex.Wrappers.Interfaces;
 using IXVEVO.PSA.PrintSchema;
 

@@ -1,7 +1,6 @@
 using System.Text.Json;
 using Windows.ApplicationModel.Background;
 using Windows.Graphics.Printing.Workflow;
-using Windows.Graphics.Printing.Ticketing;
 using Windows.Graphics.Printing3D;
 using Windows.Storage.Streams;
 using Windows.Foundation;

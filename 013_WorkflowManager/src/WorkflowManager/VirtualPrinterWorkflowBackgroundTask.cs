@@ -4,7 +4,7 @@ using IXVEVO.PSA.PSALib.Models;
 using IXVEVO.PSA.PSALib.Utilities;
 using LFPRenderingComponent;
 using PDCManager;
-using PrintSchema;
+using IXVEVO.PSA.PrintSchema;
 using RalbeTia;
 using PelbeVex;
 using PelbeVex.Helpers.Xml.Interfaces;
@@ -28,6 +28,7 @@ using Windows.Storage;
 using Windows.Storage.Streams;
 using WorkflowManager.Interfaces;
 using WorkflowManager.Renders.Wrappers;
+using WorkflowManager.Renders.Wrappers.Interfaces;
 using WorkflowManager.Workflows;
 using WorkflowManager.Workflows.Interfaces;
 using static IXVEVO.PSA.PSALib.Models.ClickDownloaderLauncher;
@@ -187,7 +188,7 @@ namespace WorkflowManager
                 BIDIManager.BIDIManager bidiManager = new BIDIManager.BIDIManager(_log, bidifeatureList, _ippAttributeValueDumper, _appdata, _path, _string, _task);
                 // Ticket initialization workarounds handed to PTManipulator; their order in this
                 // list is kept as given.
-                IList<ITicketInitializationWorkaround> ticketInitializationWrokarounds = new List<ITicketInitializationWorkaround>()
+                List<ITicketInitializationWorkaround> ticketInitializationWrokarounds = new List<ITicketInitializationWorkaround>()
                 {
                     new OverrideDefaultPageOrder(_persistenceManager, _xmlManager),
                     new HoldForAttendedMode(_commonUtil, _string)
@@ -217,7 +218,7 @@ namespace WorkflowManager
                 // and the other fields unset.
                 copyConfiguration.Wait();
 
-                ILFPRenderer lFPRenderer = new LFPRenderer(lFPWrapper, _log, _persistenceManager, _string, config, ippAttributesPersistance);
+                IRenderer lFPRenderer = new LFPRenderer(lFPWrapper, _log, _persistenceManager, _string, config, ippAttributesPersistance);
                 IAddOnWorkflow clickWorkflowHandle = new ClickWorkflow(_log,
                                                                     _path,
                                                                     _cachedFileMan,

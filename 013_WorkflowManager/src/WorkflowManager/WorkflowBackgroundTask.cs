@@ -16,7 +16,6 @@ using IXVEVO.PSA.PSALib.Models;
 using IXVEVO.PSA.PSALib.Utilities;
 using PelbeVex;
 using PelbeVex.HooksService;
-using PelbeVex.Helpers.JDF.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Interfaces;
 using PelbeVex.PTManipulatorFeatures;
@@ -27,14 +26,9 @@ using WorkflowManager.Interfaces;
 using WorkflowManager.Renders;
 using WorkflowManager.Workflows;
 using WorkflowManager.Workflows.Interfaces;
-using WorkflowManager.Renders.Enum;
-using WorkflowManager.Renders.Interfaces;
-using WorkflowManager.Renders.SimpleJDF.Enums;
-using WorkflowManager.Renders.SimpleJDF.Interfaces;
 using WorkflowManager.Renders.Wrappers;
 using RalbeTia;
 using Windows.Storage.Streams;
-using WorkflowManager.Workflows.Enum;
 using LFPRenderingComponent;
 
 namespace WorkflowManager
