@@ -27,7 +27,7 @@ namespace IccDuneConnector.Converters
                         DownloadEndPoint = cLorResourceLink,
                         CheckSum = profile.checksum,
 
-                        Selectors = ToCommonProfilingKey(profile.colorResources.FirstOrDefault()!.selectors),
+                        Selectors = ToCommonProfilingKey(profile.colorResources.FirstOrDefault(e => e.id == colorResourcesId)!.selectors),
                     };
                 }
             }

@@ -100,7 +100,7 @@ namespace IccLionConnector.Services
                 uriBuilder.Port = m_options.PaperManagementWSPort;
 
                 var client = m_lionClientFactory.GetChannel(uriBuilder.Uri);
-                bool r = Enum.TryParse(profile.Selectors.ColorSpace.ToString(), out PublicIccEnum profileIdValue);
+                bool r = Enum.TryParse(profile.Selectors.ColorSpace.ToString().Replace("_", ""), out PublicIccEnum profileIdValue);
                 var response = await client.getProfileAsync(new getProfileRequest1(new IccLionConnector.Services.GETPROFILEREQUEST
                 {
                     MediumId = profile.MediumId,

@@ -27,6 +27,11 @@ namespace IccSyncService.Services
 
         private static IConfigurationRoot Configuration { get; set; }
 
+        /// <summary>
+        /// Registrations laid over the program's own by a caller that is not the packaged app (left null by the app).
+        /// </summary>
+        public static Action<IServiceCollection> ReplaceServices { get; set; }
+
 
         public static IHostBuilder CreateHostBuilder(string[] args)
         {
@@ -63,6 +68,7 @@ namespace IccSyncService.Services
             .Build();
 
             SetServices(serviceCollection);
+            ReplaceServices?.Invoke(serviceCollection);
             var serviceProvider = serviceCollection.BuildServiceProvider();
 
             var colorsUpdate = serviceProvider.GetService<IProfileColorsUpdateService>();

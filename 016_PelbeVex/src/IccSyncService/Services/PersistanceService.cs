@@ -109,7 +109,7 @@ namespace IccSyncService.Services
             try
             {
                 m_logger.LogInformation("First run, creating folder structures in " + m_ConstValues.PersistanceFilePath);
-                status = m_fileService.CreateDirectory(m_ConstValues.PersistanceFilePath);
+                status = m_fileService.CreateDirectory(m_ConstValues.BaseAppFilePath);
             }
             catch (IOException)
             {
