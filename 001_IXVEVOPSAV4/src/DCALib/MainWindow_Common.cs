@@ -1,7 +1,5 @@
 using IXVEVO.PSA.V4.DCALib.Helpers;
-using IXVEVO.PSA.V4.DCALib.Helpers.UI;
 using IXVEVO.PSA.V4.DCALib.View;
-using IXVEVO.PSA.V4.DCALib.View.Components;
 using IXVEVO.PSA.V4.DCALib.View.Controls;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
 using IXVEVO.PSA.V4.DCALib.ViewModel.Components;
@@ -22,14 +20,6 @@ using Windows.Storage;
 using Windows.System.Diagnostics;
 using Windows.UI.Popups;
 using Windows.UI.ViewManagement;
-using Windows.Win32.Foundation;
-using Windows.Win32.UI.WindowsAndMessaging;
-using WinUIEx;
-using static Windows.Win32.UI.WindowsAndMessaging.SHOW_WINDOW_CMD;
-using static Windows.Win32.UI.WindowsAndMessaging.WINDOW_EX_STYLE;
-using static Windows.Win32.UI.WindowsAndMessaging.WINDOW_LONG_PTR_INDEX;
-using static Windows.Win32.UI.WindowsAndMessaging.WINDOW_STYLE;
-using IXVEVO.PSA.V4.DCALib.Mono.Responsive;
 using Microsoft.UI.Xaml.Automation;
 
 namespace IXVEVO.PSA.V4.DCALib

@@ -15,7 +15,7 @@ using Windows.Graphics;
 using Windows.Graphics.Printing.PrintSupport;
 using Windows.UI.ViewManagement;
 using IXVEVO.PSA.PrintSchema;
-using IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using IXVEVO.PSA.V4.Shared.Model;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;

@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.DCALib.Views;
 using PelbeVex.Wrappers.Interfaces;
 using Application = Microsoft.UI.Xaml.Application;
 

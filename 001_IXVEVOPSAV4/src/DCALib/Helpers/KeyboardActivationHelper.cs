@@ -1,4 +1,3 @@
-using CommunityToolkit.WinUI.UI.Controls;
 using IXVEVO.PSA.V4.DCALib.Helpers;
 using Microsoft.UI.Input;
 using Microsoft.UI.Xaml;
@@ -7,8 +6,6 @@ using Microsoft.UI.Xaml.Controls.Primitives;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.Windows.System.Power;
-using Microsoft.Xaml.Interactions.Input;
-using PrintTicketDatatypes.PrintCapabilities;
 using PelbeVex.Helpers;
 using PelbeVex.Wrappers;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CommunityToolkit.WinUI.UI.Controls;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Documents;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using PelbeVex.Wrappers.Interfaces;
-using IXVEVO.PSA.V4.DCALib.Common;
 using IXVEVO.PSA.V4.DCALib.Helpers;
 using IXVEVO.PSA.V4.DCALib.View.Controls;
 using IXVEVO.PSA.V4.DCALib.ViewModel;

@@ -1,5 +1,4 @@
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Resources;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using PelbeVex.Wrappers.Interfaces;

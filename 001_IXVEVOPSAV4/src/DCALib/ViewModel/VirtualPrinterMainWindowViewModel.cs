@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using PelbeVex;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Resources;
 using IXVEVO.PSA.V4.Shared.ViewModel;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;

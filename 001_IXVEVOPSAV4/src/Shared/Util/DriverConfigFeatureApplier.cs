@@ -1,6 +1,5 @@
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
-using PelbeVex.Helpers.Xml.WinUI3;
 using PelbeVex.Interfaces;
 using RalbeTia;
 using PelbeVex.Constants;
@@ -11,7 +10,6 @@ using System.Reflection.Emit;
 using Windows.Data.Json;
 using Windows.Media.Capture;
 using Windows.UI.Popups;
-using PelbeVex.WinUI3;
 
 namespace IXVEVO.PSA.V4.Shared.Util
 {

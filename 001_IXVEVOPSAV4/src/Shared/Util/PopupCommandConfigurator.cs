@@ -5,7 +5,7 @@ using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;
 using System;
 using System.Collections.Generic;
-using Ns0000 = IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.Util {
     public class PopupCommandConfigurator : Interfaces.IPopupCommandConfigurator {

@@ -10,7 +10,7 @@ using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System;
 using System.Linq;
-using Ns0000 = IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.Util {
     public class ValidationHelper : IValidationHelper {

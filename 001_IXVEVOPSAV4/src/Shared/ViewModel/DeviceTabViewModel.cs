@@ -1,5 +1,4 @@
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Model.UIFeatureModel;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;

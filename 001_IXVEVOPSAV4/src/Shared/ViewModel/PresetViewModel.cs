@@ -13,6 +13,7 @@ using IXVEVO.PSA.PrintSchema;
 using IXVEVO.PSA.PrintSchema.Interfaces;
 using IXVEVO.PSA.PrintSchema.Utils;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
+using IModelBase = IXVEVO.PSA.PrintSchema.Interfaces.IModelBase;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;

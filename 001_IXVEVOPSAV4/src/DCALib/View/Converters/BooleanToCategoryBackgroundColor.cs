@@ -1,5 +1,5 @@
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
+using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Media;
 

@@ -1,6 +1,6 @@
 using Microsoft.UI.Xaml.Data;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
+using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 
 namespace IXVEVO.PSA.V4.DCALib.View.Converters
 {

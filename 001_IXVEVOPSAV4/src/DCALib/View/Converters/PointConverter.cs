@@ -2,7 +2,7 @@ using Microsoft.UI.Xaml.Data;
 using Windows.Foundation;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.Interfaces;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
+using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 
 namespace IXVEVO.PSA.V4.DCALib.View.Converters
 {

@@ -3,12 +3,10 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Data;
 using IXVEVO.PSA.PrintSchema.Enums;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.Utility;
 using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using System.Collections.Generic;
-using IXVEVO.PSA.V4.Shared.ViewModel.Components.Commons;
 using Windows.UI.ViewManagement;
 
 namespace IXVEVO.PSA.V4.DCALib.View.Converters

@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.DCALib.Constants;
 using IXVEVO.PSA.V4.DCALib.ViewModel.Parts;
 using IXVEVO.PSA.V4.DCALib.ViewModel.Parts.Interfaces;
 using PelbeVex.Wrappers;
@@ -6,8 +5,6 @@ using PelbeVex.Wrappers.Interfaces;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Security.AccessControl;
-using Windows.Win32;
-using AutomationKey = IXVEVO.PSA.V4.Shared.Constants.AutomationKey;
 
 namespace IXVEVO.PSA.V4.DCALib.ViewModel.Interface
 {

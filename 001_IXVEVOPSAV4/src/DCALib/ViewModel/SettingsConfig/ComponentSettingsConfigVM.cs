@@ -3,7 +3,7 @@ using IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig.Interfaces;
 
 namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig
 {
-    public class ComponentSettingsConfigVM : BaseSettingsConfigVM, IComponentSettingsConfigVM
+    public class ComponentSettingsConfigVM : BaseSettingsConfigVM, IComponentSettingsConfig
     {
         public IComponentViewModel ComponentVM { get; protected set; }
 

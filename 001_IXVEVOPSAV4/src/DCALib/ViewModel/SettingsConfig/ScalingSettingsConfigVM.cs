@@ -18,7 +18,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig
         public ScalingSettingsConfigVM(
             IScalingComponentVM scalingComponentVM,
             Interfaces.IFeatureSettingsConfigVM pageScaling,
-            Interfaces.IComponentSettingsConfigVM scalingScale,
+            Interfaces.IComponentSettingsConfig scalingScale,
             Interfaces.IFeatureSettingsConfigVM targetMediaSize)
             : base(isVisible: true, isLocked: false)
         {          
@@ -38,7 +38,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig
         /// <summary>
         /// Gets the page scaling scaled settings for Component View Model.
         /// </summary>
-        public Interfaces.IComponentSettingsConfigVM PageScalingScalePartVM { get; }
+        public Interfaces.IComponentSettingsConfig PageScalingScalePartVM { get; }
 
         /// <summary>
         /// Gets the target media size scaling settings for Feature View Model.

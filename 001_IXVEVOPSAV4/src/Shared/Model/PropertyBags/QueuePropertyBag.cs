@@ -1,7 +1,5 @@
 using IXVEVO.PSA.V4.Shared.Model.PropertyBags.Interfaces;
-using Microsoft.Streaming.Properties;
 using PelbeVex.Constants;
-using PelbeVex.DataHelpers;
 using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System;

@@ -7,7 +7,6 @@ using PelbeVex.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures.Interfaces;
 using IXVEVO.PSA.PrintSchema;
 using IXVEVO.PSA.PrintSchema.Interfaces;
-using IXVEVO.PSA.PrintSchema.Schemas.PrintSchemaFramework;
 using PelbeVex.Wrappers.Interfaces;
 
 namespace IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures

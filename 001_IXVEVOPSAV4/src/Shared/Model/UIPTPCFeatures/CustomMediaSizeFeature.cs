@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using IXVEVO.PSA.PrintSchema;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.Schemas.PrintSchemaFramework;
 using IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using Windows.Data.Xml.Dom;

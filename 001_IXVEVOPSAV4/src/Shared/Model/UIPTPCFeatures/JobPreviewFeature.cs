@@ -1,6 +1,5 @@
 using System;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.Schemas.PrintSchemaFramework;
 using IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures.Interfaces;
 using PelbeVex;
 using PelbeVex.Interfaces;

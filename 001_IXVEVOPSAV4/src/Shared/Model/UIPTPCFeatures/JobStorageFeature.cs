@@ -2,7 +2,6 @@ using System;
 using IXVEVO.PSA.PrintSchema;
 using IXVEVO.PSA.PrintSchema.Interfaces;
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.Schemas.PrintSchemaFramework;
 using IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
 using System.Linq;

@@ -1,4 +1,3 @@
-using CommunityToolkit.WinUI.UI;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
 using IXVEVO.PSA.V4.DCALib.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.DCALib.ViewModel.UIFeatureViewModel.PopupVM;
@@ -9,7 +8,6 @@ using IXVEVO.PSA.V4.Shared.ViewModel.Parts;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;
-using PelbeVex.Enumerations;
 using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using System.Collections.ObjectModel;

@@ -9,7 +9,6 @@ using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.SharedLib.Model.Interfaces;
-using PSA.WinUI.Components;
 using RalbeTia;
 using PelbeVex;
 using PelbeVex.Interfaces;

@@ -5,9 +5,6 @@ using System.ComponentModel;
 using IXVEVO.PSA.PrintSchema.Utils;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
-using role = IXVEVO.PSA.PrintSchema.Options.Role;
-using rolevalue = IXVEVO.PSA.PrintSchema.Options.RoleValue;
-using ucconst = IXVEVO.PSA.V4.Shared.Util.Constant;
 using System.Xml.Linq;
 
 

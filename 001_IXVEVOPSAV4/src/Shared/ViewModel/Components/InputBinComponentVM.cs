@@ -3,8 +3,6 @@ using IXVEVO.PSA.PrintSchema.Interfaces;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Parts.Interfaces;
-using IXVEVO.PSA.V4.Shared.Util.Impl;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;

@@ -15,7 +15,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Xml.Linq;
 using PSNS = IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
-using Ns0000 = IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 {

@@ -1,7 +1,7 @@
 namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 {
     using IXVEVO.PSA.PrintSchema.Interfaces;
-    using IXVEVO.PSA.V4.Shared.Model.Constraints.ConstraintSet;
+    using static IXVEVO.PSA.V4.Shared.Model.Constraints.ConstraintSet;
     using IXVEVO.PSA.V4.Shared.Model.Interfaces;
     using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
     using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;

@@ -1,7 +1,5 @@
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.PrintSchema.Util;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.Shared.Common.ViewModel.Util;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel;
@@ -9,7 +7,6 @@ using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using IXVEVO.PSA.V4.Shared.ViewModel.UserControls.Interface;
 using RalbeTia;
 using PelbeVex.Wrappers;
 using PelbeVex.Wrappers.Interfaces;

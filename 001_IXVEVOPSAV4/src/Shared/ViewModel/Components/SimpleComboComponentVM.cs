@@ -8,7 +8,6 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
     using IXVEVO.PSA.PrintSchema;
     using IXVEVO.PSA.PrintSchema.Interfaces;
     using IXVEVO.PSA.PrintSchema.Namespaces;
-    using IXVEVO.PSA.V4.DCALib.Extensions;
     using IXVEVO.PSA.V4.DCALib.ViewModel;
     using IXVEVO.PSA.V4.Shared.Model.Interfaces;
     using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;

@@ -6,7 +6,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
     using IXVEVO.PSA.PrintSchema;
     using IXVEVO.PSA.PrintSchema.Interfaces;
     using IXVEVO.PSA.PrintSchema.Namespaces;
-    using IXVEVO.PSA.V4.Shared.Model.Constraints.ConstraintSet;
+    using static IXVEVO.PSA.V4.Shared.Model.Constraints.ConstraintSet;
     using IXVEVO.PSA.V4.Shared.Model.Interfaces;
     using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
     using IXVEVO.PSA.V4.Shared.ViewModel.Interface;

@@ -6,6 +6,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
     using IXVEVO.PSA.PrintSchema.Interfaces;
     using IXVEVO.PSA.PrintSchema.Namespaces;
     using IXVEVO.PSA.V4.Shared.Model.Interfaces;
+    using IModelBase = IXVEVO.PSA.PrintSchema.Interfaces.IModelBase;
     using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
     using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
     using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;

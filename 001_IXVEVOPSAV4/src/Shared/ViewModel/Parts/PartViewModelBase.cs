@@ -1,5 +1,6 @@
 using IXVEVO.PSA.PrintSchema.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
+using IModelBase = IXVEVO.PSA.PrintSchema.Interfaces.IModelBase;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using PelbeVex.Wrappers.Interfaces;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using IXVEVO.PSA.PrintSchema.Extensions;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
@@ -14,7 +13,7 @@ using PelbeVex.Helpers.Xml;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Xml.Linq;
-using IXVEVO.PSA.V4.Shared.Model.ContractResolver;
 using IXVEVO.PSA.PrintSchema;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
@@ -13,7 +12,6 @@ using PelbeVex.Helpers.Xml;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using PSANamespaces = IXVEVO.PSA.PrintSchema.Extensions.PSNS.Ns0000;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
 /// <summary>

@@ -1,4 +1,3 @@
-using IXVEVO.PSA.PrintSchema.Extensions;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
@@ -10,7 +9,7 @@ using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using System.Xml.Linq;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;

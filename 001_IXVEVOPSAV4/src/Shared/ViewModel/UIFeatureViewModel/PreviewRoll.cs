@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.Shared.Model.UIFeatureModel.Attributes;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel
 {

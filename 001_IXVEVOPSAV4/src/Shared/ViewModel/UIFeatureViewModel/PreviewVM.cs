@@ -5,7 +5,6 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel
     using System.Linq;
     using System.Windows.Input;
     using System.Xml.Linq;
-    using IXVEVO.PSA.Diagnostics;
     using IXVEVO.PSA.PrintSchema.Interfaces;
     using IXVEVO.PSA.PrintSchema.Namespaces;
     using IXVEVO.PSA.PrintSchema.Utils;

@@ -16,8 +16,6 @@ using Microsoft.UI.Xaml.Navigation;
 using Microsoft.UI.Xaml.Shapes;
 using Windows.Foundation;
 using Windows.Foundation.Collections;
-using IXVEVO.PSA.V4.DCALib.BusinessLogic;
-using IXVEVO.PSA.V4.Common.Contract;
 using Microsoft.UI.Xaml.Controls.Primitives;
 using Microsoft.Win32;
 namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl

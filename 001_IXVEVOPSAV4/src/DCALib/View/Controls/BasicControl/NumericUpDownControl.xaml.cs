@@ -1,6 +1,4 @@
 using IXVEVO.PSA.PrintSchema.Namespaces;
-using IXVEVO.PSA.V4.Shared.Module;
-using IXVEVO.PSA.V4.Shared.Utils;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;
 using Microsoft.UI.Xaml;

@@ -3,21 +3,15 @@ using Windows.Foundation.Collections;
 using Microsoft.UI;
 using Microsoft.UI.Text;
 using Microsoft.UI.Xaml;
-using Microsoft.UI.Xaml.Continuum;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Controls.Primitives;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using IXVEVO.PSA.V4.Shared.ViewModel;
-using IXVEVO.PSA.V4.Shared.Helpers;
-using CommunityToolkit.Mvvm.Messaging;
-using IXVEVO.PSA.V4.Shared.ViewModel.Feature.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
-using CommunityToolkit.Mvvm.Input;
 using IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig.Interfaces;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.Delegates;
 using IXVEVO.PSA.V4.DCALib.Helpers;
 
 namespace IXVEVO.PSA.V4.DCALib.View.Controls.FeatureControl

@@ -1,6 +1,5 @@
 using IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl;
 using IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig.Interfaces;
-using IXVEVO.PSA.V4.Shared.Utility;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;

@@ -1,7 +1,5 @@
 using IXVEVO.PSA.V4.DCALib.Helpers;
-using IXVEVO.PSA.V4.Shared.Helpers;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
-using IXVEVO.PSA.V4.Shared.ViewModel.Feature.Interfaces;
 using Microsoft.UI.Text;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;

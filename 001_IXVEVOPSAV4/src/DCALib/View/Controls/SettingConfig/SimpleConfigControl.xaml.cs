@@ -45,7 +45,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.SettingConfig
         /// </summary>
         private Microsoft.UI.Xaml.DataTemplate GetTemplateForItem(object item)
         {
-            var settingVM = item as IComponentSettingsConfigVM;
+            var settingVM = item as IComponentSettingsConfig;
             if (settingVM != null)
             {
                 var componentVM = settingVM.ComponentVM;

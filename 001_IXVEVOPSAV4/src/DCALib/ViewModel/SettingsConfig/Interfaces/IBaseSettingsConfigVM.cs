@@ -42,7 +42,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig.Interfaces
     /// </summary>
     public interface IScalingSettingsConfigVM : IBaseSettingsConfigVM, INotifyPropertyChanged, IComponentSettingsConfig
     {
-        IComponentSettingsConfigVM PageScalingScalePartVM { get; }
+        IComponentSettingsConfig PageScalingScalePartVM { get; }
         IFeatureSettingsConfigVM TargetMediaSizePartVM { get; }
         IFeatureSettingsConfigVM PageScalingPartVM { get; }
     }

@@ -2,7 +2,6 @@ using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
-using IXVEVO.PSA.V4.Shared.Resources;
 using IXVEVO.PSA.V4.Shared.ViewModel;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;

@@ -1,5 +1,4 @@
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
-using IXVEVO.PSA.V4.Shared.Model.Constraints.Models.Operators;
 
 namespace IXVEVO.PSA.V4.Shared.Model.Constraints.Constants
 {

@@ -1,6 +1,4 @@
-using IXVEVO.PSA.V4.Shared.Constants;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Constants;
-using IXVEVO.PSA.V4.Shared.Model.Instance.Interfaces;
 using PelbeVex.Helpers.Xml.Interfaces;
 
 namespace IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces

@@ -1,4 +1,3 @@
-using RalbeTia.IO;
 
 namespace IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces
 {

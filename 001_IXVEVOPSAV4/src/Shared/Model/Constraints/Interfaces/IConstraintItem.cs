@@ -1,5 +1,4 @@
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using RalbeTia.IO;
 using System.Collections.Generic;
 using System.Xml.Linq;
 

@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.Shared.Model.Constraints.Indexers.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using RalbeTia;
 using PelbeVex.Helpers.Xml.Interfaces;
@@ -6,7 +5,6 @@ using PelbeVex.Wrappers.Interfaces;
 using System.Collections.Generic;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
-using static IXVEVO.PSA.V4.Shared.Controller.Constants;
 
 namespace IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces
 {

@@ -3,10 +3,6 @@ using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 namespace IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces
 {
     /// <summary>
-    /// Raised when scale-to-fit is turned on or off.
-    /// </summary>
-    public delegate void ScaleToFitChangedHandler();
-    /// <summary>
     /// Scaling component that joins page scaling, target size and alignment.
     /// </summary>
     public interface IScalingComponentVM : IComponentViewModel, Interface.IValidationCheckable

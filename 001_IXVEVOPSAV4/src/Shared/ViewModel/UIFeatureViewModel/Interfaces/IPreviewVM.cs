@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
-using IXVEVO.PSA.V4.Shared.UIBehavior.MicrosoftAhead;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using System.Windows.Input;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
