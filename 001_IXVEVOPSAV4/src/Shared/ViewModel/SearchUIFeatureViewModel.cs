@@ -1,5 +1,6 @@
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
+using IXVEVO.PSA.V4.Shared.ViewModel.Attributes;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;

@@ -1,3 +1,4 @@
+using IXVEVO.PSA.V4.Shared.ViewModel.Attributes;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;

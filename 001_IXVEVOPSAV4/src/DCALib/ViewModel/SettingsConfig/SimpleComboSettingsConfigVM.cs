@@ -7,7 +7,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig
     /// Adds no members; visibility and lock handling come from the base class, with a drop-down
     /// component.
     /// </summary>
-    public class SimpleComboSettingsConfigVM : BaseSettingsConfigVM, ISimpleComboSettingsConfigVM
+    public class SimpleComboSettingsConfigVM : ComponentSettingsConfigVM, ISimpleComboSettingsConfigVM
     {
         public SimpleComboSettingsConfigVM(ISimpleComboComponentVM componentVM, bool isVisible, bool isLocked) : base(componentVM, isVisible, isLocked)
         {

@@ -7,7 +7,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig
     /// Adds no members; the base class holds the numeric component with its visibility and lock
     /// flags.
     /// </summary>
-    public class SimpleNumericUpAndDownSettingsConfigVM : BaseSettingsConfigVM, ISimpleNumericUpAndDownSettingsConfigVM
+    public class SimpleNumericUpAndDownSettingsConfigVM : ComponentSettingsConfigVM, ISimpleNumericUpAndDownSettingsConfigVM
     {
         public SimpleNumericUpAndDownSettingsConfigVM(ISimpleNumericComponentVM componentVM, bool isVisible, bool isLocked) : base(componentVM, isVisible, isLocked)
         {

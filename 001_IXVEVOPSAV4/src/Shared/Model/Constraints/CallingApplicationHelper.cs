@@ -104,7 +104,7 @@ namespace IXVEVO.PSA.V4.Shared.Model.Constraints
                 var setters = GenerateSetter(hpNsStr, item.Value);
                 var testFeature = item.Key;
                 // A feature with no setters is still added, but marked unsupported.
-                deviceConstraintXML.AddConstraintNode(testFeature, "Or", GenerateJobApplicationNameOperands(hpNsStr, item.Value), setters, IsActivated: true, IsSupported: setters.Count > 0);
+                deviceConstraintXML.AddConstraintNode(testFeature, "Or", GenerateJobApplicationNameOperands(hpNsStr, item.Value), setters, disableFeature: true, isSelected: setters.Count > 0);
             }
         }
     }

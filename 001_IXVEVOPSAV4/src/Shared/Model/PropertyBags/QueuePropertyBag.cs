@@ -1,4 +1,5 @@
 using IXVEVO.PSA.V4.Shared.Model.PropertyBags.Interfaces;
+using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using PelbeVex.Constants;
 using PelbeVex.Interfaces;
 using PelbeVex.Wrappers.Interfaces;

@@ -122,7 +122,7 @@ public class GlossEnhancerConstranit : MediaTypeConstraints, ISpecialConstraints
         _xmlConstraints.Reset();
 
         //if jobInputBin is on, disable jobGlossEnhancer
-        _xmlConstraints.AddConstraintNode("hp:JobGlossEnhancer", "Or", GetInputBinOperands(sourcesLoaded), [], runToZero: false); 
+        _xmlConstraints.AddConstraintNode("hp:JobGlossEnhancer", "Or", GetInputBinOperands(sourcesLoaded), [], toogleValue: false); 
         // Only FullPage is an operand, so other gloss enhancer options leave every input bin
         // available.
         _xmlConstraints.AddConstraintNode("psk:JobInputBin", "Or", GetGlossEnhancerOperand(), GetInputBinSetters(sourcesLoaded));

@@ -24,6 +24,26 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SettingsConfig.Interfaces
     }
 
     /// <summary>
+    /// Settings of a component shown as a simple control, a group name, a drop-down or a numeric
+    /// up-down; the template selectors tell them apart by these types.
+    /// </summary>
+    public interface ISimpleSettingsConfigVM : IBaseSettingsConfigVM, IComponentSettingsConfig
+    {
+    }
+
+    public interface IGroupNameSettingsConfigVM : IBaseSettingsConfigVM, IComponentSettingsConfig
+    {
+    }
+
+    public interface ISimpleComboSettingsConfigVM : IBaseSettingsConfigVM, IComponentSettingsConfig
+    {
+    }
+
+    public interface ISimpleNumericUpAndDownSettingsConfigVM : IBaseSettingsConfigVM, IComponentSettingsConfig
+    {
+    }
+
+    /// <summary>
     /// Visibility and lock state for a single feature part.
     /// </summary>
     public interface IFeatureSettingsConfigVM : IBaseSettingsConfigVM, INotifyPropertyChanged
