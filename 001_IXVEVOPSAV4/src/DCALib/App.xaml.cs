@@ -4,13 +4,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using IXVEVO.PSA.PrintSchema;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.DCALib.Model.UIPTPCFeatures;
 using IXVEVO.PSA.V4.DCALib.View;
 using IXVEVO.PSA.V4.DCALib.View.Converters;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.UIFeatureViewModel;
-using IXVEVO.PSA.V4.DCALib.ViewModel.UIFeatureViewModel.PopupVM;
+using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel;
+using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM;
+using IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
 using IXVEVO.PSA.V4.DCALib.ViewModel.SpecialConstraints;
 using IXVEVO.PSA.V4.Shared.Model;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
@@ -29,6 +31,7 @@ using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
 using IXVEVO.PSA.V4.SharedLib.Model;
+using IXVEVO.PSA.V4.SharedLib.Model.Interfaces;
 using Microsoft.UI;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Windowing;
@@ -250,7 +253,7 @@ namespace IXVEVO.PSA.V4.DCALib
             // With no parent window handle, the window is brought to the front by setting
             // always-on-top and clearing it again straight away. It stays a normal overlapped
             // window.
-            if (_settings.HwndValue == IntPtr.Zero)
+            if (_settings.HwndValue == 0)
             {
                 if (AppWindow?.Presenter is OverlappedPresenter presenter)
                 {
@@ -269,7 +272,7 @@ namespace IXVEVO.PSA.V4.DCALib
             _log.D("Application_Exit - Start");
 
             // When the window closes, focus goes back to the parent dialog, if there is one.
-            if (_settings.HwndValue != IntPtr.Zero)
+            if (_settings.HwndValue != 0)
             {
                 NativeWindowHelper.SetParentWindowToForeground(_settings.HwndValue);
             }

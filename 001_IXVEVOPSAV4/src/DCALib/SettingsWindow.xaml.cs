@@ -276,7 +276,7 @@ public sealed partial class SettingsWindow : Window
 
     // With no parent HWND, toggling IsAlwaysOnTop on and off brings the window to the front
     // without leaving it pinned on top.
-    if (_settings.HwndValue == System.IntPtr.Zero)
+    if (_settings.HwndValue == 0)
         {
             if (AppWindow?.Presenter is OverlappedPresenter p)
             {
@@ -299,7 +299,7 @@ public sealed partial class SettingsWindow : Window
         _log.D("Application_Exit - Start");
 
 #pragma warning disable PSARF002
-        if (_settings.HwndValue != System.IntPtr.Zero)
+        if (_settings.HwndValue != 0)
 #pragma warning restore PSARF002
         {
             NativeWindowHelper.SetParentWindowToForeground(_settings.HwndValue);
@@ -464,7 +464,7 @@ public sealed partial class SettingsWindow : Window
                     _printTicketMaker.SpecialCaseForJobAccountId(uiPt);
                     PushPropertiesToPersistence();
                     this._logPrintSchema.LogPrintSchemaTicket(uiPt, null, "", "OnOKButtonClickedAsync");
-                    var selectedPreset = this._mainWindowViewModel.PresetViewmodel.SaveSelectedPreset();
+                    this._mainWindowViewModel.PresetViewmodel.SaveSelectedPreset();
                     this.PSASaveFinalPT(this._iPrinterExtensionEventArgsModel, uiPt);
 
 #pragma warning disable PSARF002

@@ -8,7 +8,7 @@ using PelbeVex.Shared.Constants;
 using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using static PelbeVex.Shared.Constants.PrintCapabilitiesConstants;
 
-namespace DCALib.Features;
+namespace IXVEVO.PSA.V4.DCALib.Model.UIPTPCFeatures;
 
 public class MediaSourceFeature : UIPTPCFeature, IUIPTPCFeature
 {

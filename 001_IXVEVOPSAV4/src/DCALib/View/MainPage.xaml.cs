@@ -426,7 +426,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
             // Stack.Pop throws when _backFunctions is empty, which happens if this is called with
             // only the base layout left in ui_MainGrid.
             var dequeuedAction = this._backFunctions.Pop();
-            _ = dequeuedAction?.Invoke(dialogReturnValue);
+            dequeuedAction?.Invoke(dialogReturnValue);
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
             }
 
             var dequeuedAction = this._backFunctions.Pop();
-            _ = dequeuedAction?.Invoke(dialogReturnValue);
+            dequeuedAction?.Invoke(dialogReturnValue);
         }
 
         /// <summary>

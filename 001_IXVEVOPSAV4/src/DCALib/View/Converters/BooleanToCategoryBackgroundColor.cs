@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.DCALib.ViewModel;
 using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 using Microsoft.UI.Xaml.Data;
 using Microsoft.UI.Xaml.Media;
@@ -16,19 +15,19 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
             // grey background.
             if (value is bool enabled && enabled)
             {
-                return new SolidColorBrush(ColorWrapper.FromArgb(255, 255, 255, 255));
+                return new SolidColorBrush(VAccessToMVM.ColorWrapper.FromArgb(255, 255, 255, 255));
             }
             else
             {
                 // Disabled or unknown input gives opaque light grey (244, 244, 244) instead of
                 // white.
-                return new SolidColorBrush(ColorWrapper.FromArgb(255, 244, 244, 244));
+                return new SolidColorBrush(VAccessToMVM.ColorWrapper.FromArgb(255, 244, 244, 244));
             }
         }
         public object ConvertBack(object value, Type targetType, object? parameter, string? language)
         {
             // Throws if the target value is not a SolidColorBrush.
-            return ((SolidColorBrush)value).Equals(new SolidColorBrush(ColorWrapper.FromArgb(255, 255, 255, 255)));
+            return ((SolidColorBrush)value).Equals(new SolidColorBrush(VAccessToMVM.ColorWrapper.FromArgb(255, 255, 255, 255)));
         }
     }
 }

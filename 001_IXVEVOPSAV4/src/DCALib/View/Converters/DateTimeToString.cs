@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.DCALib.ViewModel;
 using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 using Microsoft.UI.Xaml.Data;
 
@@ -38,10 +37,10 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
             }
 
             // Throws if the text does not match the format exactly; value must not be null.
-            return DateTimeWrapper.ParseExact(
+            return VAccessToMVM.DateTimeWrapper.ParseExact(
                 value.ToString(), 
                 format, 
-                CultureInfoWrapper.CurrentCulture, 
+                VAccessToMVM.CultureInfoWrapper.CurrentCulture, 
                 System.Globalization.DateTimeStyles.None
             );
         }

@@ -1,4 +1,3 @@
-using IXVEVO.PSA.V4.DCALib.ViewModel;
 using static IXVEVO.PSA.V4.DCALib.ViewModel.VAccessToMVMSingleton;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Data;
@@ -27,7 +26,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
         {
 
             // A failed parse leaves result at 0, so non-numeric text binds back as 0.
-            Int32Wrapper.TryParse(value.ToString(), out int result);
+            VAccessToMVM.Int32Wrapper.TryParse(value.ToString(), out int result);
 
             return result;
         }

@@ -90,9 +90,9 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
                     if (!VAccessToMVM.StringWrapper.IsNullOrEmpty(dataList[2]))
                     {
                         // The unit is lowercased and then title-cased before the enum parse, so
-                        // "MICROMETER" and "micrometer" both match.
+                        // "MICRONS" and "microns" both match.
                         string unit = VAccessToMVM.CultureInfoWrapper.ToTitleCase(VAccessToMVM.StringWrapper.ToLower(dataList[2]));
-                        if (VAccessToMVM.EnumExtension.ParseEnum<PropertyUnitType>(unit, true) == PropertyUnitType.MICROMETER)
+                        if (VAccessToMVM.EnumExtension.ParseEnum<PropertyUnitType>(unit, true) == PropertyUnitType.Microns)
                         {
                             // Micrometres are divided by 1000 to give millimetres, e.g. 210000 ->
                             // 210.00. For inches the result is also divided by 25.4, e.g. 215900
@@ -149,15 +149,15 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
             string unitType = VAccessToMVM.CultureInfoWrapper.ToTitleCase(VAccessToMVM.StringWrapper.ToLower(unit));
             switch (VAccessToMVM.EnumExtension.ParseEnum<PropertyUnitType>(unitType, true))
             {
-                case PropertyUnitType.PERCENTAGE:
+                case PropertyUnitType.Percent:
                     symbol = "%";
                     break;
 
-                case PropertyUnitType.DEGREE:
+                case PropertyUnitType.Degrees:
                     symbol = "°";
                     break;
 
-                case PropertyUnitType.POINT:
+                case PropertyUnitType.Points:
                     symbol = "pt";
                     break;
             }

@@ -36,6 +36,29 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.SpecialConstraints
         public string Feature { get; set; }
         public string ConstrainedBy { get; set; }
 
+        public JobUserMarginConstraint(IPSALogger log, ISettingsUISessionWrapper settings, ICompositionModel compositionModel,
+            ILinearizedFeaturePartVMDictionary linearizedFeaturePartVmDictionary, IPresetManager presetManager, IEnumExtension enumExtension,
+            IStringWrapper stringWrapper, IConvertWrapper convert, IPersistenceManager persistenceManager,
+            ICallingApplicationHelper callingApplicationHelper, IXmlDeviceConstraintsWrapper xmlDeviceConstraintsWrapper, IConstraintSet constraintSet)
+        {
+            _log = log;
+            _settings = settings;
+            _compositionModel = compositionModel;
+            _linearizedFeaturePartVmDictionary = linearizedFeaturePartVmDictionary;
+            _presetManager = presetManager;
+            _enumExtension = enumExtension;
+            _stringWrapper = stringWrapper;
+            _convert = convert;
+            _persistenceManager = persistenceManager;
+            _callingApplicationHelper = callingApplicationHelper;
+            _xmlConstraints = xmlDeviceConstraintsWrapper;
+            _constraintSet = constraintSet;
+
+            ConstraintNamespace = string.Empty;
+            Feature = nameof(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.JobUserMargin);
+            ConstrainedBy = nameof(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.JobMarginsLayout);
+        }
+
         public void RunConstraints(IFeaturePartViewModel feature, IFeaturePartViewModel constrainedBy)
         {
             _log.I("JobUserMarginConstraint.RunConstraints() Init");

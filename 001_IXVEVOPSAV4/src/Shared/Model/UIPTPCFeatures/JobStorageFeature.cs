@@ -74,7 +74,7 @@ namespace IXVEVO.PSA.V4.Shared.Model.UIPTPCFeatures
             IXmlCapabilitiesPickOneFeatureOption on = feature.AddNewStringOption(Namespaces.PSNS.Ns0000.On, Namespaces.PSNS.Ns0000.On.LocalName);
             IXmlCapabilitiesPickOneFeatureOption off = feature.AddNewStringOption(Namespaces.PSNS.Ns0000.Off, Namespaces.PSNS.Ns0000.Off.LocalName);
 
-            XmlElement jobStoragePersistence = _xmlPersistenceWrapper.CreateOrGetPersistenceNode(Namespaces.PSNS.Ns0000.JobStorage.LocalName);
+            var jobStoragePersistence = _xmlPersistenceWrapper.CreateOrGetPersistenceNode(Namespaces.PSNS.Ns0000.JobStorage.LocalName);
 
             // A missing or unparsable persisted value defaults to On; only a stored "false"
             // selects Off.

@@ -22,7 +22,7 @@ namespace IXVEVO.PSA.V4.Shared.Util.Interfaces
         /// Navigates the backward.
         /// </summary>
         /// <param name="dialogReturnValue">if set to <c>true</c> [dialog return value].</param>
-        void GoBackward(bool dialogReturnValue, int backStepsCount = 1);
+        void GoBackward(bool dialogReturnValue = false, int backStepsCount = 1);
     }
 
 

@@ -9,6 +9,7 @@ using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Components.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Interface;
 using IXVEVO.PSA.V4.SharedLib.Model.Interfaces;
+using IXVEVO.PSA.V4.Shared.Util;
 using RalbeTia;
 using PelbeVex;
 using PelbeVex.Interfaces;

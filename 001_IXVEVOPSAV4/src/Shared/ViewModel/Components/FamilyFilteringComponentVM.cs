@@ -220,7 +220,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 				// persistence is updated.
 				paperSizeComponentVM.RefreshFamilies(_Families);
 
-				var customFamily = _Families.FirstOrDefault(f => { return _stringWrapper.Equals<string>(f.Name.LocalName, PSNS.Ns0000.IDS_CUSTOM.LocalName, System.StringComparison.CurrentCulture); });
+				var customFamily = _Families.FirstOrDefault(f => { return _stringWrapper.Equals(f.Name.LocalName, PSNS.Ns0000.IDS_CUSTOM.LocalName, System.StringComparison.CurrentCulture); });
 				// Adding a custom size is allowed only while a custom family exists and is
 				// checked; without one the button is off.
 				paperSizeComponentVM.AddCustomButtonEnabled = customFamily == null ? false : customFamily.IsSelected;

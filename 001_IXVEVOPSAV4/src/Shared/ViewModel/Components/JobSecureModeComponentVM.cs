@@ -412,6 +412,10 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 OnPropertyChanged(nameof(PWErrorMessage));
             }
         }
+        /// <summary>
+        /// The message the control shows: the PIN error, else the password error.
+        /// </summary>
+        public string ErrorMessage => string.IsNullOrEmpty(PinErrorMessage) ? PWErrorMessage : PinErrorMessage;
 
         public bool IsPrivateSecureOff
         {

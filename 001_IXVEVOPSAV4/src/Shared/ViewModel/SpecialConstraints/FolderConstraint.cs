@@ -7,7 +7,6 @@ using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using PelbeVex;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;

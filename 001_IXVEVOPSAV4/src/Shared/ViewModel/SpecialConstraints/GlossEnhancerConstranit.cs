@@ -4,7 +4,6 @@ using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using PelbeVex;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Wrappers.Interfaces;
@@ -50,7 +49,7 @@ public class GlossEnhancerConstranit : MediaTypeConstraints, ISpecialConstraints
         _constraintSet = constraintSet;
 
         ConstraintNamespace = string.Empty;
-        Feature = nameof(Psk.JobGlossEnhancer);
+        Feature = nameof(Ns0000.JobGlossEnhancer);
         ConstrainedBy = nameof(Psk.JobInputBin);
     }
 
