@@ -1,4 +1,3 @@
-using CommunityToolkit.WinUI.UI.Controls;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Documents;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using PelbeVex.Wrappers.Interfaces;
-using IXVEVO.PSA.V4.DCALib.Common;
 using IXVEVO.PSA.V4.DCALib.Helpers;
 using IXVEVO.PSA.V4.DCALib.View.Controls;
 using IXVEVO.PSA.V4.DCALib.ViewModel;
@@ -428,7 +426,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
             // Stack.Pop throws when _backFunctions is empty, which happens if this is called with
             // only the base layout left in ui_MainGrid.
             var dequeuedAction = this._backFunctions.Pop();
-            _ = dequeuedAction?.Invoke(dialogReturnValue);
+            dequeuedAction?.Invoke(dialogReturnValue);
         }
 
         /// <summary>
@@ -514,7 +512,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
             }
 
             var dequeuedAction = this._backFunctions.Pop();
-            _ = dequeuedAction?.Invoke(dialogReturnValue);
+            dequeuedAction?.Invoke(dialogReturnValue);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Xml.Linq;
 using PSNS = IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
-using Ns0000 = IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 {
@@ -412,6 +412,10 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 OnPropertyChanged(nameof(PWErrorMessage));
             }
         }
+        /// <summary>
+        /// The message the control shows: the PIN error, else the password error.
+        /// </summary>
+        public string ErrorMessage => string.IsNullOrEmpty(PinErrorMessage) ? PWErrorMessage : PinErrorMessage;
 
         public bool IsPrivateSecureOff
         {

@@ -2,19 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
-using IXVEVO.PSA.PrintSchema.Extensions;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using PelbeVex;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
 /// <summary>

@@ -1,16 +1,14 @@
-using IXVEVO.PSA.PrintSchema.Extensions;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using PelbeVex;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using System.Xml.Linq;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
@@ -51,7 +49,7 @@ public class GlossEnhancerConstranit : MediaTypeConstraints, ISpecialConstraints
         _constraintSet = constraintSet;
 
         ConstraintNamespace = string.Empty;
-        Feature = nameof(Psk.JobGlossEnhancer);
+        Feature = nameof(Ns0000.JobGlossEnhancer);
         ConstrainedBy = nameof(Psk.JobInputBin);
     }
 
@@ -123,7 +121,7 @@ public class GlossEnhancerConstranit : MediaTypeConstraints, ISpecialConstraints
         _xmlConstraints.Reset();
 
         //if jobInputBin is on, disable jobGlossEnhancer
-        _xmlConstraints.AddConstraintNode("hp:JobGlossEnhancer", "Or", GetInputBinOperands(sourcesLoaded), [], runToZero: false); 
+        _xmlConstraints.AddConstraintNode("hp:JobGlossEnhancer", "Or", GetInputBinOperands(sourcesLoaded), [], toogleValue: false); 
         // Only FullPage is an operand, so other gloss enhancer options leave every input bin
         // available.
         _xmlConstraints.AddConstraintNode("psk:JobInputBin", "Or", GetGlossEnhancerOperand(), GetInputBinSetters(sourcesLoaded));
