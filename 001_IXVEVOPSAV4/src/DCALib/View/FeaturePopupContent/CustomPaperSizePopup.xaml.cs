@@ -17,10 +17,10 @@ public partial class CustomPaperSizePopup : UserControl
         InitializeComponent();
     }
 
-    private void TextBox_PreviewKeyDown(object sender, Windows.UI.Core.KeyEventArgs e)
+    private void TextBox_PreviewKeyDown(object sender, Microsoft.UI.Xaml.Input.KeyRoutedEventArgs e)
     {
         // Check if the key pressed is Space
-        if (e.VirtualKey == VirtualKey.Space)
+        if (e.Key == VirtualKey.Space)
         {
             // Disable the Space key
             e.Handled = true;
