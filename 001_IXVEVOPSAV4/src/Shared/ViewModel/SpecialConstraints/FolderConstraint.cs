@@ -1,19 +1,16 @@
 using System.Xml.Linq;
-using IXVEVO.PSA.V4.Shared.Model.ContractResolver;
 using IXVEVO.PSA.PrintSchema;
-using static IXVEVO.PSA.PrintSchema.Extensions.PSNS.Psk_01_2025;
+using static IXVEVO.PSA.PrintSchema.Namespaces.PSNS;
 using IXVEVO.PSA.PrintSchema.Namespaces;
 using IXVEVO.PSA.V4.Shared.Model.Constraints;
 using IXVEVO.PSA.V4.Shared.Model.Constraints.Interfaces;
 using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.Util.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.Parts.Interfaces;
-using PelbeVex;
 using PelbeVex.Helpers.Xml;
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using RalbeTia;
-using PSANamespaces = IXVEVO.PSA.PrintSchema.Extensions.PSNS.Ns0000;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.SpecialConstraints;
 /// <summary>
