@@ -31,7 +31,7 @@ namespace PDCManager
 								_log.I(() => "UserMarginHandlerPDC() Started");
 
 								var temp = _xmlManager.WrapXml<PelbeVex.Helpers.Xml.Interfaces.IXmlPrintDeviceCapabilitiesWrapper>(pdc);
-								var margin_node = temp.GetFeatureNode(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.JobUserMargin, false);
+								var margin_node = temp.GetFeatureNode(IXVEVO.PSA.PrintSchema.Namespaces.PSNS.Ns0000.JobUserMargin, true);
 
 								// Options that are already present are left untouched, so repeated
 								// runs do not add duplicates.

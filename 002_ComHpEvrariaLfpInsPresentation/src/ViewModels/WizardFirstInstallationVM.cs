@@ -190,7 +190,8 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
 
         private static IEnumerable<string> UsbQueueNames()
         {
-            return new LocalPrintServer().GetPrintQueues().Where(q => q.QueuePort.Name.StartsWith("USB", StringComparison.OrdinalIgnoreCase)).Select(q => q.Name).ToList();
+            using var server = new LocalPrintServer();
+            return server.GetPrintQueues().Where(q => q.QueuePort.Name.StartsWith("USB", StringComparison.OrdinalIgnoreCase)).Select(q => q.Name).ToList();
         }
 
         /// <summary>
@@ -202,8 +203,10 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels
             IsInstallingInProgress = true;
             bool isUsbPrinter = IsUsbConnection;
             string ip = isUsbPrinter ? null : HPDesignjetUtilityValidator.ValidateAddress(SelectedPrinter) == HPAddressTypeValidator.HostNameWithIPV4 ? HPDesignjetUtilityValidator.GetIPFromHost(SelectedPrinter) : SelectedPrinter;
-            // A network queue is named after the printer's host name, as Windows names it.
-            string queueName = isUsbPrinter ? SelectedPrinter : HPDesignjetUtilityValidator.GetHostNameFromIP(SelectedPrinter).Split('.')[0];
+            // A network queue is named after the printer's host name, as Windows names it, or after
+            // the address typed when the name can't be found.
+            string hostName = isUsbPrinter ? SelectedPrinter : HPDesignjetUtilityValidator.GetHostNameFromIP(SelectedPrinter).Split('.')[0];
+            string queueName = string.IsNullOrEmpty(hostName) ? SelectedPrinter : hostName;
             Task.Run(() =>
             {
                 foreach (InstallConfigurationBase component in Components.Where(c => c.IsSelected))

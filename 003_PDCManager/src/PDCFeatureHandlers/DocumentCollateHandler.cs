@@ -23,7 +23,7 @@ public class DocumentCollateHandler : IPDCFeatureHandler
         _pdcWrapper.Initialize(pdc);
 
         // When the document has no DocumentCollate feature there is nothing to change.
-        var collateNode = _pdcWrapper.GetFeatureNode(PSNS.Psk.DocumentCollate, false);
+        var collateNode = _pdcWrapper.GetFeatureNode(PSNS.Psk.DocumentCollate, true);
         if (collateNode == null)
         {
             return;

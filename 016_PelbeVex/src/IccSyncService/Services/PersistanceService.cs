@@ -108,7 +108,7 @@ namespace IccSyncService.Services
             bool status = false;
             try
             {
-                m_logger.LogInformation("First run, creating folder structures in " + m_ConstValues.PersistanceFilePath);
+                m_logger.LogInformation("First run, creating folder structures in " + m_ConstValues.BaseAppFilePath);
                 status = m_fileService.CreateDirectory(m_ConstValues.BaseAppFilePath);
             }
             catch (IOException)

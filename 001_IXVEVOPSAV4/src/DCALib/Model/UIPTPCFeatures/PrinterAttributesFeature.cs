@@ -16,6 +16,7 @@ public class PrinterAttributesFeature : UIPTPCFeature, IUIPTPCFeature
 {
     private const string PsfNamespace = "http://schemas.microsoft.com/windows/2003/08/printing/printschemaframework";
     private const string HpNamespace = "http://schemas.hp.com/ptpc/2006/1";
+    private const string XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
 
     private readonly IStringWrapper _string;
     private readonly IPathWrapper _path;
@@ -52,6 +53,7 @@ public class PrinterAttributesFeature : UIPTPCFeature, IUIPTPCFeature
             }
 
             var value = pt.CreateElementNS(PsfNamespace, "psf:Value");
+            value.SetAttributeNS(XsiNamespace, "xsi:type", "xsd:string");
             value.InnerText = _string.Replace(model, " ", string.Empty, StringComparison.CurrentCulture).Trim();
             var refDevCap = pt.CreateElementNS(PsfNamespace, "psf:Property");
             refDevCap.SetAttribute("name", hpPrefix + ":RefDevCap");
