@@ -7,7 +7,7 @@ public sealed class ListLogger : IPSALogger
 {
     public List<string> Lines { get; } = new();
     public string LogDirectory => Path.GetTempPath();
-    public string TempDirectory => Path.GetTempPath();
+    public string TempDirectory { get; init; } = Path.GetTempPath();
     public bool IsLogEnabled => true;
     public void EnableLogs(bool enable) { }
     public void SetLogLevel(string level) { }

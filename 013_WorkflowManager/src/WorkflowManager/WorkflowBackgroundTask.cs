@@ -507,26 +507,13 @@ namespace WorkflowManager
             }
         }
 
-        /// <summary>
-        /// Prepares the job timer shared through the static _jobTimer. The first call creates and
-        /// starts it. If it is already running, Reset stops it and sets it to zero, and it is not
-        /// restarted here. If it exists but is stopped, Start resumes it from its current elapsed
-        /// time.
-        /// </summary>
         private void InitTimer()
         {
             if (_jobTimer == null)
             {
                 _jobTimer = new Stopwatch();
             }
-            if (_jobTimer.IsRunning)
-            {
-                _jobTimer.Reset();
-            }
-            else
-            {
-                _jobTimer.Start();
-            }
+            _jobTimer.Restart();
         }
 
         /// <summary>

@@ -1,0 +1,52 @@
+using IXVEVO.PSA.Tests.DCALib;
+using IXVEVO.PSA.Tests.Helpers;
+using PelbeVex;
+using PelbeVex.Wrappers;
+
+namespace IXVEVO.PSA.Tests.PelbeVex;
+
+/// <summary>
+/// Job 2: the device property bag step of PDLHandler (DevicePropertyBagConverter.Initialize, then GetDPB for the
+/// default PDL and for ExtensionBackgroundTask's "PCL3GUIBERT") over the packaged DefaultDPB.xml that BIDIManager's
+/// DevicePropertyBag hands on when the printer's model has no bag of its own; the cache goes under a temp folder.
+/// </summary>
+public class DevicePropertyBagTests : IDisposable
+{
+    readonly string _dir = Directory.CreateTempSubdirectory("dpb").FullName;
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    DevicePropertyBagConverter Converter(ListLogger log, out string dpb)
+    {
+        var path = new Dialog.WindowsPaths();
+        var pkg = new Dialog.Package(AppContext.BaseDirectory);
+        var files = new FileSystemManager(new FileWrapper());
+        var str = new StringWrapper();
+        dpb = files.ReadAllText(path.Combine(pkg.GetCurrentInstalledLocationPath(), "IXVEVO.PSA.PELMELIAPrintLib", "SupportedFiles\\DefaultDPB.xml"));
+        // The XML manager is kept, not used, by the conversion (its wrappers are WinRT documents).
+        return new DevicePropertyBagConverter(log, path, pkg, files, new DirectoryWrapper(), str, new DevicePropertyBagMapHandler(str, log), null);
+    }
+
+    [Fact]
+    public void The_default_bag_answers_every_pdl_with_its_limits_and_platform_and_is_saved_and_reloaded()
+    {
+        var log = new ListLogger { TempDirectory = _dir };
+        string[] pdls = ["application/vnd.hp-PCLXL", "application/vnd.hp-PCL", "application/pdf", "application/PCLm", "application/postscript", "PCL3GUIBERT"];
+        foreach (var run in new[] { "converted", "cached" })
+        {
+            var converter = Converter(log, out var dpb);
+            converter.Initialize(dpb, false, false);
+            foreach (var pdl in pdls)
+            {
+                var bag = converter.GetDPB(pdl).DocumentElement;
+                Assert.True(bag != null, $"{run}: no bag for {pdl}");
+                foreach (var limit in new[] { StringConstant.minMediaWidthDPB, StringConstant.maxMediaWidthDPB, StringConstant.minMediaHeightDPB, StringConstant.maxMediaHeightDPB })
+                    Assert.True(int.Parse(((System.Xml.XmlElement)bag.SelectSingleNode(limit)).GetAttribute("value")) > 0, $"{run}: {pdl} {limit}");
+                Assert.NotNull(bag.SelectSingleNode("FeaturesDefinition/Feature[@name='Platform']/@value"));
+            }
+
+            var saved = Directory.GetFiles(Path.Combine(_dir, "LFPDPBs", converter.CreationDate)).Select(Path.GetFileName).Order();
+            Assert.Equal(converter.GetDPBs().Keys.Select(k => converter.ModelName + "_" + k).Order(), saved);
+        }
+    }
+}
