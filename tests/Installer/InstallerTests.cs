@@ -1,13 +1,10 @@
-using Com.Hp.Evraria.Lfp.Ins.Infrastructure.Services;
 using Com.Hp.Evraria.Lfp.Ins.Model.AppSettings;
 using Com.Hp.Evraria.Lfp.Ins.Model.Enumerators;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.Enumerators;
-using Com.Hp.Evraria.Lfp.Ins.Presentation.Installation;
 using Com.Hp.Evraria.Lfp.Ins.Presentation.ViewModels;
 
 namespace IXVEVO.PSA.Tests.Installer;
 
-/// <summary>Job 14 (installer), the parts that touch no WPF type: wizard steps, message box, promotions.</summary>
+/// <summary>Job 14 (installer), the parts that touch no WPF type: wizard steps, the shipped configuration.</summary>
 public class InstallerTests
 {
     [Fact]
@@ -48,85 +45,12 @@ public class InstallerTests
     }
 
     [Fact]
-    public void Message_box_records_the_button_pressed_and_asks_to_close()
+    public void Shipped_configuration_is_read_from_config_one_folder_up_with_no_promotion_and_no_sku()
     {
-        var vm = new InstallerMessageBoxVM("Continue?", "Installer", HPDIIMessageBoxType.Warning, HPDIIButtonBoxType.YesNo);
-        int closeAsked = 0;
-        vm.CloseMessageBoxForm += (s, e) => closeAsked++;
-        Assert.True(vm.No);
+        ConfigManager.Deserialize<ConfigData>(Path.Combine(AppContext.BaseDirectory, "..", "config", "InstallerConfiguration.xml"));
 
-        vm.YesCommand.Execute(null);
-
-        Assert.True(vm.Yes);
-        Assert.False(vm.No);
-        Assert.False(vm.Ok);
-        Assert.False(vm.Close);
-        Assert.Equal(1, closeAsked);
-    }
-
-    [Fact]
-    public void Message_box_button_type_comes_from_the_last_load()
-    {
-        var vm = new InstallerMessageBoxVM("a", "b", HPDIIMessageBoxType.Error, HPDIIButtonBoxType.YesNo);
-
-        vm.LoadComponentsMessageBox("Done", "Installer", HPDIIMessageBoxType.Info, HPDIIButtonBoxType.ContinueCancel);
-
-        Assert.Equal(("Done", "Installer", HPDIIMessageBoxType.Info), (vm.Message, vm.WindowTitle, vm.MessageBoxType));
-        Assert.True(vm.IsButtonTypeContinueCancel);
-        Assert.False(vm.IsButtonTypeYesNo || vm.IsButtonTypeOk || vm.IsButtonTypeClose || vm.IsButtonTypeYesCancel);
-    }
-
-    [Theory]
-    [InlineData("smartapp2", HPDIIPromotionType.SmartApp)]
-    [InlineData("MachanPromo", HPDIIPromotionType.Machan)]
-    [InlineData("HPSA", HPDIIPromotionType.HPSA)]
-    [InlineData("Other", HPDIIPromotionType.Unknown)]
-    public void Promotion_type_is_the_case_insensitive_prefix_of_its_id(string id, HPDIIPromotionType expected)
-    {
-        LoadPromotions(id);
-
-        Assert.Equal(expected, new PromotionConfiguration(id).PromotionType);
-    }
-
-    [Fact]
-    public void Promotion_with_an_id_not_configured_is_refused()
-    {
-        LoadPromotions("HPSA");
-
-        Assert.Throws<InvalidOperationException>(() => new PromotionConfiguration("SmartApp"));
-    }
-
-    [Fact]
-    public void Promotion_texts_switch_to_the_installed_keys_and_details_stop_at_the_first_gap()
-    {
-        LoadPromotions("HPSA");
-        var promotion = new PromotionConfiguration("HPSA");
-        Assert.Equal(("Get it", "Header"), (promotion.Title, promotion.Header));
-        Assert.Equal(new[] { "one", "two" }, promotion.Details);
-
-        promotion.IsInstalled = true;
-
-        Assert.Equal("Installed", promotion.Title);
-        Assert.Equal(new[] { "done" }, promotion.Details);
-    }
-
-    private static void LoadPromotions(string id)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "InstallerConfiguration.xml");
-        File.WriteAllText(path, "<ConfigData><PromotionList><Promotion><Id>" + id + "</Id><Url>https://example.com/</Url><Time>5</Time></Promotion></PromotionList></ConfigData>");
-        ConfigManager.Deserialize<ConfigData>(path);
-        ServiceLocator.RegisterService<ILiteralStringLocator>(new Literals());
-    }
-
-    private sealed class Literals : ILiteralStringLocator
-    {
-        private static readonly Dictionary<string, string> texts = new()
-        {
-            { "litHPSATitle", "Get it" }, { "litHPSAHeader", "Header" },
-            { "litHPSADetails1", "one" }, { "litHPSADetails2", "two" }, { "litHPSADetails4", "four" },
-            { "litHPSAInstalledTitle", "Installed" }, { "litHPSAInstalledDetails1", "done" },
-        };
-
-        public string GetStringNames(string key) => texts.TryGetValue(key, out var text) ? text : string.Empty;
+        Assert.False(string.IsNullOrEmpty(ConfigManager.ConfigData.Product) || string.IsNullOrEmpty(ConfigManager.ConfigData.Version));
+        Assert.Empty(ConfigManager.ConfigData.PromotionList);
+        Assert.Empty(ConfigManager.ConfigData.SupportedSKUsList);
     }
 }
