@@ -53,7 +53,7 @@ namespace GarraRo
         /// </summary>
         private static void Navigate(Frame frame, string arguments)
         {
-            frame.Navigate(typeof(JobNotificationExample), arguments);
+            frame.Navigate(typeof(AppInfoPage), arguments);
         }
     }
 }

@@ -29,6 +29,7 @@ public class FirmwareCheckTests : IDisposable
     public void The_shipped_model_list_is_read_from_the_program_folder_and_a_missing_list_throws()
     {
         Assert.False(Check("IXVEVO DesignJet Z9 Pro 64in", "LION_99_99_99.9", "en-US", AppContext.BaseDirectory));
+        Assert.False(Check("IXVEVO DesignJet XL 3800", "10.0.0.0", "en-US", AppContext.BaseDirectory));
         Assert.ThrowsAny<IOException>(() => Check("Z9", "1", "en-US", Path.Combine(_dir, "none")));
     }
 }

@@ -117,7 +117,7 @@ namespace IXVEVO.PSA.PSALib.Models
 
                 // Blocks on the async survey check; the survey is checked before the firmware
                 // condition, so a survey hit skips the firmware query.
-                if (_surveyUtilities.checkNPSSurveyAsync().Result
+                if (_surveyUtilities.checkNPSSurveyAsync(false).Result
                     || (_fwVersionChecker.NeedsFWUpdate(_queueName) && !_dontShowAgain.GetDontShowAgain()))
                 {
                     _bgProcessMessageBus.SendWindowNotification("ShowPSAInterfaceUI||||" + _queueName, cancellationToken);
@@ -187,14 +187,17 @@ namespace IXVEVO.PSA.PSALib.Models
         {
             try
             {
-                // When the firmware warning was shown the survey is queued at low priority so the
-                // warning gets the UI first.
-                bool shouldDelayNpsSurvey = ShowFWUpdateWarning(queueName);
-
-                dispatcherQueue.TryEnqueue(shouldDelayNpsSurvey ? DispatcherQueuePriority.Low : DispatcherQueuePriority.Normal, () =>
+                dispatcherQueue.TryEnqueue(DispatcherQueuePriority.Normal, () =>
                 {
-                    //if fw update was shown then survey is delayed, otherwise immediate
-                    ShowNPSSurvey(null, queueName);
+                    // When the firmware warning was shown the survey is queued at low priority so the
+                    // warning gets the UI first.
+                    bool shouldDelayNpsSurvey = ShowFWUpdateWarning(queueName);
+
+                    dispatcherQueue.TryEnqueue(shouldDelayNpsSurvey ? DispatcherQueuePriority.Low : DispatcherQueuePriority.Normal, () =>
+                    {
+                        //if fw update was shown then survey is delayed, otherwise immediate
+                        ShowNPSSurvey(null, queueName);
+                    });
                 });
 
             }

@@ -132,10 +132,6 @@ namespace IXVEVO.PSA.PSALib.Utilities
                     if (!dateFile.Contains(@"AppData\Roaming"))
                     {
                         IStorageFile file = _storageFileWrapper.CreateFileInRoamingFolder("surveyDate.txt");
-                        // The date is written before the file is read, so with needsWriteLastDate
-                        // true the stored value is always "now" and the elapsed time comes out
-                        // near zero.
-                        WriteDate(needsWriteLastDate);
 
                         // Add date in milliseconds
                         if (_storageFileWrapper.ReadTextAsync(file).Result != "")
@@ -171,7 +167,7 @@ namespace IXVEVO.PSA.PSALib.Utilities
                             days = days * 60 * 24 * 60 * 1000; // Change to Milliseconds
 
                             // Check if it can Launch depending on the days
-                            if (Convert.ToDouble(dateFile) > days)
+                            if (Convert.ToDouble(dateFile) < days)
                             {
                                 // Dont Launch
                                 _log.I(() => "checkNPSSurvey Dont Launch, still in waiting days");

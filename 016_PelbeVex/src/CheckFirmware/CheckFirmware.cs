@@ -36,9 +36,10 @@ namespace CheckFirmware
                     // list order counts.
                     if (p.Culture.Equals(culture) || p.Culture == "Global") 
                     {
-                        // Ordinal string comparison, not numeric: "10.0" sorts before "9.0", so no
-                        // update is reported for "9.0" against a listed "10.0".
-                        updateNeeded = (String.Compare(p.FirmwareVersion, firmwareVersion,StringComparison.Ordinal) > 0);
+                        // Compared as versions where both parse as one, else ordinally (the LION_ form).
+                        updateNeeded = Version.TryParse(p.FirmwareVersion, out var listed) && Version.TryParse(firmwareVersion, out var current)
+                            ? listed > current
+                            : (String.Compare(p.FirmwareVersion, firmwareVersion,StringComparison.Ordinal) > 0);
                         break;
                     }
                 }

@@ -37,7 +37,7 @@ namespace PelbeVex.Wrappers
 
         public IStorageFile CreateFileInRoamingFolder(string name)
         {
-            Task<StorageFile> task = ApplicationData.Current.RoamingFolder.CreateFileAsync(name, CreationCollisionOption.ReplaceExisting).AsTask();
+            Task<StorageFile> task = ApplicationData.Current.RoamingFolder.CreateFileAsync(name, CreationCollisionOption.OpenIfExists).AsTask();
             // Blocks the calling thread until the file is created; a failure surfaces wrapped in
             // an AggregateException.
             task.Wait();
