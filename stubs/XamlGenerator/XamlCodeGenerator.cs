@@ -1,7 +1,7 @@
 // Stand-in for the compile-time part of the WinUI XAML compiler, which cannot run where Windows is not (it needs
 // Windows' native metadata API). For each .xaml (passed as AdditionalFiles by stubs/WinUI.targets) with x:Class it
 // writes the partial class: the base type from the root element, a field for each x:Name element outside templates
-// and InitializeComponent(), which loads the markup (Application.LoadComponent) and sets each field with FindName.
+// (private unless its x:FieldModifier says otherwise, as the real compiler makes it) and InitializeComponent(), which loads the markup (Application.LoadComponent) and sets each field with FindName.
 // Events, x:Bind and the XAML type info are left to the real compiler, which runs on Windows.
 using System.Collections.Immutable;
 using System.Text;
@@ -170,7 +170,7 @@ namespace XamlGenerator
                 var type = Resolve(element.Name, out var symbol);
                 var name = ((string)element.Attribute(XName.Get("Name", XamlNs)))?.Trim();
                 if (!string.IsNullOrEmpty(name) && SyntaxFacts.IsValidIdentifier(name) && _names.Add(name))
-                    _fields.Add((Modifier((string)element.Attribute(XName.Get("FieldModifier", XamlNs)), "internal "), type, name));
+                    _fields.Add((Modifier((string)element.Attribute(XName.Get("FieldModifier", XamlNs)), "private "), type, name));
                 if (IsTemplate(symbol, element.Name.LocalName))
                     return;
                 foreach (var child in element.Elements())

@@ -51,18 +51,22 @@ public class ConstraintTests
         "<Setter Type='Message' Value='IDS_CONSTRAINT_CONFLICT_MESSAGE'/>" +
         $"<Setter Type='Option' Value='{setterOption}' Action='Disable'/></Setters></Condition></Conditions></Constraint>";
 
-    /// <summary>The dialog with the given driver constraints for DeviceCap "LFP", monitoring.</summary>
-    internal static (Dialog, LinearizedFeaturePartVMDictionary, ConstraintViewModel) Open(string rules, params ISpecialConstraints[] specials)
+    /// <summary>The dialog with its presets and the given driver constraints for DeviceCap "LFP", monitoring.</summary>
+    internal static (Dialog, LinearizedFeaturePartVMDictionary, ConstraintViewModel) Open(string rules, string caps = null,
+        Func<Dialog, LinearizedFeaturePartVMDictionary, ISpecialConstraints[]> specials = null)
     {
-        var d = new Dialog(Caps, Ticket());
+        var d = new Dialog(caps ?? Caps, Ticket()).InstallPackageData();
         Dialog.Write(Path.Combine(d.Q.GetDPBPath(d.A.QueueName), "PSAconstraints.xml"), $"<Constraints><DeviceCap name='LFP'>{rules}</DeviceCap></Constraints>");
-        d.Build();
+        d.Build().Presets.Initialize(d.A);
         var dic = new LinearizedFeaturePartVMDictionary(d.Composition, d.S);
+        // The preset view model records each part's initial value once the ticket is applied.
+        foreach (var part in dic.FeatureDictionary.Values.OfType<IFeaturePartViewModel>())
+            part.SetInitialValue();
         // ConstraintViewModel.InitializeConstraints first creates the device property bag reader (a
         // WinRT XmlDocument), so the set gets the driver constraints the way that method hands them on.
         var set = new ConstraintSet(d.S, d.XE, d.Log);
         set.Initialize(d.A.PropertyBags.DPB.ConstraintXML, null, d.Composition, dic, d.Presets, d.Log, d.Enums, d.S, new ConvertWrapper());
-        var vm = new ConstraintViewModel(d.Log, dic, d.S, specials.ToList(), set);
+        var vm = new ConstraintViewModel(d.Log, dic, d.S, (specials?.Invoke(d, dic) ?? []).ToList(), set);
         vm.StartMonitoring();
         vm.RunInitialConstraint();
         return (d, dic, vm);
@@ -126,14 +130,29 @@ public class ConstraintTests
         }
     }
 
-    /// <summary>Media type information: which hp: properties each loaded paper has.</summary>
-    sealed class Papers(Dictionary<string, string[]> supported) : IXmlMediaTypeInfoWrapper
+    [Fact]
+    public void A_default_Disable_setter_names_its_target_in_the_message()
+    {
+        var (d, dic, _) = Open(Rule("psk:DocumentCollate", "<Operation Operator='Or'><Operand Feature='psk:PageOutputColor' Option='psk:Grayscale'/></Operation>", "default"));
+        using (d)
+        {
+            var collate = Part(dic, "DocumentCollate");
+            Select(Part(dic, "PageOutputColor"), "Grayscale");
+
+            Assert.False(collate.InitialValue.IsEnabled);
+            Assert.Contains($"{collate.DisplayName} - {collate.InitialValue.DisplayName}", collate.ConstraintTargets);
+            Assert.True(collate.IsLfpConstraintMsgVisible);
+        }
+    }
+
+    /// <summary>Media type information: which hp: properties each loaded paper has, and its print mode category.</summary>
+    sealed class Papers(Dictionary<string, string[]> supported, Dictionary<string, string> categories = null) : IXmlMediaTypeInfoWrapper
     {
         public XElement xElement => null;
         public string Data => string.Empty;
         public void Parse(string dpb) { }
         public string GetMediaTypePropertyValue(string mediaTypeName, string propertyName) => IsPropertySupported(mediaTypeName, propertyName) ? "1" : null;
-        public string GetMediaCategory(string media) => string.Empty;
+        public string GetMediaCategory(string media) => categories?.GetValueOrDefault(media) ?? string.Empty;
         public bool IsPropertySupported(string media, string property) => supported.TryGetValue(media, out var p) && p.Contains(property);
     }
 
@@ -173,6 +192,59 @@ public class ConstraintTests
             Select(bin, "Roll1");
             Select(layout, "BorderlessAutomatic");
             Assert.False(Item(bin, "Roll2").IsEnabled);
+        }
+    }
+
+    static string Condition(string operation, string disabled) => $"<Condition>{operation}<Setters><Setter Type='Option' Value='{disabled}' Action='Disable'/></Setters></Condition>";
+
+    static string Allows(string category, string quality) => "<Condition><Operation Operator='And'><Operand Feature='psk:PageMediaType'><Property>" + category +
+        $"</Property></Operand><Operand Feature='hp:JobUserResolution' Option='hp:{quality}'/></Operation></Condition>";
+
+    [Fact]
+    public void Bins_qualities_and_scaling_sizes_follow_the_paper_rules_and_the_paper_sizes()
+    {
+        var caps = Caps.Replace("</psf:PrintCapabilities>", Feature("ns0000:JobUserResolution", "ns0000:Fast", "ns0000:Normal", "ns0000:Best") +
+            Feature("psk:PageMediaSize", "psk:ISOA0", "psk:ISOA1") + Feature("psk:PageScaling", "psk:None", Feature("ns0000:TargetMediaSize1", "psk:ISOA0", "psk:ISOA1")) +
+            "</psf:PrintCapabilities>");
+        string Operand(string feature, string option) => $"<Operation Operator='Or'><Operand Feature='{feature}' Option='{option}'/></Operation>";
+        // The device's rules: grayscale takes plain paper away, collating glossy paper; photo paper prints Normal or Best, plain paper Fast or Normal.
+        var device = new XmlDeviceConstraintsWrapper();
+        device.Parse("<ConstraintsDefinition><Constraints><Constraint Feature='psk:PageMediaType'><Conditions>" +
+            Condition(Operand("psk:PageOutputColor", "psk:Grayscale"), "psk:Plain") + Condition(Operand("psk:DocumentCollate", "psk:Collated"), "ns0000:Glossy") +
+            "</Conditions></Constraint><Constraint Feature='psk:PageResolution'><Conditions>" +
+            Allows("Photo", "Normal") + Allows("Photo", "Best") + Allows("Plain", "Fast") + Allows("Plain", "Normal") + "</Conditions></Constraint></Constraints></ConstraintsDefinition>");
+        var papers = new Papers([], new() { ["ns0000:Glossy"] = "Photo", ["psk:Plain"] = "Plain" });
+        var (d, dic, _) = Open(Rule("psk:PageMediaSize", Operand("psk:PageOutputColor", "psk:Grayscale"), "psk:ISOA0"), caps, (d, dic) =>
+        {
+            ISpecialConstraints[] specials =
+            [
+                new InputBinConstraint(d.Log, d.Composition, dic, d.Presets, d.Enums, d.S, new ConvertWrapper(), new ConstraintSet(d.S, d.XE, d.Log)),
+                new JobUserResolutionConstraint(d.Log, d.Composition, dic, d.Presets, d.Enums, d.S, new ConvertWrapper(), new ConstraintSet(d.S, d.XE, d.Log)),
+                new ScalingConstraint(d.Log, d.Composition, d.S),
+            ];
+            foreach (var special in specials)
+                special.SetConstraints(device, papers);
+            return specials;
+        });
+        using (d)
+        {
+            IFeaturePartViewModel bin = Part(dic, "JobInputBin"), quality = Part(dic, "JobUserResolution"), targets = Part(dic, "TargetMediaSize1");
+            bool[] Enabled(IFeaturePartViewModel part) => part.Items.Select(i => i.IsEnabled).ToArray();
+
+            // Roll1 (glossy, photo paper) is selected.
+            Assert.Equal(new[] { false, true, true }, Enabled(quality));
+            Assert.Equal(new[] { true, true }, Enabled(targets));
+
+            Select(Part(dic, "PageOutputColor"), "Grayscale");
+            Assert.Equal(new[] { true, false }, Enabled(bin));
+            Assert.True(bin.IsLfpConstraintMsgVisible);
+            Assert.Equal(new[] { false, true }, Enabled(targets));
+
+            Select(Part(dic, "PageOutputColor"), "Color");
+            Select(bin, "Roll2");
+            Assert.Equal(new[] { true, true, false }, Enabled(quality));
+            Select(Part(dic, "DocumentCollate"), "Collated");
+            Assert.Equal(new[] { false, true }, Enabled(bin));
         }
     }
 }

@@ -212,17 +212,14 @@ namespace IXVEVO.PSA.V4.DCALib.View
                 messageTextPart1.Text = splitText[0];
 
                 var chatClickDriverLink = new Run();
-                // The Run holding the support text is placed inside the chat hyperlink and the
-                // reverse below, so each link shows one label while navigating to the other
-                // target.
-                chatClickDriverLink.Text = supportContactText;
+                chatClickDriverLink.Text = chatClickDriverText;
                 chatClickDriver.Inlines.Add(chatClickDriverLink);
 
                 var messageTextPart2 = new Run();
                 messageTextPart2.Text = clickDriverSplit[0];
 
                 var supportContactLink = new Run();
-                supportContactLink.Text = chatClickDriverText;
+                supportContactLink.Text = supportContactText;
                 supportContact.Inlines.Add(supportContactLink);
 
                 var messageTextPart3 = new Run();
@@ -231,9 +228,9 @@ namespace IXVEVO.PSA.V4.DCALib.View
                                         : string.Empty;
 
                 ui_ErrorText.Inlines.Add(messageTextPart1);
-                ui_ErrorText.Inlines.Add(chatClickDriver);
-                ui_ErrorText.Inlines.Add(messageTextPart2);
                 ui_ErrorText.Inlines.Add(supportContact);
+                ui_ErrorText.Inlines.Add(messageTextPart2);
+                ui_ErrorText.Inlines.Add(chatClickDriver);
                 ui_ErrorText.Inlines.Add(messageTextPart3);
                 UpdateLayout();
                 // From here on, the OK and Cancel buttons close the application instead of doing

@@ -5,7 +5,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.FeaturePopupContent
     public sealed partial class RenderingEngineInfoPopup : UserControl
     {
         /// <summary>
-        /// Builds the popup from its XAML; the markup defines no child elements.
+        /// Builds the popup from its XAML; its texts and close button are bound to the DataContext.
         /// </summary>
         public RenderingEngineInfoPopup()
         {

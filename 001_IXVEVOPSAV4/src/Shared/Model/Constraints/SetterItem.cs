@@ -258,8 +258,10 @@ public class SetterItem : ConstraintItemBase, ISetterItem
 				{
 					if (!_string.IsNullOrWhiteSpace(Value) && _string.Equals(Value, "default", StringComparison.CurrentCulture))
 					{
-						// The result is not kept, so a "default" disable adds no target.
-						targetFeature.Items.Where(x => _string.Equals(x.Model.Name.LocalName, targetFeature.InitialValue.Model.Name.LocalName, StringComparison.CurrentCulture));
+						foreach (var optVM in targetFeature.Items.Where(x => _string.Equals(x.Model.Name.LocalName, targetFeature.InitialValue.Model.Name.LocalName, StringComparison.CurrentCulture)))
+						{
+							targets.Add(targetFeature.DisplayName + " - " + optVM.DisplayName);
+						}
 					}
 					else if (!_string.IsNullOrWhiteSpace(Value))
 					{

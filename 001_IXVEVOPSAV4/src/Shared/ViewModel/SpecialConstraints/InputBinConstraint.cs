@@ -94,8 +94,13 @@ public class InputBinConstraint : MediaTypeConstraints, ISpecialConstraints
                 bin.Model.Properties.ContainsKey(PSNS.Psk12.mediaType) &&
                 mediaTypes.Contains(PSNS.PrefixNameToXName((string)bin.Model.Properties[PSNS.Psk12.mediaType].Value.Value)?.LocalName))
                 .Select(bin => $"{nsPrefixes[bin.Model.Name.NamespaceName]}:{bin.Model.Name.LocalName}").ToList();
-            if (loadedBins.Count > 0)
+            if (loadedBins.Count == 0)
+                continue;
+            // Only a feature's first Constraint is read back, so each further rule is a further Condition of it.
+            if (xmlConstraints.GetConstraintNodeWrapper("psk:JobInputBin") == null)
                 xmlConstraints.AddConstraintNode("psk:JobInputBin", (string)operation.Attribute(NodeNames.Operator) ?? "Or", operands, loadedBins);
+            else
+                xmlConstraints.AddConditionNode("psk:JobInputBin", (string)operation.Attribute(NodeNames.Operator) ?? "Or", operands, loadedBins);
         }
 
         _constraintSet.Initialize(null, xmlConstraints.GetAllConstraintNodes(), _compositionModel, _linearizedFeaturePartVmDictionary, _presetManager,

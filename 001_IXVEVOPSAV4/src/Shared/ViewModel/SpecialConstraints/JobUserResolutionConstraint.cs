@@ -102,10 +102,15 @@ public class JobUserResolutionConstraint : MediaTypeConstraints, ISpecialConstra
             if (!allowed.TryGetValue(GetMediaCategory(mediaTypeIdValue), out var listed))
                 continue;
             var setters = ((IFeaturePartViewModel)qualities).Items.Where(q => !listed.Contains(q.Model.Name.LocalName))
-                .Select(q => $"{nsPrefixes[q.Model.Name.NamespaceName]}:{q.Model.Name.LocalName}").ToList();
-            if (setters.Count > 0)
-                xmlConstraints.AddConstraintNode("hp:JobUserResolution", "Or",
-                    [new("psk:JobInputBin", $"{nsPrefixes[bin.Model.Name.NamespaceName]}:{bin.Model.Name.LocalName}")], setters);
+                .Select(q => PSNS.XNameToPrefixName(q.Model.Name)).ToList();
+            if (setters.Count == 0)
+                continue;
+            List<Tuple<string, string>> operands = [new("psk:JobInputBin", $"{nsPrefixes[bin.Model.Name.NamespaceName]}:{bin.Model.Name.LocalName}")];
+            // Only a feature's first Constraint is read back, so each further bin is a further Condition of it.
+            if (xmlConstraints.GetConstraintNodeWrapper("hp:JobUserResolution") == null)
+                xmlConstraints.AddConstraintNode("hp:JobUserResolution", "Or", operands, setters);
+            else
+                xmlConstraints.AddConditionNode("hp:JobUserResolution", "Or", operands, setters);
         }
 
         _constraintSet.Initialize(null, xmlConstraints.GetAllConstraintNodes(), _compositionModel, _linearizedFeaturePartVmDictionary, _presetManager,
