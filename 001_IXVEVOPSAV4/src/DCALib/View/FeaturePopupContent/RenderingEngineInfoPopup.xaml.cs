@@ -5,7 +5,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.FeaturePopupContent
     public sealed partial class RenderingEngineInfoPopup : UserControl
     {
         /// <summary>
-        /// Builds the popup from its XAML; title, heading and body are bound in markup.
+        /// Builds the popup from its XAML; its texts and close button are bound to the DataContext.
         /// </summary>
         public RenderingEngineInfoPopup()
         {
