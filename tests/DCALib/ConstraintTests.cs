@@ -203,7 +203,10 @@ public class ConstraintTests
     [Fact]
     public void Bins_qualities_and_scaling_sizes_follow_the_paper_rules_and_the_paper_sizes()
     {
-        var caps = Caps.Replace("</psf:PrintCapabilities>", Feature("ns0000:JobUserResolution", "ns0000:Fast", "ns0000:Normal", "ns0000:Best") +
+        // A third bin in the IPP namespace, as a printer's PDC declares it.
+        var caps = Caps.Replace(Option("psk:Roll2", "psk:Plain"), Option("psk:Roll2", "psk:Plain") + Option("ipp:Main", "psk:Plain"))
+            .Replace(" version='1'>", " xmlns:ipp='http://schemas.microsoft.com/windows/2018/04/printing/printschemakeywords/Ipp' version='1'>")
+            .Replace("</psf:PrintCapabilities>", Feature("ns0000:JobUserResolution", "ns0000:Fast", "ns0000:Normal", "ns0000:Best") +
             Feature("psk:PageMediaSize", "psk:ISOA0", "psk:ISOA1") + Feature("psk:PageScaling", "psk:None", Feature("ns0000:TargetMediaSize1", "psk:ISOA0", "psk:ISOA1")) +
             "</psf:PrintCapabilities>");
         string Operand(string feature, string option) => $"<Operation Operator='Or'><Operand Feature='{feature}' Option='{option}'/></Operation>";
@@ -236,15 +239,15 @@ public class ConstraintTests
             Assert.Equal(new[] { true, true }, Enabled(targets));
 
             Select(Part(dic, "PageOutputColor"), "Grayscale");
-            Assert.Equal(new[] { true, false }, Enabled(bin));
+            Assert.Equal(new[] { true, false, false }, Enabled(bin));
             Assert.True(bin.IsLfpConstraintMsgVisible);
             Assert.Equal(new[] { false, true }, Enabled(targets));
 
             Select(Part(dic, "PageOutputColor"), "Color");
-            Select(bin, "Roll2");
+            Select(bin, "Main");
             Assert.Equal(new[] { true, true, false }, Enabled(quality));
             Select(Part(dic, "DocumentCollate"), "Collated");
-            Assert.Equal(new[] { false, true }, Enabled(bin));
+            Assert.Equal(new[] { false, true, true }, Enabled(bin));
         }
     }
 }

@@ -76,7 +76,6 @@ public class InputBinConstraint : MediaTypeConstraints, ISpecialConstraints
         }
 
         Papers = papers;
-        var nsPrefixes = PelbeVex.Namespace.UriToPrefixMap;
         var xmlConstraints = new XmlDeviceConstraintsWrapper();
         foreach (var condition in constraintXML.GetConstraintNodeWrapper(ConstraintNamespace).xElement.Descendants(NodeNames.Condition))
         {
@@ -93,7 +92,7 @@ public class InputBinConstraint : MediaTypeConstraints, ISpecialConstraints
             var loadedBins = ((IFeaturePartViewModel)bins).Items.Where(bin =>
                 bin.Model.Properties.ContainsKey(PSNS.Psk12.mediaType) &&
                 mediaTypes.Contains(PSNS.PrefixNameToXName((string)bin.Model.Properties[PSNS.Psk12.mediaType].Value.Value)?.LocalName))
-                .Select(bin => $"{nsPrefixes[bin.Model.Name.NamespaceName]}:{bin.Model.Name.LocalName}").ToList();
+                .Select(bin => PSNS.XNameToPrefixName(bin.Model.Name)).ToList();
             if (loadedBins.Count == 0)
                 continue;
             // Only a feature's first Constraint is read back, so each further rule is a further Condition of it.

@@ -91,7 +91,6 @@ public class JobUserResolutionConstraint : MediaTypeConstraints, ISpecialConstra
         }
 
         Papers = papers;
-        var nsPrefixes = PelbeVex.Namespace.UriToPrefixMap;
         var xmlConstraints = new XmlDeviceConstraintsWrapper();
         foreach (var bin in ((IFeaturePartViewModel)bins).Items)
         {
@@ -105,7 +104,7 @@ public class JobUserResolutionConstraint : MediaTypeConstraints, ISpecialConstra
                 .Select(q => PSNS.XNameToPrefixName(q.Model.Name)).ToList();
             if (setters.Count == 0)
                 continue;
-            List<Tuple<string, string>> operands = [new("psk:JobInputBin", $"{nsPrefixes[bin.Model.Name.NamespaceName]}:{bin.Model.Name.LocalName}")];
+            List<Tuple<string, string>> operands = [new("psk:JobInputBin", PSNS.XNameToPrefixName(bin.Model.Name))];
             // Only a feature's first Constraint is read back, so each further bin is a further Condition of it.
             if (xmlConstraints.GetConstraintNodeWrapper("hp:JobUserResolution") == null)
                 xmlConstraints.AddConstraintNode("hp:JobUserResolution", "Or", operands, setters);
