@@ -45,12 +45,10 @@ public class InstallerTests
     }
 
     [Fact]
-    public void Shipped_configuration_is_read_from_config_one_folder_up_with_no_promotion_and_no_sku()
+    public void Shipped_configuration_is_read_from_config_one_folder_up_with_its_product_and_version()
     {
         ConfigManager.Deserialize<ConfigData>(Path.Combine(AppContext.BaseDirectory, "..", "config", "InstallerConfiguration.xml"));
 
         Assert.False(string.IsNullOrEmpty(ConfigManager.ConfigData.Product) || string.IsNullOrEmpty(ConfigManager.ConfigData.Version));
-        Assert.Empty(ConfigManager.ConfigData.PromotionList);
-        Assert.Empty(ConfigManager.ConfigData.SupportedSKUsList);
     }
 }

@@ -8,7 +8,8 @@ namespace IXVEVO.PSA.Tests.PelbeVex;
 /// <summary>
 /// Job 2: the device property bag step of PDLHandler (DevicePropertyBagConverter.Initialize, then GetDPB for the
 /// default PDL and for ExtensionBackgroundTask's "PCL3GUIBERT") over the packaged DefaultDPB.xml that BIDIManager's
-/// DevicePropertyBag hands on when the printer's model has no bag of its own; the cache goes under a temp folder.
+/// DevicePropertyBag hands on when the printer's model has no bag of its own; the cache goes under a temp folder. The
+/// default PDL's bag, saved as the queue's PdlDPB.xml, gives the settings dialog its default preset.
 /// </summary>
 public class DevicePropertyBagTests : IDisposable
 {
@@ -47,6 +48,13 @@ public class DevicePropertyBagTests : IDisposable
 
             var saved = Directory.GetFiles(Path.Combine(_dir, "LFPDPBs", converter.CreationDate)).Select(Path.GetFileName).Order();
             Assert.Equal(converter.GetDPBs().Keys.Select(k => converter.ModelName + "_" + k).Order(), saved);
+
+            // PDLHandler saves the default PDL's bag as the queue's PdlDPB.xml, which the dialog then prefers.
+            using var dialog = new Dialog(ConstraintTests.Caps, ConstraintTests.Ticket()).InstallPackageData();
+            new CommonUtil(log, new Dialog.WindowsPaths(), new FileSystemManager(new FileWrapper()), null, null, null, null, new DirectoryWrapper(),
+                null, new StringWrapper(), dialog.Q, null, null, null, null).SaveDevicePropertyBag(converter.GetDPB("application/pdf"), dialog.A.QueueName);
+            dialog.Build().Presets.Initialize(dialog.A);
+            Assert.True(dialog.Presets.Presets[0] is { Key: "Preset_Default_00.xml" }, $"{run}: no default preset");
         }
     }
 }

@@ -11,5 +11,12 @@ namespace GarraRo.ViewModel
         public bool EnableDump { get; set; }
         public bool EnableLog { get; set; }
         public int PdcTimeout { get; set; }
+
+        /// <summary>
+        /// The elements this model does not name (LogLevel, the rasterization settings, what ConfigManager writes),
+        /// kept so that writing the file back keeps them.
+        /// </summary>
+        [XmlAnyElement]
+        public System.Xml.XmlElement[] OtherSettings { get; set; }
     }
 }

@@ -54,7 +54,7 @@ namespace WorkflowManager
         private IBIDIManager _bidiManager;
         /// <summary>
         /// Static, so a single stopwatch is shared by every instance of this task in the process.
-        /// InitTimer starts or resets it in OnJobStarting, and StopTimer stops it when a PDL or
+        /// InitTimer restarts it from zero in OnJobStarting, and StopTimer stops it when a PDL or
         /// virtual-printer request ends.
         /// </summary>
         private static Stopwatch _jobTimer;
