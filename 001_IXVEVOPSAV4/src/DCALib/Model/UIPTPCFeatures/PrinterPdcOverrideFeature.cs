@@ -126,6 +126,7 @@ public class PrinterPdcOverrideFeature : UIPTPCFeature, IUIPTPCFeature
             {
                 // A zero size ends the whole loop, not just this option, so later customs keep
                 // their names.
+                ClosePrinter(hPrinter);
                 return;
             }
 
@@ -170,6 +171,7 @@ public class PrinterPdcOverrideFeature : UIPTPCFeature, IUIPTPCFeature
             finally
             {
                 Marshal.FreeHGlobal(buffer);
+                ClosePrinter(hPrinter);
             }
         }
     }
