@@ -27,6 +27,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
                 TextWrapping = TextWrapping.NoWrap,
                 Style = SettingsWindow.Current.MainPageView.Resources["IXVEVO.FeatureName.TextBlock.Style"] as Style
             };
+            Content = _TextBlock;
         }
 
         public string Path
@@ -92,7 +93,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
                 if (measuredSize.Width < constraint.Width && measuredSize.Height < constraint.Height)
                     break;
 
-                filenameWithoutExtension = filenameWithoutExtension.Substring(0, filenameWithoutExtension.Length - 1);
+                filenameWithoutExtension = filenameWithoutExtension.Substring(0, Math.Max(0, filenameWithoutExtension.Length - 1));
 
                 // When the name has been trimmed to nothing, only the ellipsis and extension
                 // remain, and that result is used even if it still does not fit.
