@@ -60,6 +60,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
             if (mouseX < ui_ShadowArea.Width || mouseX > ui_Control.RenderSize.Width || mouseY < 0 || mouseY > ui_MoreOptionArea.RenderSize.Height)
             {
                 this.Hide();
+                IsMoreOptionScreenVisible = false;
             }
         }
 
@@ -67,7 +68,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
         {
             this.Hide();
             // Clearing the flag here lets the next DataContext change open the panel again;
-            // closing by an outside click goes through Hide alone and leaves the flag set.
+            // closing by an outside click clears the flag as well.
             IsMoreOptionScreenVisible = false;
         }
 
