@@ -25,7 +25,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
             typeof(string), 
             typeof(NumericUpDownControl), 
             new PropertyMetadata(null));
-        public static readonly DependencyProperty IsValidProperty = DependencyProperty.Register(nameof(IsValid), typeof(bool), typeof(NumericUpDownControl), new PropertyMetadata(string.Empty, OnValidChangedValue));
+        public static readonly DependencyProperty IsValidProperty = DependencyProperty.Register(nameof(IsValid), typeof(bool), typeof(NumericUpDownControl), new PropertyMetadata(false, OnValidChangedValue));
         public static readonly DependencyProperty MaxLengthProperty = DependencyProperty.Register(nameof(MaxLength), typeof(int), typeof(NumericUpDownControl), null);
         public static readonly DependencyProperty MaxValueProperty = DependencyProperty.Register(nameof(MaxValue), typeof(string), typeof(NumericUpDownControl), new PropertyMetadata(string.Empty, OnMinMaxChangedValue));
         public static readonly DependencyProperty MinValueProperty = DependencyProperty.Register(nameof(MinValue), typeof(string), typeof(NumericUpDownControl), new PropertyMetadata(string.Empty, OnMinMaxChangedValue));
@@ -94,7 +94,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.BasicControl
         public double MaxLength
         {
             get { return (int)GetValue(MaxLengthProperty); }
-            set { SetValue(MaxLengthProperty, value); }
+            set { SetValue(MaxLengthProperty, (int)value); }
         }
         /// <summary>
         /// NaN when MaxValue is empty or does not parse.
