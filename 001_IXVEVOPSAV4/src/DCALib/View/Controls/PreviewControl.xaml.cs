@@ -178,10 +178,17 @@ public sealed partial class PreviewControl : UserControl
 
         if (Directory.Exists(path) && File.Exists(configPath))
         {
-            var document = XElement.Load(configPath);
-            var windowNode = (XElement)document.FirstNode;
-            var sizeAttribute = windowNode?.FirstAttribute;
-            configWindowHeight = Convert.ToDouble(sizeAttribute?.Value);
+            try
+            {
+                var document = XElement.Load(configPath);
+                var windowNode = (XElement)document.FirstNode;
+                var sizeAttribute = windowNode?.FirstAttribute;
+                configWindowHeight = Convert.ToDouble(sizeAttribute?.Value);
+            }
+            catch (Exception)
+            {
+                configWindowHeight = defaultWindowHeight;
+            }
         }
 
         var mainWindowViewModel = DataContext as IMainWindowViewModel;
