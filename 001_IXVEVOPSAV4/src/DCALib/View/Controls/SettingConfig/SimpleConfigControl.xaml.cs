@@ -75,9 +75,8 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.SettingConfig
                 }
                 else if (componentVM is IPageMirrorImageComponentVM)
                 {
-                    // Mirror settings reuse the simple switch layout rather than a template of
-                    // their own.
-                    return SimpleSwitchTemplate;
+                    // Mirror settings use a template of their own.
+                    return MirrorTemplate;
                 }
                 else if (componentVM is ISimpleTextBoxComponentVM)
                 {
