@@ -13,7 +13,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
     {
         public object Convert(object value, Type targetType, object parameter, string language)
         {
-            if (VAccessToMVM.StringWrapper.IsNullOrWhiteSpace(value.ToString()))
+            if (VAccessToMVM.StringWrapper.IsNullOrWhiteSpace(value?.ToString()))
             {
                 if (bool.Parse(parameter as string))
                 {
