@@ -15,7 +15,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Converters
             string str = value.ToString();
             VAccessToMVM.DoubleWrapper.TryParse(str, out double dvalue);
             dvalue /= 1000d;
-            return VAccessToMVM.StringWrapper.Equals(parameter.ToString(), "False", StringComparison.CurrentCulture) ? Math.Round(dvalue / 25.4, 2).ToString() : dvalue;
+            return parameter != null && VAccessToMVM.StringWrapper.Equals(parameter.ToString(), "False", StringComparison.CurrentCulture) ? Math.Round(dvalue / 25.4, 2).ToString() : dvalue;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, string language)
