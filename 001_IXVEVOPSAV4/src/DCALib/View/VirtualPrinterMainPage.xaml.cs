@@ -192,8 +192,7 @@ public sealed partial class VirtualPrinterMainPage : Page, IModalService
         popup.IsOpen = true;
         // Focus is set on first load, and the handler then detaches so it runs once.
         userControl.Loaded += PopupUserControl_Loaded;
-        // One handler is pushed per popup; each GoBackward pops exactly one, whatever the step
-        // count.
+        // One handler is pushed per popup; each GoBackward pops one per step removed.
         _backFunctions.Push(backNavigationEventHandler);
     }
 
@@ -208,6 +207,7 @@ public sealed partial class VirtualPrinterMainPage : Page, IModalService
 
     public void GoBackward(bool dialogReturnValue, int backStepsCount = 1)
     {
+        var stepsToPop = Math.Max(backStepsCount, 1);
         if (backStepsCount > 1)
         {
             // Counter and steps fall together, so the index stays Count minus remaining steps.
@@ -244,8 +244,11 @@ public sealed partial class VirtualPrinterMainPage : Page, IModalService
             lastElement.IsHitTestVisible = true;
         }
 
-        var backFunction = _backFunctions.Pop();
-        backFunction?.Invoke(dialogReturnValue);
+        for (var j = 0; j < stepsToPop; j++)
+        {
+            var backFunction = _backFunctions.Pop();
+            backFunction?.Invoke(dialogReturnValue);
+        }
     }
 
     public void WindowClose()
