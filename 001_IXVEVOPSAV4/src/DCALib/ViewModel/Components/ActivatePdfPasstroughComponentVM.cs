@@ -72,10 +72,14 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.Components
             // hidden and TrueItem and FalseItem stay null.
             if (Part.Items.Count > 1 && trueValueName != null)
             {
-                TrueItem = Part.Items.First(x => x.Name == trueValueName);
+                TrueItem = Part.Items.FirstOrDefault(x => x.Name == trueValueName);
                 // FalseItem is the first option that is not the true value; any further options
                 // are never selected by the switch.
                 FalseItem = Part.Items.First(x => x.Name != trueValueName);
+                if (TrueItem == null)
+                {
+                    Part.IsVisible = false;
+                }
             }
             else
             {
@@ -276,7 +280,10 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.Components
             object sender,
             IOptionPartViewModel newValue)
         {
-            IsChecked = (newValue == TrueItem);//always set IsChecked to sync with Part.SelectedItem changed
+            if (TrueItem != null && FalseItem != null && (newValue == TrueItem || newValue == FalseItem))
+                IsChecked = (newValue == TrueItem);//always set IsChecked to sync with Part.SelectedItem changed
+            else
+                OnPropertyChanged(nameof(IsChecked));
             // The warning shows only when the selection moves away from the initial value, and
             // stays unchanged if no initial value exists.
             if (Part.InitialValue != null)
@@ -313,9 +320,10 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel.Components
         {
             //Returns category ISummaryItem.Values with the Print Schema name when the name saved in preset and the default preset dont match else returns empty.
             _DetailSummaryItem.Values.Clear();
-            // DefaultPresetCopy is dereferenced without a null check here, unlike
+            // A missing DefaultPresetCopy gives an empty summary, as in
             // SavePresetSummary.
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null &&
+                _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) &&
                 _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
             {
                 var selectedPresetItem = Part.Items.FirstOrDefault(x => x.Name == param.FeatureModels[Part.Name].Options[0].Name);
