@@ -44,7 +44,8 @@ namespace IXVEVO.PSA.V4.Shared.Model.Constraints
             {
                 // requiredVersion must parse as System.Version, or this throws.
                 System.Version minVer = new System.Version(requiredVersion);
-                System.Version currentDriverVersion = new System.Version(callingAppDriverVersion);
+                if (!System.Version.TryParse(callingAppDriverVersion, out System.Version currentDriverVersion))
+                    return false;
                 // Example: required 7.1 and app version "v7.1.5" sanitize to 7.1, so this passes;
                 // "7.0" fails.
                 if (currentDriverVersion.CompareTo(minVer) >= 0)
