@@ -105,8 +105,15 @@ namespace IXVEVO.PSA.V4.Shared.Model
             AddPlaceholderPreset();
             LoadPresets();
             // If the device presets have no FactoryDefaults entry, DefaultPresetCopy stays null
-            // and slot 0 becomes null.
-            _Presets[0] = DefaultPresetCopy;
+            // and slot 0 is removed.
+            if (DefaultPresetCopy != null)
+            {
+                _Presets[0] = DefaultPresetCopy;
+            }
+            else
+            {
+                _Presets.RemoveAt(0);
+            }
         }
 
         public void UnInitialize()
@@ -362,7 +369,7 @@ namespace IXVEVO.PSA.V4.Shared.Model
 
             _Presets.Add(newPreset);
 
-            var propBag = _PrinterExtensionArgs.PropertyBags.QPB.Presets;
+            var propBag = _PrinterExtensionArgs.PropertyBags.QPB.Presets ?? new XElement("Presets");
             propBag.Add(CreatePresetKeyXElement(displayName, newKey, false));
             // The element is assigned back so the setter stores the changed list.
             _PrinterExtensionArgs.PropertyBags.QPB.Presets = propBag;
