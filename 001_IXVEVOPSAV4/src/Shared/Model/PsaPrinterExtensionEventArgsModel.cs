@@ -218,8 +218,17 @@ namespace IXVEVO.PSA.V4.Shared.Model
                                                 var width = customSizeXml.Descendants().Where(x => x.Attribute("name") is not null && _string.Equals(PSNS.PrefixNameToXName(x.Attribute("name").Value).LocalName, PSNS.Psk.MediaSizeWidth.LocalName, StringComparison.CurrentCulture)).Descendants().First().Value;
                                                 var height = customSizeXml.Descendants().Where(x => x.Attribute("name") is not null && _string.Equals(PSNS.PrefixNameToXName(x.Attribute("name").Value).LocalName, PSNS.Psk.MediaSizeHeight.LocalName, StringComparison.CurrentCulture)).Descendants().First().Value;
 
-                                                PrintTicket.SetParameterInitializerAsInteger(PSNS.Psk.PageMediaSizeMediaSizeWidth.LocalName, PSNS.Psk.Namespace.NamespaceName, _int.Parse(width, NumberStyles.Integer));
-                                                PrintTicket.SetParameterInitializerAsInteger(PSNS.Psk.PageMediaSizeMediaSizeHeight.LocalName, PSNS.Psk.Namespace.NamespaceName, _int.Parse(height, NumberStyles.Integer));
+                                                // A property holding a parameter reference has no
+                                                // text, so its value is taken from the ticket's
+                                                // matching parameter init instead.
+                                                if (_string.IsNullOrWhiteSpace(width))
+                                                    SetPtScalingParameterInitValue(printerTicketXml, @"psk:PageMediaSizeMediaSizeWidth", @"integer");
+                                                else
+                                                    PrintTicket.SetParameterInitializerAsInteger(PSNS.Psk.PageMediaSizeMediaSizeWidth.LocalName, PSNS.Psk.Namespace.NamespaceName, _int.Parse(width, NumberStyles.Integer));
+                                                if (_string.IsNullOrWhiteSpace(height))
+                                                    SetPtScalingParameterInitValue(printerTicketXml, @"psk:PageMediaSizeMediaSizeHeight", @"integer");
+                                                else
+                                                    PrintTicket.SetParameterInitializerAsInteger(PSNS.Psk.PageMediaSizeMediaSizeHeight.LocalName, PSNS.Psk.Namespace.NamespaceName, _int.Parse(height, NumberStyles.Integer));
 
                                             }
                                         }
