@@ -75,11 +75,11 @@ public class CustomMediaSizeFeature : UIPTPCFeature, IUIPTPCFeature
                         {
                             // This return ends the whole loop, not just this option, so the
                             // remaining custom sizes keep their names.
+                            WinFormWrapper.ClosePrinter(hPrinter);
                             return;
                         }
 
-                        // The buffer is freed in the finally block; hPrinter is not closed
-                        // anywhere here.
+                        // The buffer is freed and hPrinter is closed in the finally block.
                         IntPtr ptr = Marshal.AllocHGlobal((int)needed);
 
                         try
@@ -108,6 +108,7 @@ public class CustomMediaSizeFeature : UIPTPCFeature, IUIPTPCFeature
                         finally
                         {
                             Marshal.FreeHGlobal(ptr);
+                            WinFormWrapper.ClosePrinter(hPrinter);
                         }
                     }
                 }
