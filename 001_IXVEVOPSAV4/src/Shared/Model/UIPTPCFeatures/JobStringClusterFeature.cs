@@ -20,7 +20,7 @@ public class JobStringClusterFeature(IStringWrapper s, IPrintXmlHelper printXmlH
         string ippPrefix, string hpPrefix)
     {
         // Find existing Feature node
-        var node = pc.DocumentElement!.OwnerDocument!.ChildNodes
+        var node = pc.DocumentElement!.ChildNodes
             .FirstOrDefault(n => _string.Equals(n.NodeName, "psf:Feature", StringComparison.CurrentCulture) &&
                                  n.Attributes.Any(a =>
                                      _string.Equals(a.NodeName, "name", StringComparison.CurrentCulture) &&
@@ -34,9 +34,12 @@ public class JobStringClusterFeature(IStringWrapper s, IPrintXmlHelper printXmlH
                 "psf:Feature");
             node.SetAttribute("name", $"{hpPrefix}:JobStringsCluster");
         }
+        else
+        {
+            // The feature found already holds its properties and options.
+            return;
+        }
 
-        // These properties and options are appended whether the feature was found or created, so a
-        // reused feature gains a second copy of each.
         node.AppendChild(_printXmlHelper.addProperty(pc, "psf:SelectionType", "xsd:QName", "psk:PickOne"));
         node.AppendChild(_printXmlHelper.addProperty(pc, "psk:DisplayName", "xsd:string", "Job Strings Cluster"));
 
