@@ -20,7 +20,7 @@ public class PageScalingTargetMediaSizeName(IStringWrapper s, IXElementWrapper x
         // Find the ParameterInit node named <prefix>:PageScalingTargetMediaSizeName
         // and align the "hp:" prefix in its value with the prefix used by the ticket.
         hpPrefix =
-            XmlDocumentManager.AlignPrefix(_xElement.Parse(pt.GetXml()), _xElement.Parse(pt.GetXml()), hpPrefix);
+            XmlDocumentManager.AlignPrefix(_xElement.Parse(pt.GetXml()), _xElement.Parse(pc.GetXml()), hpPrefix);
         // Only direct children of the ticket root are searched.
         var parameterInits = pt.DocumentElement!.ChildNodes.Where(node =>
             _string.Equals(((object)node.LocalName).ToString(), "ParameterInit", StringComparison.CurrentCulture));
