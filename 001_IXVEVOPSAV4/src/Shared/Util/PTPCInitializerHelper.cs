@@ -111,9 +111,9 @@ namespace IXVEVO.PSA.V4.Shared.Util
                 // step throws.
                 _persistenceManager.SetFirstRun(_queueName, true);
 
-                // This edits printerTicketXmlDoc, which is not used for the exposed ticket; its
+                // This edits modifiedXmlDoc, which is used for the exposed ticket; its
                 // capability edits do reach PrinterCapabilityXml.
-                _driverConfigFeatureApplier.DisableConfigFeatures(printerTicketXmlDoc, printerCapabilitityXmlDoc);
+                _driverConfigFeatureApplier.DisableConfigFeatures(modifiedXmlDoc, printerCapabilitityXmlDoc);
 
                 var modifiedPrinterTicket = modifiedXmlDoc.GetXml(); 
                 PrinterTicketXml = _xElement.Parse(modifiedPrinterTicket);
