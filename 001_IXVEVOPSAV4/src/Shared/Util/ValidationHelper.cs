@@ -122,7 +122,7 @@ namespace IXVEVO.PSA.V4.Shared.Util {
                                 break;
                             }
                         }
-                    } else if (args.ItemList.First() is IPresetModel) {
+                    } else if (args.ItemList.FirstOrDefault() is IPresetModel) {
                         for (int i = 0; i < args.ItemList.Count; i++) {
                             IPresetModel model = args.ItemList[i] as IPresetModel;
                             // The current name is not exempt here, so re-saving a preset under its
