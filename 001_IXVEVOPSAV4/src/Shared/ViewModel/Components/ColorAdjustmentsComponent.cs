@@ -222,7 +222,8 @@ public class ColorAdjustmentsComponent : ComponentViewModel, ISimpleComboItemAdd
         _detailSummaryItem.Values.Clear();
         // This reads Options[0] on both presets without checking the count, so each preset that
         // holds this feature is expected to have at least one option.
-        if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
+        if (_presetManager.DefaultPresetCopy != null &&
+            _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
             param.FeatureModels.ContainsKey(Part.Name) &&
             !_stringWrapper.Equals(_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name.LocalName, param.FeatureModels[Part.Name].Options[0].Name.LocalName, StringComparison.CurrentCulture))
         {
@@ -272,7 +273,7 @@ public class ColorAdjustmentsComponent : ComponentViewModel, ISimpleComboItemAdd
             // already in the list and selected when the dialog closes.
             AddOption(popupVM);
             _popupManager.GlobalPopupServices.ModalService.GoBackward(true);
-            AddCustomButtonEnabled = true;
+            AddCustomButtonEnabled = Part.Items.Count < 10;
         }), true, _gpdStringDictionary)
         {
             IsEnabled = false,
@@ -295,7 +296,7 @@ public class ColorAdjustmentsComponent : ComponentViewModel, ISimpleComboItemAdd
         if(_part?.Items is null)
             return;
 
-        // The Add button is limited only here, at start-up. At ten or more items it is turned off
+        // The Add button is limited here at start-up and again after each save or delete. At ten or more items it is turned off
         // and shows the "too many options" tooltip.
         if (_part.Items.Count >= 10)
         {
@@ -318,6 +319,7 @@ public class ColorAdjustmentsComponent : ComponentViewModel, ISimpleComboItemAdd
         // copy is deleted. The handler is unhooked last, so an item deleted twice has no handler
         // left to fire.
         Part.RemoveItem(option);
+        AddCustomButtonEnabled = Part.Items.Count < 10;
         IsDropdownOpen = false;
         RemoveFromPersistence(option);
         option.DeleteOptionEvent -= ItemOnDeleteOptionEvent;
