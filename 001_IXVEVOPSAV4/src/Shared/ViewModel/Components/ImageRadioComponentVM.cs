@@ -301,7 +301,7 @@ public sealed class ImageRadioComponentVM : ComponentViewModel, IImageRadioCompo
             if (null != selectedItem)
             {
                 // jobmargin layout feature.
-                if (_Part.SelectedItem.Name == PSNS.Ns0000.BorderlessManual)
+                if (selectedItem.Name == PSNS.Ns0000.BorderlessManual)
                 {
                     _DetailSummaryItem.Values.Add(_borderlessAutomaticOption.DisplayName);
                     _DetailSummaryItem.Values.Add(_borderlessManualOption.DisplayName + " : " + _gpdStringDictionary.GetString(PSNS.Ns0000.IDS_ON.LocalName));
