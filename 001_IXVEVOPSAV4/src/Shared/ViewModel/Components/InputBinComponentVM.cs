@@ -412,8 +412,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                             // Strips any earlier " : media" suffix so that refreshing after a unit
                             // change does not stack a second status onto the name. The cut is made
                             // at " :" (space then colon), so a name that contains ':' without a
-                            // space before it gives a negative index to Substring.
-                            var displayNameWithoutColon = displayName.Contains(':') ? _stringWrapper.Substring(displayName, 0, _stringWrapper.IndexOf(displayName, " :", System.StringComparison.CurrentCulture)) : displayName;
+                            // space before it is kept whole.
+                            var displayNameWithoutColon = displayName.Contains(" :") ? _stringWrapper.Substring(displayName, 0, _stringWrapper.IndexOf(displayName, " :", System.StringComparison.CurrentCulture)) : displayName;
                             if (option.Model.Properties.ContainsKey(PSNS.Psk12.xDimension) && option.Model.Properties.ContainsKey(PSNS.Psk12.yDimension) && option.Model.Properties.ContainsKey(PSNS.Psk12.unit))
                             {
                                 double widthInMicrons, heightInMicrons;
