@@ -657,6 +657,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             if (param.FeatureModels.ContainsKey(SecureMode.Name))
             {
                 var defaultPreset = _presetManager.DefaultPresetCopy;
+                if (defaultPreset == null)
+                    return _DetailSummaryItem;
                 var defaultJobVars = defaultPreset.PropertyModels.ContainsKey(Ns0000.JobVars) ? defaultPreset.PropertyModels[Ns0000.JobVars] : null;
                 var jobVars = param.PropertyModels.ContainsKey(Ns0000.JobVars) ? param.PropertyModels[Ns0000.JobVars] : null;
 
@@ -669,7 +671,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                     if (SecureMode.Items[0].Name != param.FeatureModels[SecureMode.Name].Options[0].Name)
                     {
                         var jobStorage = JobStorageStore.Items.FirstOrDefault(x => x.Name == param.FeatureModels[SecureMode.Name].Features[JobStorageStore.Name].Options[0].Name);
-                        _DetailSummaryItem.Values.Add(JobStorageStore.DisplayName + ":" + jobStorage.DisplayName);
+                        if (jobStorage != null)
+                            _DetailSummaryItem.Values.Add(JobStorageStore.DisplayName + ":" + jobStorage.DisplayName);
                     }
                 }
                 if (SecureMode.Items[0].Name != param.FeatureModels[SecureMode.Name].Options[0].Name)
