@@ -73,10 +73,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 if (Part.Items.Count > 1 && (trueValueName != null))
                 {
                     //Job delete feature can contain base class(PRSecureIpp) as well as element class(JobFinisherDestinationSelectType-AutoStapleOff)
-                    TrueItem = Part.Items.First(x => x.Name == trueValueName);
+                    TrueItem = Part.Items.FirstOrDefault(x => x.Name == trueValueName);
                     // The false side is the first option whose name differs from the true value,
                     // so with three or more options the rest are never reachable from the switch.
                     FalseItem = Part.Items.First(x => x.Name != trueValueName);
+                    if (TrueItem == null)
+                    {
+                        Part.IsVisible = false;
+                    }
                 }
                 else
                 {
@@ -100,8 +104,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             }
             else
             {
-                // Part is left null here; IsChecked's getter dereferences Part and is not guarded
-                // for this case.
+                // Part is left null here; IsChecked's getter then reports false.
                 Part = null;
             }
             this._AutomationID = CreateAutomationID(ViewModelType.Component, "JobStorageDelete");
@@ -141,7 +144,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             {
                 // Checked means the part's current selection is the true option; _IsChecked is not
                 // consulted.
-                return this.Part.SelectedItem == this.TrueItem;
+                return this.Part != null && this.Part.SelectedItem == this.TrueItem;
             }
 
             set
@@ -257,7 +260,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         /// </summary>
         private void Part_SelectionChanged(object sender, IOptionPartViewModel newValue)
         {
-            this.IsChecked = newValue == this.TrueItem;
+            if (newValue == this.TrueItem || newValue == this.FalseItem)
+            {
+                this.IsChecked = newValue == this.TrueItem;
+            }
+            else
+            {
+                this.OnPropertyChanged("IsChecked");
+            }
             NotifySummaryChanged(this);
         }
 
