@@ -137,9 +137,12 @@ using IXVEVO.PSA.PrintSchema;
             set
             {
                 this._IsChecked = value;
-                // No null guard here; when the part is hidden, both items are null and setting
-                // true or false selects null.
-                this.Part.SelectedItem = this._IsChecked ? this.TrueItem : this.FalseItem;
+                // When the part is hidden, both items are null and the selection is left as it
+                // is.
+                if (this.TrueItem != null && this.FalseItem != null)
+                {
+                    this.Part.SelectedItem = this._IsChecked ? this.TrueItem : this.FalseItem;
+                }
                 this.OnPropertyChanged("IsChecked");
             }
         }
@@ -239,7 +242,14 @@ using IXVEVO.PSA.PrintSchema;
         /// </summary>
         private void Part_SelectionChanged(object sender, IOptionPartViewModel newvalue)
         {
-            this.IsChecked = newvalue == this.TrueItem;
+            if (newvalue == this.TrueItem || newvalue == this.FalseItem)
+            {
+                this.IsChecked = newvalue == this.TrueItem;
+            }
+            else
+            {
+                this.OnPropertyChanged("IsChecked");
+            }
             NotifySummaryChanged(this);
 
         }
