@@ -483,13 +483,16 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             IOptionPartViewModel customMediaSizeVM = null;
             var newList = new ObservableCollection<IOptionPartViewModel>();
             var families = new List<IOptionSelectedPartViewModel>();
+            // Sizes are read from CompleteItems as well as Part.Items, so sizes of hidden families
+            // are kept when the list is rebuilt.
+            var sourceItems = (Part.CompleteItems ?? Enumerable.Empty<IOptionPartViewModel>()).Union(Part.Items).Where(i => !i.IsCategory).ToList();
             // CompleteItems gets the new empty collection before it is filled. Later inserts go
             // straight into Part.CompleteItems.
             Part.CompleteItems = newList;
             // Only families that appear in both PaperCategories and LFPPaperCategoryOrder get a
             // header. A size whose family has no order entry is dropped from the grouped list,
             // because no header exists to insert it under.
-            var familyCategories = Part.Items
+            var familyCategories = sourceItems
                 .Where(prt => PaperCategories.ContainsKey(prt.Name.LocalName))
                 .Select(prt => PaperCategories[prt.Name.LocalName])
                 .Distinct().ToList()
@@ -508,7 +511,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 }
             }
 
-            foreach (IOptionPartViewModel optionItemVM in Part.Items)
+            foreach (IOptionPartViewModel optionItemVM in sourceItems)
             {
                 if (PaperCategories.ContainsKey(optionItemVM.Name.LocalName))
                 {
@@ -880,7 +883,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 // at a deleted item. First throws if only headers are left.
                 if (Part.SelectedItem == optionItemVM)
                 {
-                    Part.SelectedItem = Part.Items.First(item => !item.IsCategory);
+                    Part.SelectedItem = Part.Items.First(item => !item.IsCategory && item.WarningLevel != Model.Constraints.ConstraintSet.WarningLevelType.Disable);
                 }
 
                 if (_IsSharedClient)
