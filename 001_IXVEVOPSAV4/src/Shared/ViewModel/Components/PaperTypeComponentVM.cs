@@ -262,7 +262,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             _DetailSummaryItem.Values.Clear();
             // Lists the preset's media type only when it differs from the default preset. The name
             // is shown only if that option is still among Part.Items.
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) &&
                 (_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name))
             {
                 var item = Part.Items.FirstOrDefault(x => x.Name == param.FeatureModels[Part.Name].Options[0].Name);
@@ -296,7 +296,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                     jobTouchByUser.SelectedItem.Name != P3PSNS.Ns0000.On &&
                     prevPageMediaType != newvalue.Name)
                 {
-                    pageMediaTypePrev.Value.AsString = newvalue.Name.ToString();
+                    pageMediaTypePrev.Value.AsString = P3PSNS.XNameToPrefixName(newvalue.Name);
                     // Flags the updated previous media type to be written to the ticket.
                     pageMediaTypePrev.IsAppliedToTIcket = true;
                     // If JobTouchByUser has no On option, the current selection is kept.
