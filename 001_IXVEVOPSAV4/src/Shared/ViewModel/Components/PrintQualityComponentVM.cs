@@ -110,7 +110,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                                 );
 
             // The print mode table is only built when an input bin feature exists. SetResolution
-            // indexes that feature directly, so it relies on this same condition.
+            // checks for that feature itself and does nothing without it.
             if (_compositionModel.DicPartViewModel.FeatureDictionary.ContainsKey(Psk.PageInputBin))
             {
                 _compositionModel.DicPartViewModel.FeatureDictionary[Psk.PageInputBin].PropertyChanged += this.InputBinOnSelectionChanged;
@@ -351,6 +351,10 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         /// </summary>
         private void SetResolution()
         {
+            if (!_compositionModel.DicPartViewModel.FeatureDictionary.ContainsKey(Psk.PageInputBin))
+            {
+                return;
+            }
             var resolutionComboVM = _compositionModel.DicPartViewModel.FeatureDictionary[Psk.PageInputBin].SelectedItem;
             var jobUserResolutionComboVM = Part.SelectedItem;
             var sourceIP = _compositionModel.DicPartViewModel.FeatureDictionary[Psk.PageResolution];
