@@ -905,7 +905,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                         // sanity check -- cannot remove the currently selected media size
                         if (_TargetMediaSizePartVM.SelectedItem.Name == optionSelected.Name)
                         {
-                            _TargetMediaSizePartVM.SelectedItem = _TargetMediaSizePartVM.Items.First(i => !i.IsCategory && !options.Contains(i));
+                            _TargetMediaSizePartVM.SelectedItem = _TargetMediaSizePartVM.Items.First(i => !i.IsCategory && i.WarningLevel != Model.Constraints.ConstraintSet.WarningLevelType.Disable && !options.OfType<IOptionPartViewModel>().Any(o => o.Name == i.Name));
                         }
 
                         _TargetMediaSizePartVM.Items.Remove(optionSelected);
