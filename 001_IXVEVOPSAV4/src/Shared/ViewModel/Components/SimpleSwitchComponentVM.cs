@@ -51,11 +51,15 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
                 //The feature options number should be at least two for narrowing the search scope
                 if(this.Part.Items.Count > 1 && trueValueName != null)
                 {
-                    // First throws if no option has the true name. FalseItem is simply the first
+                    // If no option has the true name the feature is hidden. FalseItem is simply the first
                     // option with any other name, so features with more than two options map "off"
                     // to that single option.
-                    this.TrueItem = this.Part.Items.First(x => x.Name == trueValueName);
+                    this.TrueItem = this.Part.Items.FirstOrDefault(x => x.Name == trueValueName);
                     this.FalseItem = this.Part.Items.First(x => x.Name != trueValueName);
+                    if (this.TrueItem == null)
+                    {
+                        this.Part.IsVisible = false;
+                    }
                 }
                 else
                 {
@@ -213,7 +217,15 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 
         private void Part_SelectionChanged(object sender, IOptionPartViewModel newValue)
         {           
-            this.IsChecked = ReferenceEquals(newValue, this.TrueItem);
+            if (this.TrueItem != null && this.FalseItem != null &&
+                (ReferenceEquals(newValue, this.TrueItem) || ReferenceEquals(newValue, this.FalseItem)))
+            {
+                this.IsChecked = ReferenceEquals(newValue, this.TrueItem);
+            }
+            else
+            {
+                this.OnPropertyChanged(nameof(this.IsChecked));
+            }
             this.NotifySummaryChanged(this);
         }
 
