@@ -409,14 +409,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Parts
 
         /// <summary>
         /// Moves the selection to another item before removing the item, so the selection never
-        /// points at a removed option. If no other item exists, null goes through the setter's
+        /// points at a removed option. If no other enabled item exists, null goes through the setter's
         /// rules.
         /// </summary>
         public void RemoveItem(IOptionPartViewModel item)
         {
             if (SelectedItem == item)
             {
-                SelectedItem = Items.FirstOrDefault(i => i != item);
+                SelectedItem = Items.FirstOrDefault(i => i != item && i.WarningLevel != ConstraintSet.WarningLevelType.Disable);
             }
 
             Items.Remove(item);
