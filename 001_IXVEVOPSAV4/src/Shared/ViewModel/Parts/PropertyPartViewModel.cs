@@ -17,7 +17,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Parts
         private readonly XName _Name;
         #region Member Fields
         private bool _IsAppliedToTIcket;
-        private readonly MultiTypeWrapper _Value;
+        private MultiTypeWrapper _Value;
         private readonly XNameDictionary<IPropertyPartViewModel> _Properties = new();
         private readonly IStringWrapper _string;
         #endregion
@@ -113,7 +113,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Parts
             }
             set
             {
-                _Value.AsString = (string)value;
+                if (_Value == null)
+                {
+                    _Value = value;
+                }
+                else
+                {
+                    _Value.AsString = (string)value;
+                }
             }
         }
 
