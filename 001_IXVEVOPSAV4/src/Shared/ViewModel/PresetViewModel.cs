@@ -737,8 +737,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                     if (pageScalingFeature.Options.First().Name.LocalName ==
                         Namespaces.PSNS.Ns0000.FitToRoll.LocalName)
                     {
-                        presetOption = pageScaling.Items.First(x => x.Name ==
-                                                                    (XName)Namespaces.PSNS.Ns0000.FitToRoll
+                        presetOption = pageScaling.Items.First(x => x.Name.LocalName ==
+                                                                    Namespaces.PSNS.Ns0000.FitToRoll
                                                                         .LocalName);
                         _ScalingComponentVM.PageScalingPartVM.SelectedItem = presetOption;
                     }
