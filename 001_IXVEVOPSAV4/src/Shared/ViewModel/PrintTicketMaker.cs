@@ -192,7 +192,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                 var name = Guid.NewGuid();
                 _path.Combine(_directoryHelper.TempDirectory, name + "_Sorted_IN_Ticket.XML");
                 var saveP = _path.Combine(_directoryHelper.TempDirectory, name + "_Sorted_Out_Ticket.XML");
-                Stream stream = new MemoryStream(_encoding.GetUTF8Bytes(saveP));
+                Stream stream = new MemoryStream();
                 t.Save(stream);
                 t.Save(saveP);
             }
@@ -269,8 +269,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
 
                     // Fit to roll needs the roll width, the device media width and a rotation. If
                     // any of them is missing, the TargetMediaSize option in the ticket is left
-                    // untouched. A missing device media height is not checked here and throws
-                    // further on.
+                    // untouched. A missing device media height is checked further on, only when
+                    // the page is turned sideways.
                     if (this._string.IsNullOrWhiteSpace((string)((IPropertyModel)pageWidthObj)?.Value?.Value) || deviceMediaWidth is null || this._string.IsNullOrWhiteSpace(pageRotate))
                     {
                         return;
@@ -315,6 +315,11 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                     {
                         // Scenario 1: In landscape mode, we will rotate the job by 90/270. So we need to use portrait print width instead of LFP print width to ensure that the job is stretched to 100% roll width.
                         // Scenario 2: In Portrait mode, we will rotate the job by 90/270. So we need to use LFP print width instead of portrait print width to ensure that the job is stretched to 100% roll width.
+                        if (deviceMediaHeight is null)
+                        {
+                            return;
+                        }
+
                         percentage = pageWidth / (double)(int)deviceMediaHeight * 100;
                     }
                     else
@@ -592,8 +597,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                 {
                     var e1 = od.Descendants(Namespaces.PSNS.Psf.Option).FirstOrDefault();
                     // The attribute is removed from the first Option only. If that Option lacks
-                    // it, FirstOrDefault returns null and Remove throws.
-                    e1?.Attributes()?.FirstOrDefault(x => x.Name == "accountIdValue").Remove();
+                    // it, nothing is removed.
+                    e1?.Attributes()?.FirstOrDefault(x => x.Name == "accountIdValue")?.Remove();
                     IPersistenceManager pm = _compositionModel.PrinterExtensionArgs.PersistenceManager;
                     string cmdName = _compositionModel.PrinterExtensionArgs.QueueName;
                     Windows.Data.Xml.Dom.XmlDocument cmdNode = pm[cmdName];
