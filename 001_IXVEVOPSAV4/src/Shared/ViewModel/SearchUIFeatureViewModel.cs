@@ -23,6 +23,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
         : ViewModelBase
         , ISearchUIFeatureViewModel
     {
+        private ICommand _SearchButtonCommand;
         private ICommand _SearchComponentBackButtonCommand;
         private ICommand _SearchKewordRemoveButtonCommand;
         private bool _SearchListPopupOpen = true;        
@@ -173,13 +174,13 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
 
         #region -- Command Properties --
         /// <summary>
-        /// Shares its backing field with SearchComponentBackButtonCommand, so setting either one
-        /// replaces the command for both.
+        /// Has its own backing field, separate from SearchComponentBackButtonCommand, so setting
+        /// one does not replace the other.
         /// </summary>
         public ICommand SearchButtonCommand
         {
-            get { return _SearchComponentBackButtonCommand; }
-            set { _SearchComponentBackButtonCommand = value; OnPropertyChanged(nameof(SearchButtonCommand)); }
+            get { return _SearchButtonCommand; }
+            set { _SearchButtonCommand = value; OnPropertyChanged(nameof(SearchButtonCommand)); }
         }
 
         public ICommand SearchComponentBackButtonCommand
