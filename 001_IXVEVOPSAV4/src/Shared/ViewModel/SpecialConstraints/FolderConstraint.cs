@@ -178,9 +178,13 @@ public class FolderConstraint : MediaTypeConstraints, ISpecialConstraintsWithXml
 
     public void SetConstraints(IXmlDeviceConstraintsWrapper constraintXML, IXmlMediaTypeInfoWrapper papers)
     {
-        // Unlike the other constraints this indexes the dictionary directly, so a printer without
-        // JobInputBin throws here instead of logging.
-        var feature = _linearizedFeaturePartVmDictionary.FeatureDictionary[Feature] as IFeaturePartViewModel;
+        // A printer without JobInputBin logs a warning and the constraint is skipped.
+        if (!_linearizedFeaturePartVmDictionary.FeatureDictionary.TryGetValue(Feature, out var featureValue))
+        {
+            _log.W($"{nameof(FolderConstraint)}.{nameof(SetConstraints)}() feature {Feature} not found. Ending method");
+            return;
+        }
+        var feature = featureValue as IFeaturePartViewModel;
 
         Papers = papers;
         InitializeConstraintSet(feature);
