@@ -237,6 +237,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM
             set
             {
                 _Height = value;
+                IsValidHeight = _Height >= MinSizeRange.Height && _Height <= MaxSizeRange.Height;
                 CheckWidthValidity();
                 OnPropertyChanged();
             }
