@@ -72,6 +72,11 @@ namespace Com.Hp.Evraria.Lfp.Ins.Presentation.Views
 
         private void CloseForm()
         {
+            if (!this.Dispatcher.CheckAccess())
+            {
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Input, new ThreadStart(() => { this.CloseForm(); }));
+                return;
+            }
             // While installing is in progress, a close request from the view model is ignored and
             // the window stays open.
             if (!(this.DataContext as WizardFirstInstallationVM).IsInstallingInProgress)
