@@ -145,9 +145,8 @@ namespace PDCManager.PDCFeatureHandlers
 
     private bool IsAtlasPrinter(BidiDataTemplate bidiData)
     {
-      // This throws if the property bag has no Platform value; the exception is caught by Update
-      // and the remaining media source steps are skipped.
-      return bidiData.DPB.GetFeatureValue("Platform").Equals("Atlas");
+      // A property bag with no Platform value is treated as a non-Atlas printer.
+      return "Atlas".Equals(bidiData.DPB.GetFeatureValue("Platform"));
     }
     /// <summary>
     /// Transforms a prefix:name format to http://fully qualified name
