@@ -70,6 +70,7 @@ namespace PDCManager.PDCFeatureHandlers
                 if (!_xmlUtility.CheckNodePresent(pdc, "hp:DocumentRGBColor", _log))
                 {
                     var dc = _objCommonUtil.CreateOptionNodeXmlDoc(pdc, StringConstant.PTPCNS, "hp:DocumentRGBColor", "Feature", "", "", "");
+                    var optionAdded = false;
                     // Profiles missing from LFPRGBColorMap are skipped silently.
                     foreach (var rgb in ippBidiData.RGBProfiles)
                     {
@@ -94,13 +95,17 @@ namespace PDCManager.PDCFeatureHandlers
                                     }
 
                                     dc.AppendChild(child);
+                                    optionAdded = true;
                                 }
                             }
                         }
                     }
-                    // Unlike the rendering intent handler, the feature is attached even when no
+                    // As in the rendering intent handler, the feature is attached only when an
                     // option was added.
-                    pdc.DocumentElement.AppendChild(dc);
+                    if (optionAdded)
+                    {
+                        pdc.DocumentElement.AppendChild(dc);
+                    }
                 }
             }
             catch (Exception ex)
