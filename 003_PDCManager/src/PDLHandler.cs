@@ -102,8 +102,11 @@ namespace PDCManager
 										}
 
 										// Parse PDL based on the presence of commas
+										var typeEntries = productTypes.Split(",");
 										pdlType = productTypes.Contains(",")
-												? (isPdfPassThroughSupported ? productTypes.Split(",")[0] : productTypes.Split(",")[1]).Split("_")[1]
+												? (isPdfPassThroughSupported
+														? typeEntries.FirstOrDefault(t => t.Contains("Product_ADBPDF", StringComparison.OrdinalIgnoreCase)) ?? typeEntries[0]
+														: typeEntries.FirstOrDefault(t => !t.Contains("Product_ADBPDF", StringComparison.OrdinalIgnoreCase)) ?? typeEntries[0]).Split("_")[1]
 												: productTypes.Split("_")[1];
 
 										// The key is a short token such as "PCL3" rather than a
