@@ -61,8 +61,8 @@ public class PDRData : IPDRData
                         // empty.
                         if (key.Contains("-"))
                         {
-                            nameSpace = key.Split("-")[0];
-                            attribute = key.Split("-")[1];
+                            nameSpace = key.Split("-", 2)[0];
+                            attribute = key.Split("-", 2)[1];
                         }
                         
                         // The lookup path is the namespace URI without a scheme plus the
