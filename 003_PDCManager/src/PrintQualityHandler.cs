@@ -172,10 +172,14 @@ namespace PDCManager
 
 								foreach (var item in ippBidiData.HpPrintQualityList)
 								{
-										// The result of the lookup is ignored, so an unmapped
-										// resolution passes a null name on to CheckNodePresent and
-										// option creation.
+										// An unmapped resolution has no option name, so the entry
+										// is skipped.
 										_ = PelbeVex.FeatureMapper.PrintResolution_Map.TryGetValue(item.PqOptimalRes.ToString(), out var mappedValue);
+
+										if (string.IsNullOrEmpty(mappedValue))
+										{
+												continue;
+										}
 
 										if (!_xmlUtility.CheckNodePresent(pageResolution, mappedValue, _log))
 										{
