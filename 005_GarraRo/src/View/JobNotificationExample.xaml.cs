@@ -44,22 +44,22 @@ namespace GarraRo.View
             printerAttributes.Add("printer-state-reasons");
             printerAttributes.Add("printer-state-message");
 
-            // Only these three attributes are requested, so the indexer below relies on each key
-            // being present in the returned dictionary.
+            // Only these three attributes are requested; a printer may still omit optional ones
+            // from the returned dictionary.
             result = printer?.GetPrinterAttributes(printerAttributes);
 
             if (result != null)
             {
-                // Indexing throws KeyNotFoundException if the printer omits an attribute; a null
-                // value is tolerated by the null checks that follow.
-                IppAttributeValue printerState = result["printer-state"];
-                IppAttributeValue printerStateReasons = result["printer-state-reasons"];
-                IppAttributeValue printerStateMessage = result["printer-state-message"];
+                // An attribute the printer omits yields null, which is tolerated by the null
+                // checks that follow.
+                result.TryGetValue("printer-state", out IppAttributeValue printerState);
+                result.TryGetValue("printer-state-reasons", out IppAttributeValue printerStateReasons);
+                result.TryGetValue("printer-state-message", out IppAttributeValue printerStateMessage);
                 // Only the first value of each multi-valued attribute is shown; an empty array
                 // gives the element type's default.
                 PrinterState.Text = printerState?.GetEnumArray()?.FirstOrDefault().ToString();
-                PrinterStateReasons.Text = printerStateReasons?.GetTextWithoutLanguageArray()?.FirstOrDefault().ToString();
-                PrinterStateMessage.Text = printerStateMessage?.GetKeywordArray()?.FirstOrDefault().ToString();
+                PrinterStateReasons.Text = printerStateReasons?.GetKeywordArray()?.FirstOrDefault().ToString();
+                PrinterStateMessage.Text = printerStateMessage?.GetTextWithoutLanguageArray()?.FirstOrDefault().ToString();
             }
         }
     }
