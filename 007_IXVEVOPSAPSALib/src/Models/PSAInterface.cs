@@ -218,17 +218,22 @@ namespace IXVEVO.PSA.PSALib.Models
 
         private void OnSessionPdlDataAvailable(PrintWorkflowJobUISession sender, PrintWorkflowPdlDataAvailableEventArgs args)
         {
+            Deferral? deferral = null;
             try
             {
                 // The deferral is handed to the survey flow to complete; if no survey opens it is
-                // never completed here.
-                Deferral deferral = args.GetDeferral();
+                // completed here.
+                deferral = args.GetDeferral();
                 ShowFWUpdateWarning(args.PrinterJob.Printer.PrinterName);
-                ShowNPSSurvey(deferral, args.PrinterJob.Printer.PrinterName);
+                if (!ShowNPSSurvey(deferral, args.PrinterJob.Printer.PrinterName))
+                {
+                    deferral.Complete();
+                }
             }
             catch (Exception ex)
             {
                 _log.E(() => "Exception in PSAInterface::OnSessionPdlDataAvailable: " + ex.Message, () => ex);
+                deferral?.Complete();
             }
         }
 
