@@ -213,7 +213,7 @@ namespace IXVEVO.PSA.PrintSchema.Namespaces
                 {
                     name = PSNS.Psk.GetXName(XName.Get(value).LocalName);
                 }
-                else if (value.Contains(Xsd.Namespace.NamespaceName))
+                else if (value.Contains(Xsd.Namespace.NamespaceName) && !value.Contains(Xsi.Namespace.NamespaceName))
                 {
                     name = PSNS.Xsd.GetXName(XName.Get(value).LocalName);
                 }
