@@ -26,7 +26,7 @@ namespace GarraRo.View
 
         /// <summary>
         /// Window that shows the survey page in a WebView2; the address comes from the survey
-        /// utilities each time the window is activated.
+        /// utilities when the window is first activated.
         /// </summary>
         public SurveyView(IPSALogger logger, ISurveyUtilities surveyUtilities)
         {
@@ -38,9 +38,12 @@ namespace GarraRo.View
 
         private void OnActivated(object sender, WindowActivatedEventArgs args)
         {
-            // Runs on every activation, so returning focus to the window reloads the survey
-            // address; a null or relative result makes the Uri constructor throw here.
-            SurveyWebView.Source = new Uri(_surveyUtilities.GetURI());
+            // Loads the survey address only once, so returning focus to the window keeps the page;
+            // a null or relative result makes the Uri constructor throw here.
+            if (SurveyWebView.Source == null)
+            {
+                SurveyWebView.Source = new Uri(_surveyUtilities.GetURI());
+            }
         }
     }
 }
