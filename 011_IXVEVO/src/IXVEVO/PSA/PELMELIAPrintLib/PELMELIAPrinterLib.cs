@@ -173,27 +173,28 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
                     // A failed cast gives null, and the null-conditional then routes to the
                     // default case.
                     var toastArgs = args as ToastNotificationActivatedEventArgs;
+                    Windows.Foundation.IAsyncOperation<bool> launch;
 
                     switch (toastArgs?.Argument)
                     {
                         // "contact" opens the support contact page; "support" and any other or
                         // missing argument open the virtual-agent page.
                         case "contact":
-                            _ = Windows.System.Launcher.LaunchUriAsync(new Uri("https://support.vendor.example/contact"));
+                            launch = Windows.System.Launcher.LaunchUriAsync(new Uri("https://support.vendor.example/contact"));
                             break;
 
                         case "support":
-                            _ = Windows.System.Launcher.LaunchUriAsync(new Uri("https://virtualagent.vendor.example"));
+                            launch = Windows.System.Launcher.LaunchUriAsync(new Uri("https://virtualagent.vendor.example"));
                             break;
 
                         default:
-                            _ = Windows.System.Launcher.LaunchUriAsync(new Uri("https://virtualagent.vendor.example"));
+                            launch = Windows.System.Launcher.LaunchUriAsync(new Uri("https://virtualagent.vendor.example"));
                             break;
                     }
 
-                    // Exits right after starting the launches without awaiting them; the
+                    // Exits once the launch has completed; the
                     // notification click opens no window of its own.
-                    _application.Exit();
+                    launch.AsTask().ContinueWith(_ => _application.Exit(), TaskScheduler.FromCurrentSynchronizationContext());
                     return (int)ActivatedExceptionCode.ACT_KIND_TOASTNOTIFICATION;
                 }
             }
