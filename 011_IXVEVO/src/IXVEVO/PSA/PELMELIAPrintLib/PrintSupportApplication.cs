@@ -278,7 +278,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
         {
             // The exception is only logged. Handled is not set here, so the default handling
             // continues.
-            _log.E($"OnUnhandledException. Sender: {sender} Exception: {e}");
+            _log.E($"OnUnhandledException. Sender: {sender} Message: {e.Message} Exception: {e.Exception}");
         }
     }
 }
