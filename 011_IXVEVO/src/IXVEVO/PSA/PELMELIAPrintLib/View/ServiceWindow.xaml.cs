@@ -19,6 +19,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib.View
         private readonly ICurrentWindowWrapper _window;
         private readonly IJobActivatedArgsWrapper _jobArgs;
         private bool _isInitialized;
+        private bool _sessionStarted;
 
         public ServiceWindow(IFgProcessMessageBus fgProcessMessageBus, IClickNetComService clickNetComService, IStringWrapper s, IPSALogger log, IServiceWindowPrinterLib serviceWindowPrinterLib, IDispatcherQueueWrapper dispatcherQueue, ICurrentWindowWrapper window, IJobActivatedArgsWrapper jobArgs)
         {
@@ -64,6 +65,9 @@ namespace IXVEVO.PSA.PELMELIAPrintLib.View
             _log.I("ServiceWindow activated");
             // Hidden on every activation so the window never stays visible.
             this.AppWindow.Hide();
+            if (_sessionStarted)
+                return;
+            _sessionStarted = true;
             var session = _jobArgs.Session;
             // Handlers are attached before Start so neither session event can be missed.
             session.VirtualPrinterUIDataAvailable += OnVirtualPrinterUIDataAvailable;
