@@ -272,7 +272,7 @@ namespace IXVEVO.PSA.PELMELIAPrintLib
         /// </summary>
         public void OnUnhandledException(object sender, Microsoft.UI.Xaml.UnhandledExceptionEventArgs e)
         {
-            this._log.E($"OnUnhandledException. Sender: {sender} Exception: {e}");
+            this._log.E($"OnUnhandledException. Sender: {sender} Message: {e.Message} Exception: {e.Exception}");
         }
     }
 }
