@@ -194,7 +194,7 @@ namespace BIDIManager
 				_log.I(() => "GetPrinterDeviceId() Fails");
 				return string.Empty;
 			}
-			var deviceId = tempObj.GetNameWithoutLanguageArray().FirstOrDefault();
+			var deviceId = tempObj.GetTextWithoutLanguageArray().FirstOrDefault();
 			_log.I(() => "GetPrinterDeviceId() result : "+ deviceId);
 			return deviceId;
 		}
