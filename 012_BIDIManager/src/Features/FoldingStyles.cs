@@ -44,9 +44,12 @@ namespace BIDIManager.Features
                     var foldingReferenceEdge = foldingValues["folding-reference-edge"].GetKeywordArray().First();
 
                     var foldingTemplate = new FoldingStylesTemplate(templateName, mediaSizeName, foldingDirection, foldingOffset, foldingReferenceEdge);
-                    // Add throws on a duplicate template name, so two database entries with the
-                    // same name and folding stop processing at the second.
-                    bidiObj.FoldingStylesList.Add(templateName, foldingTemplate);
+                    // Only the first database entry for each template name is kept; later entries
+                    // with the same name are skipped.
+                    if (!bidiObj.FoldingStylesList.ContainsKey(templateName))
+                    {
+                        bidiObj.FoldingStylesList.Add(templateName, foldingTemplate);
+                    }
                 }
             }
         }
