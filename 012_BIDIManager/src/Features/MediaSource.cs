@@ -50,7 +50,7 @@ namespace BIDIManager.Features
                         }
                         if (mediaCol.TryGetValue("media-source-properties", out IppAttributeValue sourceProperties))
                         {
-                            IppAttributeValue feedDirection = sourceProperties.GetCollectionArray().First()["media-source-feed-direction"];
+                            sourceProperties.GetCollectionArray().First().TryGetValue("media-source-feed-direction", out IppAttributeValue feedDirection);
                             // Anything other than short-edge-first, including a missing feed
                             // direction, becomes long-edge-first.
                             inputSource.FeedDirection = feedDirection?.GetKeywordArray().First() == "short-edge-first" ? "psk:ShortEdgeFirst" : "psk:LongEdgeFirst";
