@@ -193,9 +193,8 @@ namespace WorkflowManager
 
         /// <summary>
         /// Only AccessViolationException triggers a retry and counts toward the limit. Any other
-        /// exception goes straight to the caller. A null result without an exception loops again
-        /// and does not raise retryCount, so only access violations bring the loop nearer to its
-        /// end.
+        /// exception goes straight to the caller. A null result without an exception also pauses
+        /// and raises retryCount, so it brings the loop nearer to its end as well.
         /// </summary>
         private IPrintWorkflowPdlTargetStreamWrapper CreateJobOnPrinterWithAttributesWithRetry(IPdlModificationEventArgsWrapper args, IEnumerable<KeyValuePair<string, IppAttributeValue>> att, string documentFormat, IEnumerable<KeyValuePair<string, IppAttributeValue>> operationAttributes, PrintWorkflowAttributesMergePolicy jobAttributesMergePolicy, PrintWorkflowAttributesMergePolicy operationAttributesMergePolicy)
         {
@@ -212,6 +211,11 @@ namespace WorkflowManager
                     if (printWorkflowPdlTargetStreamWrapper != null)
                     {
                         doRetry = false;
+                    }
+                    else
+                    {
+                        retryCount++;
+                        Thread.Sleep(RetryInterval * retryCount);
                     }
                 }
                 catch (AccessViolationException e)
@@ -238,13 +242,13 @@ namespace WorkflowManager
             // 210-second worst case.
             _component.SetIPPCreateJobRequestDelegate((x, y, copies, inputBin) =>
             {
-                int inputBinFixed = AdjustInputBin(propertyBag, inputBin);
-
-                var att = GetJobAttributes(args, propertyBag, x, y, copies, inputBinFixed);
-                var operationAttributes = GetOperationAttributes(jobName);
                 IPrintWorkflowPdlTargetStreamWrapper pdlTargetStream = null;
                 try
                 {
+                    int inputBinFixed = AdjustInputBin(propertyBag, inputBin);
+
+                    var att = GetJobAttributes(args, propertyBag, x, y, copies, inputBinFixed);
+                    var operationAttributes = GetOperationAttributes(jobName);
                     pdlTargetStream = CreateJobOnPrinterWithAttributesWithRetry(args, att, documentFormat, operationAttributes, PrintWorkflowAttributesMergePolicy.MergePreferPsaOnConflict, PrintWorkflowAttributesMergePolicy.MergePreferPsaOnConflict);
 
                     if (_driverConfig.IsDumpEnabled)
@@ -284,7 +288,7 @@ namespace WorkflowManager
         /// </summary>
         private static int AdjustInputBin(IXmlDevicePropertyBagWrapper propertyBag, int inputBin)
         {
-            var isAtlasOrSirius = propertyBag.GetFeatureValue("Platform").Equals(AtlasPlatform);
+            var isAtlasOrSirius = AtlasPlatform.Equals(propertyBag.GetFeatureValue("Platform"));
             var inputBinEnum = (EInputBin)inputBin;
 
             // Atlas supports manual feed, but sends it as a roll. We need to fake out spooler, so it sends it as eInputBinManual instead
@@ -315,9 +319,9 @@ namespace WorkflowManager
                 var xmldevicePropertyBag = new Windows.Data.Xml.Dom.XmlDocument();
                 xmldevicePropertyBag.LoadXml(devicePropertyBag);
                 var platformnode = xmldevicePropertyBag.SelectSingleNode("//Feature[@name='Platform']/@value");
-                // A missing Platform node makes the platform null. That is safe inside opLFP
-                // because of the blank check, but it would throw at the Equals calls further down.
-                platform = platformnode?.InnerText;
+                // A missing Platform node leaves the platform empty, so the Equals calls further
+                // down fall through to the default action.
+                platform = platformnode?.InnerText ?? string.Empty;
                 var modelInfoNode = xmldevicePropertyBag.SelectSingleNode("//ModelInfo/MDL");
                 modelInfoModel = modelInfoNode?.InnerText;
                 _log.I($"PdlOperation {op} to be done");
@@ -515,7 +519,7 @@ namespace WorkflowManager
         {
             var mediaCol = new Dictionary<string, IppAttributeValue>();
             string mediatype = string.Empty;
-            var platform = propertyBag.GetFeatureValue("Platform");
+            var platform = propertyBag.GetFeatureValue("Platform") ?? string.Empty;
             if (platform.Equals(DunePlatform))
             {
                 // The media type lookup depends on the platform. Any other platform, or an option
