@@ -268,7 +268,16 @@ namespace WorkflowManager
             IOutputStream? dataOutputStream = null;
             // This reads configuration again on every job, so dump mode follows the current config
             // file rather than the value loaded in OnRun.
-            if (_configManager.GetConfigValues().IsDumpEnabled)
+            bool isDumpEnabled = false;
+            try
+            {
+                isDumpEnabled = _configManager.GetConfigValues().IsDumpEnabled;
+            }
+            catch (Exception e)
+            {
+                _log.I(() => $"exception caught{e.Message}");
+            }
+            if (isDumpEnabled)
             {
                 IInputStream source = argsWrapper.SourceContent.GetInputStream();
                 IAsyncInfoWrapper asyncInfo = new AsyncInfoWrapper();
