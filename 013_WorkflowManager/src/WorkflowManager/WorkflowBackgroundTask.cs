@@ -360,7 +360,15 @@ namespace WorkflowManager
             }
             catch (Exception ex)
             {
-                _log.I(() => @$"exception caught{ex.Message}");
+                _log.E(() => @$"exception caught{ex.Message}", () => ex);
+                try
+                {
+                    args.Configuration.AbortPrintFlow(PrintWorkflowJobAbortReason.JobFailed);
+                }
+                catch (Exception abortEx)
+                {
+                    _log.E(() => @$"exception caught{abortEx.Message}", () => abortEx);
+                }
             }
 
             // Cleanup is in its own try block so it runs whether or not the conversion threw.
