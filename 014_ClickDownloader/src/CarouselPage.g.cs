@@ -56,6 +56,7 @@ namespace ClickDownloader
             {
                 ErrorPanel.Visibility    = Microsoft.UI.Xaml.Visibility.Visible;
                 DownloadPanel.Visibility = Microsoft.UI.Xaml.Visibility.Collapsed;
+                IXVEVO.PSA.V4.DCALib.Helpers.ApplicationHelper.CurrentWindow?.AppWindow.Show();
             });
         }
 
