@@ -120,7 +120,7 @@ namespace DevicesManager.Services
                 frw = Regex.Replace(frw, "_", ".");
                 char first_digit = frw.Where(d => Char.IsDigit(d)).FirstOrDefault();
                 int position = frw.IndexOf(first_digit);
-                result = position > 0? frw.Substring(position): result;
+                result = position >= 0? frw.Substring(position): result;
             }
             catch (Exception)
             {
