@@ -90,12 +90,12 @@ namespace DevicesManager.Services
 			ManagementScope scope = new(mngScope);
 			ObjectQuery query = new(mngQueryWin32Printers);
 			// Only printers on the IPP class driver whose name or comment matches one of the two
-			// product lines are kept. A null DriverName, Name or Comment value throws while
-			// enumerating.
-			IEnumerable<ManagementObject> col = m_proxy.GetCollection(scope, query).Where((ManagementObject obj) => obj.Properties["DriverName"].Value.ToString()!.Contains("Microsoft IPP Class Driver") &&
+			// product lines are kept. A null DriverName, Name or Comment value is treated as
+			// empty.
+			IEnumerable<ManagementObject> col = m_proxy.GetCollection(scope, query).Where((ManagementObject obj) => (obj.Properties["DriverName"].Value?.ToString() ?? string.Empty).Contains("Microsoft IPP Class Driver") &&
 				(
-					obj.Properties["Name"].Value.ToString()!.Contains("IXVEVO DesignJet") || obj.Properties["Name"].Value.ToString()!.Contains("IXVEVO PageWide") ||
-					obj.Properties["Comment"].Value.ToString()!.Contains("IXVEVO DesignJet") || obj.Properties["Comment"].Value.ToString()!.Contains("IXVEVO PageWide")
+					(obj.Properties["Name"].Value?.ToString() ?? string.Empty).Contains("IXVEVO DesignJet") || (obj.Properties["Name"].Value?.ToString() ?? string.Empty).Contains("IXVEVO PageWide") ||
+					(obj.Properties["Comment"].Value?.ToString() ?? string.Empty).Contains("IXVEVO DesignJet") || (obj.Properties["Comment"].Value?.ToString() ?? string.Empty).Contains("IXVEVO PageWide")
 				));
 			foreach (ManagementObject match in col)
 			{
