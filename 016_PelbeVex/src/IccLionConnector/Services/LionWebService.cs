@@ -38,10 +38,13 @@ namespace IccLionConnector.Services
             CommonProfile[] result = [];
             List<Medium> mediumList = [];
             List<CommonProfile> commonProfilesList = [];
+            object? channel = null;
 
             try
             {
-                var response = await m_lionClientFactory.GetChannel(uriBuilder.Uri).getMediumListAsync(new getMediumListRequest1(new GETMEDIUMLISTREQUEST()));
+                var listClient = m_lionClientFactory.GetChannel(uriBuilder.Uri);
+                channel = listClient;
+                var response = await listClient.getMediumListAsync(new getMediumListRequest1(new GETMEDIUMLISTREQUEST()));
 
                 mediumList = response.GETMEDIUMLISTRESPONSE.outcome.Equals(Outcome.OK) ? response.GETMEDIUMLISTRESPONSE.MediumList.Medium.ToList() : mediumList;
 
@@ -78,6 +81,10 @@ namespace IccLionConnector.Services
             {
                 m_logger.LogWarning("Printer OffLine: " + cEx.Message);
             }
+            finally
+            {
+                CloseChannel(channel);
+            }
 
             return result;
         }
@@ -94,12 +101,14 @@ namespace IccLionConnector.Services
                 throw new ArgumentNullException("Some parameter is null");
             }
 
+            object? channel = null;
             try
             {
                 UriBuilder uriBuilder = new(uri);
                 uriBuilder.Port = m_options.PaperManagementWSPort;
 
                 var client = m_lionClientFactory.GetChannel(uriBuilder.Uri);
+                channel = client;
                 bool r = Enum.TryParse(profile.Selectors.ColorSpace.ToString().Replace("_", ""), out PublicIccEnum profileIdValue);
                 var response = await client.getProfileAsync(new getProfileRequest1(new IccLionConnector.Services.GETPROFILEREQUEST
                 {
@@ -119,8 +128,34 @@ namespace IccLionConnector.Services
             {
                 m_logger.LogWarning("Host disconnected: " + sEx.Message);
             }
+            finally
+            {
+                CloseChannel(channel);
+            }
 
             return result;
+        }
+
+        private static void CloseChannel(object? channel)
+        {
+            if (channel is ICommunicationObject communicationObject)
+            {
+                try
+                {
+                    if (communicationObject.State == CommunicationState.Faulted)
+                    {
+                        communicationObject.Abort();
+                    }
+                    else
+                    {
+                        communicationObject.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    communicationObject.Abort();
+                }
+            }
         }
     }
 }
