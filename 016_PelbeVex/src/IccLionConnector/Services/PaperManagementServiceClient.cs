@@ -34,7 +34,9 @@ namespace IccLionConnector.Services {
         }
         
         private static string GetEndpointAddress(string endpointConfigurationName) {
-            return "http://localhost:8080/Service";
+            System.UriBuilder address = new System.UriBuilder("http://localhost:8080/Service");
+            address.Scheme = GetBindingForEndpoint(endpointConfigurationName).Scheme;
+            return address.Uri.ToString();
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
