@@ -81,6 +81,13 @@ namespace IccSyncService.Services
             // the last committed state before this printer is processed.
             var result1 = InitProcessUpdate();
            int occurrenceIndex = PrinterUri.LastIndexOf(':');
+            int hostStart = PrinterUri.IndexOf("://", StringComparison.Ordinal) + 3;
+            if (occurrenceIndex < hostStart)
+            {
+                // Without a port the address is cut where the path begins.
+                int pathStart = PrinterUri.IndexOf('/', hostStart);
+                occurrenceIndex = pathStart < 0 ? PrinterUri.Length : pathStart;
+            }
             string PrinterUriwithouti = PrinterUri.Replace("ipps", "http")[..occurrenceIndex];
             ExecuteProcessUpdate(PrinterName, PrinterUriwithouti, Platform); 
             var result3 = EndProcessUpdate();
