@@ -575,9 +575,8 @@ namespace PelbeVex
             if (_string.IsNullOrEmpty(namespacePrefix))
             {
                 namespacePrefix = defaultName;
-                // The prefix is declared on the root element with a fixed namespace URI rather
-                // than with url, and the default prefix is returned whether or not the two match.
-                xmlDocument.DocumentElement.SetAttribute("xmlns:" + namespacePrefix, "http://schemas.hp.com/ptpc/2006/1");
+                // The default prefix is declared on the root element for url.
+                xmlDocument.DocumentElement.SetAttribute("xmlns:" + namespacePrefix, url);
             }
             return namespacePrefix;
         }
