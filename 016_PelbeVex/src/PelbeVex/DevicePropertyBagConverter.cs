@@ -156,9 +156,13 @@ namespace PelbeVex
                 }
             }
 
-            // This runs even if the bag was empty or failed to parse; devPropBagXml is then null
-            // or unloaded and this line throws. Both the Version/CreatedDate and ModelInfo/MDL
-            // nodes must exist.
+            // If the bag was empty or failed to parse, nothing is read and the map stays empty.
+            // Both the Version/CreatedDate and ModelInfo/MDL nodes must exist.
+            if (devPropBagXml?.DocumentElement == null)
+            {
+                return;
+            }
+
             CreationDate = devPropBagXml.DocumentElement.SelectSingleNode("Version/CreatedDate").InnerText;
             // Spaces are stripped so that the model name can be used as a file-name prefix, e.g.
             // "Model X 100" becomes "ModelX100".
