@@ -134,9 +134,8 @@ namespace PelbeVex
                 {
                     var prefix = ptNameEle.GetAttribute("namespace");
                     var ptOptName = ptNameEle.InnerText;
-                    // A PT name is kept only if its namespace prefix was newly added to the
-                    // manager. Prefixes that the manager already knew are not in prefixList, so
-                    // their entries are dropped.
+                    // A PT name is kept only if its namespace prefix was declared in the map,
+                    // whether newly added to the manager or already known to it.
                     if (!optionPTNames.ContainsKey(keyword) && prefixList.Contains(prefix) && !_string.IsNullOrEmpty(ptOptName))
                     {
                         // Stored as "prefix:Name", e.g. a prefix "psk" and name
@@ -185,13 +184,17 @@ namespace PelbeVex
                     {
                         AddNamespace(xmlNamespaceManager, prefixList, prefix, nsUrl);
                     }
+                    else if (!prefixList.Contains(prefix))
+                    {
+                        prefixList.Add(prefix);
+                    }
                 }
             }
 
             // xsd is always made available so that replaceQNameValue can write the "xsd:string"
             // type.
             var xsdNs = xmlNamespaceManager?.LookupNamespace("xsd");
-            if (_string.IsNullOrEmpty(xsdNs))
+            if (_string.IsNullOrEmpty(xsdNs) && !_Namespaces.ContainsKey("xsd"))
             {
                 AddNamespace(xmlNamespaceManager, prefixList, "xsd", "http://www.w3.org/2001/XMLSchema");
             }
