@@ -95,8 +95,8 @@ namespace PelbeVex.Helpers
 
         /// <summary>
         /// Walks the top-level windows from the top of the z-order and returns the first process
-        /// whose main window title is not on the shell exclusion list. Returns all nulls when none
-        /// is found.
+        /// that has a main window title and whose name is not on the shell exclusion list. Returns
+        /// all nulls when none is found.
         /// </summary>
         public static (string activeApplication, string windowInFocus, string activeProcessVersion) GetOpenWindowsByZOrder()
         {
@@ -143,7 +143,7 @@ namespace PelbeVex.Helpers
                     }
 
                     // Add window that has a title (most likely visible)
-                    if (!string.IsNullOrEmpty(windowTitle) && windowTitle != "PrintDialog" && windowTitle != "explorer" && windowTitle != "ApplicationFrameHost" && windowTitle != "SearchApp" && windowTitle!= "StartMenuExperienceHost" && windowTitle != "ShellExperienceHost")
+                    if (!string.IsNullOrEmpty(windowTitle) && processName != "PrintDialog" && processName != "explorer" && processName != "ApplicationFrameHost" && processName != "SearchApp" && processName != "StartMenuExperienceHost" && processName != "ShellExperienceHost")
                     {
                         return (processName, windowTitle, fileVersion);
                     }
