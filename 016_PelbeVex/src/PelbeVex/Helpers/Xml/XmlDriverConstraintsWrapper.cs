@@ -130,7 +130,7 @@ public class XmlDriverConstraintsWrapper : IXmlDriverConstraintsWrapper
     private void ChangeAttributeNamespace(XElement element, XNamespace oldNamespace, XNamespace newNamespace)
     {
         foreach (var node in element.Attributes().Where(
-            a => _string.StartsWith(a.Value, oldNamespace.NamespaceName + ":", StringComparison.CurrentCulture)))
+            a => _string.StartsWith(a.Value, oldNamespace.NamespaceName + ":", StringComparison.CurrentCulture)).ToList())
         {
             // Each attribute is removed and added again with the new value, which moves it to the
             // end of the element's attribute list.
