@@ -1,6 +1,7 @@
 using PelbeVex.Helpers.Xml.Interfaces;
 using PelbeVex.Wrappers.Interfaces;
 using PelbeVex.Interfaces;
+using System.Linq;
 using Windows.Data.Xml.Dom;
 
 namespace PelbeVex.Helpers.Xml;
@@ -51,16 +52,17 @@ public class XmlJobFolderStylePdcNode : IXmlJobFolderStylePdcNode
     /// <param name="xmlstr">The XMLSTR.</param>
     public void Parse(string xmlstr)
     {
-        // The node is removed from the owner document and replaced by the root of newly parsed
-        // XML, which is appended to the document itself, not to the node's old parent.
-        this._ownerDocument.RemoveChild(this._xmlElement);
+        // The node is replaced in its parent by the root of newly parsed XML, imported into the
+        // owner document.
+        var parent = this._xmlElement.ParentNode;
 
         var doc = new XmlDocument();
         doc.LoadXml(xmlstr);
 
-        this._xmlElement = doc.DocumentElement!;
+        var imported = this._ownerDocument.ImportNode(doc.DocumentElement!, true);
 
-        this._ownerDocument.AppendChild(this._xmlElement);
+        parent.ReplaceChild(imported, this._xmlElement);
+        this._xmlElement = imported;
 
     }
 
@@ -71,7 +73,7 @@ public class XmlJobFolderStylePdcNode : IXmlJobFolderStylePdcNode
     {
         // Removes every child element whose psf2 psftype attribute is "Option"; children of any
         // other type are kept.
-        foreach (Windows.Data.Xml.Dom.IXmlNode node in this._xmlElement.ChildNodes)
+        foreach (Windows.Data.Xml.Dom.IXmlNode node in this._xmlElement.ChildNodes.ToList())
         {
             var localName = node.LocalName?.ToString();
             var psfType = node.Attributes?.GetNamedItemNS("http://schemas.microsoft.com/windows/2013/12/printing/printschemaframework2", "psftype")?.InnerText;
