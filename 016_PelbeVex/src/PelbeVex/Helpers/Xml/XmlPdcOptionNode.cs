@@ -124,11 +124,12 @@ public class XmlPdcOptionNode : XmlDomChildItemWrapper, IXmlPdcOptionNode
                                             .Where(n => n.GetAttributeNS("http://schemas.microsoft.com/windows/2013/12/printing/printschemaframework2",
                                                        "psftype").Equals("Property"))
                                             .FirstOrDefault(e => GetXnameFromFullNameInOwnerDocument(e.NodeName) == propertyName);
-        // Does nothing when no Property child has that name; it does not add one. The cache is not
-        // cleared, so Properties can still hold the old value.
+        // Does nothing when no Property child has that name; it does not add one. The cache is
+        // cleared so the next Properties read picks up the new value.
         if (propNode != null!)
         {
             propNode.InnerText = propValue;
+            this._cachedProperties = false;
         }
     }
 
