@@ -252,8 +252,8 @@ namespace PelbeVex.Helpers.Xml
 		}
 		public IXmlPdcParamDefNode GetParamDefNode(XName xname)
 		{
-			// Compares the node name with XName.ToString(), which has the "{namespace}local" form.
-			var node = _xml.DocumentElement.ChildNodes.FirstOrDefault(n => n is XmlElement && n.NodeName ==  xname.ToString());
+			// Matches by namespace URI and local name, so the prefix used in the document does not matter.
+			var node = _xml.DocumentElement.ChildNodes.FirstOrDefault(n => n is XmlElement && n.LocalName as string == xname.LocalName && n.NamespaceUri as string == xname.NamespaceName);
 			if (node != null) return new XmlPdcParamDefNode(_commonUtil, node as XmlElement, this);
 			// When nothing matches, a new node is always appended, so every call that misses adds
 			// another node.
@@ -313,8 +313,9 @@ namespace PelbeVex.Helpers.Xml
         public void FixJobPageOrderDefaults()
         {
             var namespaces = "xmlns:psk=\"http://schemas.microsoft.com/windows/2003/08/printing/printschemakeywords\" xmlns:psf=\"http://schemas.microsoft.com/windows/2003/08/printing/printschemaframework\" xmlns:psk12=\"http://schemas.microsoft.com/windows/2013/12/printing/printschemakeywordsv12\"";
-            // If the document has no JobPageOrder feature, node is null and the loop below throws.
+            // If the document has no JobPageOrder feature, there is nothing to change.
             var node = GetChildNodeNs("psk:JobPageOrder", namespaces);
+            if (node == null) return;
 
             foreach (IXmlNode e in node.ChildNodes)
             {
