@@ -343,7 +343,7 @@ namespace PelbeVex.Helpers.Xml
             option.SetAttribute("name", GetXnameFullNameInDocument(defaultOption));
             feature.AppendChild(option);
             _xml.DocumentElement.AppendChild(feature);
-            return new XmlTicketPickOneFeature(feature);
+            return new XmlTicketPickOneFeature(feature, this);
         }
 
         public IXmlTicketParamInit? AddNewParameterInit(XName parameterInitXName, string defaultValue)
@@ -364,7 +364,7 @@ namespace PelbeVex.Helpers.Xml
             // Compares the prefixed name attribute, so the XName must resolve to a prefix that the
             // ticket already declares.
             var node = _xml.DocumentElement.ChildNodes.FirstOrDefault(n => (n.NodeName == "psf:Feature" && ((XmlElement)n).GetAttribute("name") == GetXnameFullNameInDocument(name)));
-            if (node != null) return new XmlTicketPickOneFeature((XmlElement)node);
+            if (node != null) return new XmlTicketPickOneFeature((XmlElement)node, this);
             return null;
         }
 

@@ -22,12 +22,12 @@ namespace PelbeVex.Helpers.Xml
         public void SetSelectedOption(XName optionName)
         {
             var option = _element.ChildNodes.FirstOrDefault(n => n.NodeName == "psf:Option");
-            // Only the local name is written, with no prefix, so the option's namespace is lost;
+            // The name is written with the prefix the ticket declares for the option's namespace;
             // only the first psf:Option is changed.
-            if (option != null) ((XmlElement)option).SetAttribute("name", optionName.LocalName);
+            if (option != null) ((XmlElement)option).SetAttribute("name", GetXnameFullNameInOwnerDocument(optionName));
             else {
                 var opt = _element.OwnerDocument.CreateElementNS("http://schemas.microsoft.com/windows/2003/08/printing/printschemaframework", "psf:Option");
-                opt.SetAttribute("name", optionName.LocalName);
+                opt.SetAttribute("name", GetXnameFullNameInOwnerDocument(optionName));
                 _element.AppendChild(opt);
             }
         }
