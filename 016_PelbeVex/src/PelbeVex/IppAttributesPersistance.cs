@@ -311,7 +311,7 @@ namespace PelbeVex
             if (value is Windows.Storage.Streams.IBuffer bufferValue)
             {
                 // Compare buffer length first to avoid extracting byte arrays of different sizes.
-                return values.Any(item => item != null && item.Length == bufferValue.Length && item.IsSameData(bufferValue));
+                return values.Any(item => item != null && item.Length == bufferValue.Length && item.ToArray().SequenceEqual(bufferValue.ToArray()));
             }
 
             _log.E($"Value is not of type IBuffer: {value}");
