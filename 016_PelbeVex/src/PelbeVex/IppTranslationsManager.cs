@@ -137,9 +137,9 @@ namespace PelbeVex
                     {
                         var key = _stringWrapper.Trim(keyValue[0]);
                         var value = _stringWrapper.Trim(keyValue[1]);
-                        // Add throws on a duplicate key, so a repeated key in the content aborts
-                        // the parse partway through.
-                        _localizedStringsList.Add(key, value);
+                        // A repeated key in the content overwrites the earlier value, so the last
+                        // occurrence wins.
+                        _localizedStringsList[key] = value;
                     }
                 }
             }
