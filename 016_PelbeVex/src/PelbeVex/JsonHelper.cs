@@ -24,7 +24,7 @@ namespace PelbeVex
             // each value. A value is either a bracketed array or text up to the next ',' or '}',
             // so values that contain nested objects or commas outside arrays are split wrongly.
             jsonRegexPattern =
-                "{[\\b|^|\\s]*(?:\"([^\"]+)\":(\\[[^\\]]+\\],?|[^,}]+),?)+[\\b|^|\\s]*}";
+                "{[\\b|^|\\s]*(?:\"([^\"]+)\":(\\[[^\\]]+\\]|[^,}]+),?)+[\\b|^|\\s]*}";
         }
 
         /// <summary>
