@@ -279,8 +279,10 @@ namespace PelbeVex
                                     // The children are snapshotted because the walk below can swap
                                     // child nodes.
                                     var children = element.ChildNodes.ToArray();
+                                    uint childIndex = 0;
                                     foreach (var child in children)
                                     {
+                                        var position = childIndex++;
                                         if (child.NodeType == Windows.Data.Xml.Dom.NodeType.TextNode)
                                         {
                                             var childValue = child.NodeValue as string;
@@ -290,7 +292,7 @@ namespace PelbeVex
                                         }
 
                                         UpdateNodePrefixesAndValues(child, sourceNamespacePrefixes, prefixReplacements);
-                                        var imported = targetDocument.ImportNode(child, deep: true);
+                                        var imported = targetDocument.ImportNode(element.ChildNodes.Item(position), deep: true);
                                         replacement.AppendChild(imported);
                                     }
                                 }
