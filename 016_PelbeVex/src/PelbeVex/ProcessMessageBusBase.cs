@@ -203,7 +203,7 @@ namespace PelbeVex
                             if (message.Type == messageType)
                             {
                                 // Found it, remove it and return
-                                var write = lines.Skip(i + 1).ToArray();
+                                var write = lines.Where((l, index) => index != i).ToArray();
                                 // An empty remainder writes an empty file rather than deleting it.
                                 // Otherwise a trailing newline is kept so that the next append
                                 // starts on a new line.
