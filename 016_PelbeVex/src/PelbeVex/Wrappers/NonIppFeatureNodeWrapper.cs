@@ -25,11 +25,10 @@ namespace PelbeVex.Wrappers
                 ?.InnerText ?? string.Empty;
 
         /// <summary>
-        /// The XPath starts with "//", so it searches the whole document the clone belongs to, not
-        /// only this node's subtree.
+        /// The XPath starts with ".//", so it searches only this node's subtree.
         /// </summary>
         public List<string> GetAvailableOptions() =>
-            ((IXmlNodeSelector)Node).SelectNodes("//Options/@name").ToList()
+            ((IXmlNodeSelector)_node).SelectNodes(".//Options/@name").ToList()
             .Select(node => node.InnerText)
             .ToList();
 
