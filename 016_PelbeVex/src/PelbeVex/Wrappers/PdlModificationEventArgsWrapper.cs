@@ -146,9 +146,9 @@ namespace PelbeVex.Wrappers
         public XmlDocument GetPrintTicketXml()
         {
             XmlDocument doc = new ();
-            // Loading goes through the XML manager, which must be supplied to the constructor,
-            // because it defaults to null.
-            _xmlManager.LoadXml(doc, PrintTicket.XmlNode.GetXml());
+            // Loading goes through the XML manager when the constructor was given one.
+            var ticketXml = PrintTicket.XmlNode.GetXml();
+            if (_xmlManager != null) { _xmlManager.LoadXml(doc, ticketXml); } else { doc.LoadXml(ticketXml); }
             return doc;
         }
 
@@ -156,7 +156,8 @@ namespace PelbeVex.Wrappers
         {
 
              XmlDocument doc = new ();
-            _xmlManager.LoadXml(doc, PrintTicket.GetCapabilities().XmlNode.GetXml());
+            var capabilitiesXml = PrintTicket.GetCapabilities().XmlNode.GetXml();
+            if (_xmlManager != null) { _xmlManager.LoadXml(doc, capabilitiesXml); } else { doc.LoadXml(capabilitiesXml); }
            return doc;
         }
 
@@ -213,8 +214,12 @@ namespace PelbeVex.Wrappers
             string filename = Path.GetFileName(_args.Configuration.JobTitle).Replace(' ','_');
             string logName = "IPPAttributes." + filename + '.' + _args.PrinterJob.JobId.ToString() + ".txt";
             // Colons are removed because they are not valid in a file name; other invalid
-            // characters pass through unchanged.
+            // characters are replaced with underscores.
             logName = logName.Replace(":", "");
+            foreach (char invalidChar in Path.GetInvalidFileNameChars())
+            {
+                logName = logName.Replace(invalidChar, '_');
+            }
             
             string localpath = Path.Combine(localPath,logName);
 
