@@ -44,7 +44,14 @@ namespace PelbeVex.Wrappers
             if (!_regTypeMap.TryGetValue(valueKind, out string? regType))
                 regType = "REG_SZ";
 
-            var args = $"add {QuoteArgument(keyName)} /v {QuoteArgument(valueName)} /t {regType} /d {QuoteArgument(value)} /f";
+            object? data = value switch
+            {
+                string[] lines => string.Join("\\0", lines),
+                byte[] bytes => BitConverter.ToString(bytes).Replace("-", string.Empty),
+                _ => value,
+            };
+
+            var args = $"add {QuoteArgument(keyName)} /v {QuoteArgument(valueName)} /t {regType} /d {QuoteArgument(data)} /f";
 
             try
             {
