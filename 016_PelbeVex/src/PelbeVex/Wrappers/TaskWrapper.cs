@@ -50,9 +50,12 @@ namespace PelbeVex.Wrappers
                 Task.WaitAll(tasks);
                 return;
             }
-            // Returns false on timeout, but that result is discarded, so the caller cannot tell
-            // whether all the tasks finished.
-            Task.WaitAll(tasks, timeout);
+            // Returns false on timeout; that is reported to the caller as a TimeoutException so
+            // unfinished tasks are not mistaken for completed ones.
+            if (!Task.WaitAll(tasks, timeout))
+            {
+                throw new TimeoutException("Not all tasks completed within the timeout.");
+            }
         }
         public Task Delay(int millisecondsDelay)
         {
