@@ -140,14 +140,16 @@ namespace PelbeVex.Wrappers
             var doc = new XmlDocument();
             // Serializes the job ticket through the XML manager into a new document each call, so
             // edits to the result do not change the ticket.
-            _xmlManager.LoadXml(doc, PrintTicket.XmlNode.GetXml());
+            var ticketXml = PrintTicket.XmlNode.GetXml();
+            if (_xmlManager != null) { _xmlManager.LoadXml(doc, ticketXml); } else { doc.LoadXml(ticketXml); }
             return doc;
         }
         public XmlDocument GetCapabilitiesXml()
         {
             var doc = new XmlDocument();
             // Loads the capabilities that belong to the current job ticket.
-            _xmlManager.LoadXml(doc, PrintTicket.GetCapabilities().XmlNode.GetXml());
+            var capabilitiesXml = PrintTicket.GetCapabilities().XmlNode.GetXml();
+            if (_xmlManager != null) { _xmlManager.LoadXml(doc, capabilitiesXml); } else { doc.LoadXml(capabilitiesXml); }
             return doc;
         }
 
