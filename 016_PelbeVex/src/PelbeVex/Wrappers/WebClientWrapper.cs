@@ -21,7 +21,13 @@ namespace PelbeVex.Wrappers
         {
             string ret = string.Empty;
             var res = _httpClient.GetStringAsync(requestedUri);
-            res.Wait(2000);
+            try
+            {
+                res.Wait(2000);
+            }
+            catch (System.AggregateException)
+            {
+            }
             if (res.IsCompletedSuccessfully)
             {
                 ret = res.Result;
