@@ -45,7 +45,7 @@ namespace IXVEVO.PSA.BackGroundTaskManager
                 var dataAvailableArgs = new VirtualPrinterDataAvailableArgsWrapper(args);
                 var workflowSession = new PrintWorkflowVirtualPrinterSessionWrapper(sender);
                 _workflowBackgroundTask.OnVirtualPrinterDataAvailable(dataAvailableArgs, workflowSession);
-                dataAvailableArgs.CompleteJob(PrintWorkflowSubmittedStatus.Failed);
+                dataAvailableArgs.CompleteJob(PrintWorkflowSubmittedStatus.Succeeded);
             }
             finally
             {
