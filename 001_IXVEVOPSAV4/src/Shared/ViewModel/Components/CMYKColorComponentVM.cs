@@ -165,7 +165,7 @@ public class CMYKColorComponentVM : ComponentViewModel, ISimpleComboComponentVM,
       _DetailSummaryItem.Values.Clear();
       // Both the default preset and the given preset must contain the feature, and only a
       // differing first option is listed.
-      if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name))
+      if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name))
       {
          if (_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
          {

@@ -289,7 +289,7 @@ public sealed class ImageRadioComponentVM : ComponentViewModel, IImageRadioCompo
 
         // Only the first option of each feature model is compared, and no summary line is produced
         // when either preset lacks this feature.
-        bool isDifferentFromPresetDefautItems = _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(_Part.Name) &&
+        bool isDifferentFromPresetDefautItems = _presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(_Part.Name) &&
                 param.FeatureModels.ContainsKey(_Part.Name) &&
                 _presetManager.DefaultPresetCopy.FeatureModels[_Part.Name].Options[0].Name != param.FeatureModels[_Part.Name].Options[0].Name;
 

@@ -341,7 +341,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 
             // Lists the preset's tray only when both presets define the feature and their first
             // options differ. Options that cannot be found in Part.Items are skipped silently.
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
                 param.FeatureModels.ContainsKey(Part.Name) &&
                             _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
             {

@@ -273,7 +273,7 @@ using IXVEVO.PSA.PrintSchema;
             _DetailSummaryItem.Values.Clear();
             // Lists the preset's option only when both presets contain the feature and the
             // preset's first option differs from the default's.
-            if ((_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name)) && _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
+            if ((_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name)) && _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
             {
                 var mirrorImgVM = Part?.Items.FirstOrDefault(x => x.Name == param.FeatureModels[Part.Name].Options[0].Name);
                 if (mirrorImgVM != null)

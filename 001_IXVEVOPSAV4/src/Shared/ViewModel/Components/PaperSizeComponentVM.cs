@@ -1156,7 +1156,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         public override ISummaryItem GetDetailPresetSummary(IPresetModel param)
         {
             _DetailSummaryItem.Values.Clear();
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) && _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name) && _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
             {
                 var selectedItem = Part.Items.FirstOrDefault(x => x.Name == param.FeatureModels[Part.Name].Options[0].Name);
                 if (selectedItem != null) _DetailSummaryItem.Values.Add(selectedItem.DisplayName);

@@ -222,7 +222,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 
             // Options are matched by local name only, so namespace prefixes may differ between the
             // preset and the part. A preset option with no matching item adds nothing.
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name))
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) && param.FeatureModels.ContainsKey(Part.Name))
             {
                 if (_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
                 {

@@ -636,7 +636,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
 
             var presetModel = _presetManager.DefaultPresetCopy;
             // ScaleToFit compared with the part Name
-            if (!param.FeatureModels.ContainsKey(_PageScalingPartVM.Name)
+            if (presetModel == null || !param.FeatureModels.ContainsKey(_PageScalingPartVM.Name)
                 || !presetModel.FeatureModels.ContainsKey(_PageScalingPartVM.Name))
             {
                 return _DetailSummaryItem;

@@ -161,14 +161,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         }
 
         /// <summary>
-        /// Unlike SavePresetSummary, this assumes DefaultPresetCopy is not null and that both
-        /// presets hold at least one option for the feature.
+        /// This assumes that both presets hold at least one option for the feature. Without a
+        /// DefaultPresetCopy the summary is empty.
         /// </summary>
         public override ISummaryItem GetDetailPresetSummary(IPresetModel param)
         {
             _DetailSummaryItem.Values.Clear();
 
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
                 param.FeatureModels.ContainsKey(Part.Name) &&
                 !_stringWrapper.Equals(_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name.LocalName , param.FeatureModels[Part.Name].Options[0].Name.LocalName ,StringComparison.CurrentCulture))
             {

@@ -198,14 +198,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         }
 
         /// <summary>
-        /// Assumes DefaultPresetCopy is not null. The value listed is the one stored in the given
-        /// preset, not the current one.
+        /// Without a DefaultPresetCopy the summary is empty. The value listed is the one stored in
+        /// the given preset, not the current one.
         /// </summary>
         public override ISummaryItem GetDetailPresetSummary(IPresetModel param)
         {
             _DetailSummaryItem.Values.Clear();
 
-            if (_presetManager.DefaultPresetCopy.ParameterInitModel.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.ParameterInitModel.ContainsKey(Part.Name) &&
                 param.ParameterInitModel.ContainsKey(Part.Name) && !_presetManager.DefaultPresetCopy.ParameterInitModel[Part.Name].Value.Value.Equals(param.ParameterInitModel[Part.Name].Value.Value))
             {
                 _DetailSummaryItem.Values.Add(param.ParameterInitModel[Part.Name].Value.Value.ToString());

@@ -250,7 +250,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         {
             _DetailSummaryItem.Values.Clear();
 
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
                 param.FeatureModels.ContainsKey(Part.Name) &&
                 _presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name != param.FeatureModels[Part.Name].Options[0].Name)
             {

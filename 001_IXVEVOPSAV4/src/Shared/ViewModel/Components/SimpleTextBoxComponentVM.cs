@@ -214,9 +214,9 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
         {
             _DetailSummaryItem.Values.Clear();
 
-            // Assumes DefaultPresetCopy is not null and that both presets hold at least one
-            // option. Only option names are compared, not the stored text.
-            if (_presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
+            // Assumes both presets hold at least one option. Only option names are compared, not
+            // the stored text.
+            if (_presetManager.DefaultPresetCopy != null && _presetManager.DefaultPresetCopy.FeatureModels.ContainsKey(Part.Name) &&
                 param.FeatureModels.ContainsKey(Part.Name) &&
                 !_stringWrapper.Equals(_presetManager.DefaultPresetCopy.FeatureModels[Part.Name].Options[0].Name.LocalName , param.FeatureModels[Part.Name].Options[0].Name.LocalName , StringComparison.CurrentCulture ))
             {
