@@ -470,6 +470,7 @@ namespace IXVEVO.PSA.V4.DCALib.View
         /// <param name="backStepsCount">The numbber of steps where we wanted to navigate behind,default is 1.</param>
         public void GoBackward(bool dialogReturnValue, int backStepsCount = 1)
         {
+            var stepsToPop = Math.Max(backStepsCount, 1);
 
             // Assumes at least backStepsCount children exist beyond the base layout grid; there is
             // no empty-check here, unlike the single-step overload.
@@ -479,8 +480,8 @@ namespace IXVEVO.PSA.V4.DCALib.View
                 {
                     // Removes the element backStepsCount positions from the end while the count
                     // shrinks, so with 5 children and 3 steps it removes indices 2, 2 and 2,
-                    // dropping the top three overlays. Only one back handler is popped below,
-                    // however many steps are removed.
+                    // dropping the top three overlays. One back handler is popped below for
+                    // each step removed.
                     this.ui_MainGrid.Children.RemoveAt(this.ui_MainGrid.Children.Count - backStepsCount);
                     backStepsCount--;
                 }
@@ -508,8 +509,11 @@ namespace IXVEVO.PSA.V4.DCALib.View
                 UserControlHelper.FocusControl(lastFrameworkElement);
             }
 
-            var dequeuedAction = this._backFunctions.Pop();
-            dequeuedAction?.Invoke(dialogReturnValue);
+            for (int j = 0; j < stepsToPop; j++)
+            {
+                var dequeuedAction = this._backFunctions.Pop();
+                dequeuedAction?.Invoke(dialogReturnValue);
+            }
         }
 
         /// <summary>
