@@ -307,7 +307,16 @@ namespace WorkflowManager
             IOutputStream? outputDumperStream = null;
             // The configuration is read again for each job. The dumping wrappers are created only
             // when dumping is enabled; otherwise null streams are passed on.
-            if (_configManager.GetConfigValues().IsDumpEnabled)
+            bool isDumpEnabled = false;
+            try
+            {
+                isDumpEnabled = _configManager.GetConfigValues().IsDumpEnabled;
+            }
+            catch (Exception ex)
+            {
+                _log.I(() => $@"exception caught{ex.Message}");
+            }
+            if (isDumpEnabled)
             {
                 var inputStream = args.SourceContent.GetInputStream();
                 var asyncInfoWrapper = new AsyncInfoWrapper();
