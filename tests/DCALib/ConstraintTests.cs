@@ -195,6 +195,28 @@ public class ConstraintTests
         }
     }
 
+    [Fact]
+    public void A_printer_without_an_input_bin_skips_the_folder_rule()
+    {
+        var caps = Caps.Replace(Feature("psk:JobInputBin", Option("psk:Roll1", "ns0000:Glossy"), Option("psk:Roll2", "psk:Plain")), "");
+        using var d = new Dialog(caps, Ticket()).Build();
+        var dic = new LinearizedFeaturePartVMDictionary(d.Composition, d.S);
+        var folder = new FolderConstraint(d.Log, d.Composition, dic, d.Presets, d.Enums, d.S, new ConvertWrapper(), new XmlDeviceConstraintsWrapper(), new ConstraintSet(d.S, d.XE, d.Log));
+
+        // ConstraintViewModel.InitializeConstraints hands the special constraints their data before the driver constraints.
+        folder.SetConstraints(new XmlDeviceConstraintsWrapper(), new Papers([]));
+
+        Assert.True(Item(Part(dic, "JobOutputBin"), "Folder").IsEnabled);
+    }
+
+    [Fact]
+    public void A_known_application_without_a_version_number_is_not_passthrough_compatible()
+    {
+        var apps = new CallingApplicationHelper(new LfpApplicationConstraints(), new StringWrapper());
+        Assert.False(apps.IsPDFPassPasstroughCompatible("Illustrator", ""));
+        Assert.True(apps.IsPDFPassPasstroughCompatible("Illustrator", "30.1"));
+    }
+
     static string Condition(string operation, string disabled) => $"<Condition>{operation}<Setters><Setter Type='Option' Value='{disabled}' Action='Disable'/></Setters></Condition>";
 
     static string Allows(string category, string quality) => "<Condition><Operation Operator='And'><Operand Feature='psk:PageMediaType'><Property>" + category +

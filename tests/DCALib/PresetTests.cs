@@ -1,5 +1,7 @@
 using System.Xml.Linq;
 using IXVEVO.PSA.PrintSchema.Namespaces;
+using IXVEVO.PSA.V4.Shared.Model.Interfaces;
+using IXVEVO.PSA.V4.Shared.Util;
 
 namespace IXVEVO.PSA.Tests.DCALib;
 
@@ -45,5 +47,29 @@ public class PresetTests
         d.Presets.Initialize(d.A);
         Assert.DoesNotContain(d.Presets.Presets, p => p.DisplayName == "Grey");
         Assert.False(File.Exists(d.Q.GetQPBPath(d.A.QueueName) + "Preset20.xml"));
+    }
+
+    [Fact]
+    public void A_custom_preset_is_created_without_factory_defaults_or_a_queue_preset_list()
+    {
+        using (var d = new Dialog(ConstraintTests.Caps, ConstraintTests.Ticket()).InstallPackageData().Build())
+        {
+            Dialog.Write(Path.Combine(d.Q.GetDPBPath(d.Device.SelectedPrinterDestinationModel.DisplayName), "PdlDPB.xml"),
+                "<DPB><PresetDefinitions><Presets/></PresetDefinitions></DPB>");
+            d.Presets.Initialize(d.A);
+            Assert.Empty(d.Presets.Presets);
+
+            // As the save-preset popup checks the name it is given.
+            var name = new CustomItemNameValidationArgs<IPresetModel>("Grey", "", d.Presets.Presets.ToList(), 1, 31, true, null, d.A.QueueName, d.Composition, d.S, d.Gpd);
+            Assert.True(new ValidationHelper().Validate(name).Item1);
+            Assert.Equal("Preset20.xml", d.Presets.CreatePreset("Grey", Grayscale()).Key);
+        }
+
+        using (var d = new Dialog(ConstraintTests.Caps, ConstraintTests.Ticket()).InstallPackageData())
+        {
+            File.Delete(Path.Combine(d.Pkg.GetCurrentInstalledLocationPath(), "IXVEVO.PSA.PELMELIAPrintLib", "Snapshot", "QPB", "Presets"));
+            d.Build().Presets.Initialize(d.A);
+            Assert.Equal("Preset20.xml", d.Presets.CreatePreset("Grey", Grayscale()).Key);
+        }
     }
 }

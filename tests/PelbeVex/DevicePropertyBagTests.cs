@@ -57,4 +57,16 @@ public class DevicePropertyBagTests : IDisposable
             Assert.True(dialog.Presets.Presets[0] is { Key: "Preset_Default_00.xml" }, $"{run}: no default preset");
         }
     }
+
+    [Fact]
+    public void An_empty_or_malformed_bag_leaves_no_bags()
+    {
+        var log = new ListLogger { TempDirectory = _dir };
+        foreach (var bag in new[] { "", "<DevicePropertyBag" })
+        {
+            var converter = Converter(log, out _);
+            converter.Initialize(bag, false, false);
+            Assert.Empty(converter.GetDPBs());
+        }
+    }
 }

@@ -5,6 +5,7 @@ using IccSyncCommon.Utilities;
 using IccSyncService.Services;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.Options;
 using PelbeVex.Wrappers.Interfaces;
 using Stubs.PrinterStandIn;
@@ -89,6 +90,26 @@ public class IccDownloadTests : IDisposable
         Assert.Equal(2, _launches.Count);
         Assert.Equal(requests, printer.ProfileRequests);
         Assert.Equal(persisted, File.ReadAllText(constants.PersistanceFilePath));
+    }
+
+    [Fact]
+    public void A_printer_address_without_a_port_reaches_the_printer()
+    {
+        StandInMedium[] media = [new("bond", "Bond", "1", new StandInProfile("fast", "off", "0", "off", "on", "PRINTER_CMYK", Body(3)))];
+        using var printer = new StandInPrinter(Constants().PaperManagementWSPort, media);
+
+        IccService.StartICCDownload(Dune, "ipp://127.0.0.1/ipp/print", "Dune", Settings);
+
+        WaitFor(() => Persisted().Count == 1, "the Dune run");
+        AssertDownloaded(Dune, media);
+    }
+
+    [Fact]
+    public void The_firmware_check_reads_plain_and_named_firmware_versions()
+    {
+        var check = new DevicesManager.Services.FrwCheckService(NullLogger<DevicesManager.Contracts.IFrwCheckService>.Instance, Options.Create<AppConstants>(Constants()), null);
+        Assert.Equal(new Version(6, 1, 0, 0), check.ToVersion("6.1.0.0"));
+        Assert.Equal(new Version(0, 21, 11, 2), check.ToVersion("LION_00_21_11.2"));
     }
 
     AppConstants Constants()
