@@ -38,13 +38,12 @@ namespace IccLionConnector.Services
             CommonProfile[] result = [];
             List<Medium> mediumList = [];
             List<CommonProfile> commonProfilesList = [];
-            object? channel = null;
+            ILionPaperManagement channel = null;
 
             try
             {
-                var listClient = m_lionClientFactory.GetChannel(uriBuilder.Uri);
-                channel = listClient;
-                var response = await listClient.getMediumListAsync(new getMediumListRequest1(new GETMEDIUMLISTREQUEST()));
+                channel = m_lionClientFactory.GetChannel(uriBuilder.Uri);
+                var response = await channel.getMediumListAsync(new getMediumListRequest1(new GETMEDIUMLISTREQUEST()));
 
                 mediumList = response.GETMEDIUMLISTRESPONSE.outcome.Equals(Outcome.OK) ? response.GETMEDIUMLISTRESPONSE.MediumList.Medium.ToList() : mediumList;
 
@@ -101,14 +100,13 @@ namespace IccLionConnector.Services
                 throw new ArgumentNullException("Some parameter is null");
             }
 
-            object? channel = null;
+            ILionPaperManagement client = null;
             try
             {
                 UriBuilder uriBuilder = new(uri);
                 uriBuilder.Port = m_options.PaperManagementWSPort;
 
-                var client = m_lionClientFactory.GetChannel(uriBuilder.Uri);
-                channel = client;
+                client = m_lionClientFactory.GetChannel(uriBuilder.Uri);
                 bool r = Enum.TryParse(profile.Selectors.ColorSpace.ToString().Replace("_", ""), out PublicIccEnum profileIdValue);
                 var response = await client.getProfileAsync(new getProfileRequest1(new IccLionConnector.Services.GETPROFILEREQUEST
                 {
@@ -130,13 +128,13 @@ namespace IccLionConnector.Services
             }
             finally
             {
-                CloseChannel(channel);
+                CloseChannel(client);
             }
 
             return result;
         }
 
-        private static void CloseChannel(object? channel)
+        private static void CloseChannel(ILionPaperManagement channel)
         {
             if (channel is ICommunicationObject communicationObject)
             {
