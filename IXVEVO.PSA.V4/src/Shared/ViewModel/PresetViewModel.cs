@@ -450,9 +450,9 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                     // needed to compare featurefeaturePart and feature since feature is for jobinput bin
                     _compositionModel.DicPartViewModel.FeatureDictionary.TryGetValue(compareValue, out featurePart);
                     string currentFeatureValue = featurePart?.SelectedItem?.Name?.LocalName;
-                    bool result1 = !_string.IsNullOrEmpty(currentFeatureValue) && !_string.IsNullOrEmpty(defaultOption) && !_string.Equals(currentFeatureValue, defaultOption, StringComparison.CurrentCulture) && featurePart.Items.Count > 1;
+                    bool isChangedFromDefault = !_string.IsNullOrEmpty(currentFeatureValue) && !_string.IsNullOrEmpty(defaultOption) && !_string.Equals(currentFeatureValue, defaultOption, StringComparison.CurrentCulture) && featurePart.Items.Count > 1;
                     bool isExceptionalCase = featureListToCheckExceptionally.Contains(feature.Key);
-                    if (result1 && !isExceptionalCase)
+                    if (isChangedFromDefault && !isExceptionalCase)
                     {
                         result = true;
                         break;

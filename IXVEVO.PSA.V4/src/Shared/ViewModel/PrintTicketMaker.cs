@@ -595,16 +595,16 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                 string jobAccountId = od.Descendants()?.Attributes()?.FirstOrDefault(x => x.Name == "accountIdValue")?.Value;
                 if (jobAccountId != null)
                 {
-                    var e1 = od.Descendants(Namespaces.PSNS.Psf.Option).FirstOrDefault();
+                    var firstOption = od.Descendants(Namespaces.PSNS.Psf.Option).FirstOrDefault();
                     // The attribute is removed from the first Option only. If that Option lacks
                     // it, nothing is removed.
-                    e1?.Attributes()?.FirstOrDefault(x => x.Name == "accountIdValue")?.Remove();
+                    firstOption?.Attributes()?.FirstOrDefault(x => x.Name == "accountIdValue")?.Remove();
                     IPersistenceManager pm = _compositionModel.PrinterExtensionArgs.PersistenceManager;
                     string cmdName = _compositionModel.PrinterExtensionArgs.QueueName;
                     Windows.Data.Xml.Dom.XmlDocument cmdNode = pm[cmdName];
-                    Windows.Data.Xml.Dom.XmlElement e2 = cmdNode.CreateElement(Namespaces.PSNS.Ns0000.JobAccountId.LocalName);
+                    Windows.Data.Xml.Dom.XmlElement accountIdElement = cmdNode.CreateElement(Namespaces.PSNS.Ns0000.JobAccountId.LocalName);
                     od?.Element(Namespaces.PSNS.Psf.Option)?.Attribute("name");
-                    e2.SetAttribute("accountIdValue", jobAccountId);
+                    accountIdElement.SetAttribute("accountIdValue", jobAccountId);
                     var cmdPresistence = pm.GetFeaturePersistenceNode(cmdNode, "Persistence");
                     // A Persistence node created here is never appended to the document, so the
                     // saved node does not include it.
@@ -619,7 +619,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel
                     {
                         cmdPresistence.RemoveChild(cmdEl);
                     }
-                    cmdPresistence.AppendChild(e2);
+                    cmdPresistence.AppendChild(accountIdElement);
                     pm.Save(cmdName, cmdNode);
                 }
             }

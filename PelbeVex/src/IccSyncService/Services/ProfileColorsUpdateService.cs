@@ -79,7 +79,7 @@ namespace IccSyncService.Services
         {
             // State is reloaded from persistence on every run, so the saved list always reflects
             // the last committed state before this printer is processed.
-            var result1 = InitProcessUpdate();
+            var isInitialized = InitProcessUpdate();
            int occurrenceIndex = PrinterUri.LastIndexOf(':');
             int hostStart = PrinterUri.IndexOf("://", StringComparison.Ordinal) + 3;
             if (occurrenceIndex < hostStart)
@@ -88,12 +88,12 @@ namespace IccSyncService.Services
                 int pathStart = PrinterUri.IndexOf('/', hostStart);
                 occurrenceIndex = pathStart < 0 ? PrinterUri.Length : pathStart;
             }
-            string PrinterUriwithouti = PrinterUri.Replace("ipps", "http")[..occurrenceIndex];
-            ExecuteProcessUpdate(PrinterName, PrinterUriwithouti, Platform); 
-            var result3 = EndProcessUpdate();
+            string printerAddress = PrinterUri.Replace("ipps", "http")[..occurrenceIndex];
+            ExecuteProcessUpdate(PrinterName, printerAddress, Platform); 
+            var isSaved = EndProcessUpdate();
             // The result of the execute step is ignored; only initialization and the final save
             // decide the return value.
-            return await Task.FromResult(result1 && result3);
+            return await Task.FromResult(isInitialized && isSaved);
         }
 
         /// <summary>

@@ -248,8 +248,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Components
             if (_compositionModel.DicPartViewModel.FeatureDictionary.TryGetValue(Ns0000.JobTouchByUser, out var hpJobTouchByUserResolution) &&
                 _compositionModel.DicPartViewModel.ParameterDictionary.TryGetValue(Ns0000.PageMediaTypePrev, out var paramPrev))
             {
-                XName xx = PSNS.PrefixNameToXName((string)paramPrev.Value);
-                if (hpJobTouchByUserResolution?.SelectedItem != null && hpJobTouchByUserResolution.SelectedItem.Name != Ns0000.On && xx != newvalue.Name)
+                XName previousValue = PSNS.PrefixNameToXName((string)paramPrev.Value);
+                if (hpJobTouchByUserResolution?.SelectedItem != null && hpJobTouchByUserResolution.SelectedItem.Name != Ns0000.On && previousValue != newvalue.Name)
                 {
                     paramPrev.Value.AsString = newvalue.Name.ToString();
                     paramPrev.IsAppliedToTIcket = true;

@@ -75,7 +75,7 @@ namespace IXVEVO.PSA.V4.DCALib.View.Controls.SettingConfig
                 }
                 else if (componentVM is IPageMirrorImageComponentVM)
                 {
-                    // Mirror settings use a template of their own.
+                    // Mirror settings use the MirrorTemplate that the layout sets.
                     return MirrorTemplate;
                 }
                 else if (componentVM is ISimpleTextBoxComponentVM)
