@@ -187,7 +187,7 @@ public sealed partial class PreviewControl : UserControl
             }
             catch (Exception)
             {
-                configWindowHeight = defaultWindowHeight;
+                // An unreadable file keeps the default height.
             }
         }
 
