@@ -270,8 +270,8 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel
 
         /// <summary>
         /// True snapshots whatever is showing, then keeps only components whose AutomationID is in
-        /// hooksEnabledFeatures. False reinserts the hidden ones. Calls must alternate: a second
-        /// true snapshots the filtered list, and the backup is not cleared after a restore.
+        /// hooksEnabledFeatures. False reinserts the hidden ones and clears the backup, so a second
+        /// false changes nothing; a second true in a row would snapshot the filtered list.
         /// </summary>
         public void UpdateColection(bool hooksActivated)
         {
@@ -303,6 +303,7 @@ namespace IXVEVO.PSA.V4.DCALib.ViewModel
                     }
                     index++;
                 }
+                _ComponentCollectionBackUp.Clear();
             } 
             // Runs in both states, even when the collection was left unchanged.
             CheckMaxCopiesNumber(hooksActivated);

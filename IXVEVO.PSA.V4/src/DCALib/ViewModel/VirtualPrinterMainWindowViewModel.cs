@@ -399,10 +399,14 @@ public class VirtualPrinterMainWindowViewModel : ViewModelBase, IMainWindowViewM
     {
         if (hooksActivated)
         {
-            _ComponentCollectionBackUp.Clear();
-            foreach (var component in _ComponentCollection)
+            // A backup still held means the collection is already filtered; it is kept so that the
+            // removed components can be restored.
+            if (!_ComponentCollectionBackUp.Any())
             {
-                _ComponentCollectionBackUp.Add(component);
+                foreach (var component in _ComponentCollection)
+                {
+                    _ComponentCollectionBackUp.Add(component);
+                }
             }
             
             // Materialized with ToList so that removal does not change the collection while it is
@@ -433,6 +437,7 @@ public class VirtualPrinterMainWindowViewModel : ViewModelBase, IMainWindowViewM
                     }
                     index++;
                 }
+                _ComponentCollectionBackUp.Clear();
             }
         }
         CheckMaxCopiesNumber(hooksActivated);
