@@ -913,7 +913,8 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel
         }
 
         /// <summary>
-        /// Target width is the page edge that will run across the roll. Chooses the narrowest bin
+        /// Target width is the page edge that will run across the roll: the height for an unrotated
+        /// landscape page or a portrait page at 90 or 270, as FitToRoll takes it. Chooses the narrowest bin
         /// at least that wide, else the narrowest at least as wide as the short edge (fits after
         /// rotation), else the widest bin. Requires a non-empty list.
         /// </summary>
@@ -931,14 +932,14 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel
             }
             else if (Equals(PSNS.Psk.Landscape, this.Orientation))
             {
-                if (pageRotateValue == PSNS.Ns0000.Rotate90 || pageRotateValue == PSNS.Ns0000.Rotate270)
+                if (pageRotateValue != PSNS.Ns0000.Rotate90 && pageRotateValue != PSNS.Ns0000.Rotate270)
                 {
                     targetWidth = TargetMediaSizeHeight;
                 }
             }
             else
             {
-                if (pageRotateValue != PSNS.Ns0000.Rotate90 && pageRotateValue != PSNS.Ns0000.Rotate270)
+                if (pageRotateValue == PSNS.Ns0000.Rotate90 || pageRotateValue == PSNS.Ns0000.Rotate270)
                 {
                     targetWidth = TargetMediaSizeHeight;
                 }
@@ -1264,7 +1265,7 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel
 
         private void ShowPreviewDisableWarningPopup()
         {
-            var vm = new UIDisablePreviewPopupVM()
+            var vm = new UIDisablePreviewPopupVM(_gpdStringDictionary)
             {
                 CloseCommand = new RelayCommand(null, x =>
                 {

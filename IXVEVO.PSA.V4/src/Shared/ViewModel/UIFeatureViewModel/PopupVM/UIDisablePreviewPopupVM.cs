@@ -1,14 +1,13 @@
+using IXVEVO.PSA.V4.Shared.Model.Interfaces;
 using IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM.Interfaces;
 
 namespace IXVEVO.PSA.V4.Shared.ViewModel.UIFeatureViewModel.PopupVM
 {
     public class UIDisablePreviewPopupVM : FeaturePopupViewModelBase, IUIDisablePreviewPopupVM
     {
-        public UIDisablePreviewPopupVM()
+        public UIDisablePreviewPopupVM(IGPDStringDictionary gpdStringDictionary)
         {
-            // Title holds a string ID rather than resolved text, unlike the other popups that look
-            // it up through the string dictionary.
-            Title = "IDS_DISABLE_PREVIEW_TITLE";
+            Title = gpdStringDictionary.GetString("IDS_DISABLE_PREVIEW_TITLE");
         }
     }
 }
