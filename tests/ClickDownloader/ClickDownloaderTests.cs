@@ -2,7 +2,9 @@ using System.ComponentModel;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using ClickDownloader.Model;
 using ClickDownloader.ViewModel.Interfaces;
+using Microsoft.Win32;
 using IXVEVO.PSA.Tests.Helpers;
 using PelbeVex.Wrappers;
 using PelbeVex.Wrappers.Interfaces;
@@ -11,8 +13,9 @@ using Downloader = ClickDownloader.Model.ClickDownloader;
 namespace IXVEVO.PSA.Tests.ClickDownloader;
 
 /// <summary>
-/// Job 11: the companion app's newest version is picked from the download service's answer and
-/// downloaded. The service's address is fixed in the code, so the HTTP client is answered here.
+/// Job 11: the companion app's newest version is picked from the download service's answer,
+/// downloaded and installed. The service's address is fixed in the code, so the HTTP client is
+/// answered here.
 /// </summary>
 public class ClickDownloaderTests : IDisposable
 {
@@ -38,6 +41,26 @@ public class ClickDownloaderTests : IDisposable
         public event PropertyChangedEventHandler PropertyChanged;
         public IDispatcherQueueWrapper DispatcherQueue { get; set; }
         public int CurrentPercentageDownloaded { get; set; }
+    }
+
+    /// <summary>The roaming folder in the test's folder, where the installer writes the preview flag.</summary>
+    sealed class AppData(string path) : EnvironmentWrapper, IEnvironmentWrapper
+    {
+        public new string GetAppDataPath() => path;
+    }
+
+    /// <summary>No waiting between the installer's polls.</summary>
+    sealed class NoDelay : TaskWrapper, ITaskWrapper
+    {
+        public new Task Delay(int millisecondsDelay) => Task.CompletedTask;
+    }
+
+    /// <summary>A registry where the companion app's protocol was never registered.</summary>
+    sealed class NoProtocol : IRegistry
+    {
+        public object GetValue(string keyName, string valueName, object defaultValue) => defaultValue;
+        public RegistryKey OpenClassesRootSubKey(string subKeyName, bool writable = false) => throw new NotSupportedException();
+        public void SetValue(string keyName, string valueName, object value, RegistryValueKind valueKind) => throw new NotSupportedException();
     }
 
     Downloader Make(string index, Progress progress) => new(new WebClientWrapper(new HttpClient(new Service(index, _asked))), progress,
@@ -69,5 +92,19 @@ public class ClickDownloaderTests : IDisposable
         Assert.False(downloader.DownloadLatestClick(_dir));
         Assert.Single(_asked);
         Assert.Empty(Directory.GetFiles(_dir));
+    }
+
+    [Fact]
+    public void An_installer_that_fails_without_registering_the_app_is_not_reported_installed()
+    {
+        var setup = Path.Combine(_dir, "HPClick-Setup-9.9.exe");
+        File.WriteAllText(setup, "#!/bin/sh\nexit 1\n");
+        File.SetUnixFileMode(setup, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        Directory.CreateDirectory(Path.Combine(_dir, "hpclick"));
+        var installer = new ClickInstaller(new PathWrapper(), new FileWrapper(), new WrapperFactory(), new ProcessStaticWrapper(),
+            new AppData(_dir), new NoProtocol(), new NoDelay(), new ListLogger());
+
+        Assert.False(installer.InstallClick(setup));
+        Assert.Equal(ClickInstallerStatus.Error, installer.Status);
     }
 }

@@ -135,7 +135,8 @@ public sealed class ClickInstaller : IClickInstaller
 
         DoPreviewStatusCheck();
 
-        if (WaitForCustomProtocol())
+        bool protocolRegistered = WaitForCustomProtocol();
+        if (protocolRegistered)
         {
             _log.I("InstallClick: custom protocol detected, launching");
             LaunchCustomProtocol();
@@ -149,8 +150,9 @@ public sealed class ClickInstaller : IClickInstaller
         {
             _file.Delete(pathFile);
             _log.I("InstallClick: deleted installer file " + pathFile);
-            _currentStatus = ClickInstallerStatus.Installed;
-            wInstalled = true;
+            // The custom protocol is the only sign that the installer did its work.
+            _currentStatus = protocolRegistered ? ClickInstallerStatus.Installed : ClickInstallerStatus.Error;
+            wInstalled = protocolRegistered;
         }
 
         _log.I($"InstallClick: completed, result={wInstalled}");
