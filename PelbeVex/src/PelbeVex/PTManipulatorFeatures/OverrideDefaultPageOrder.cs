@@ -26,11 +26,13 @@ namespace PelbeVex.PTManipulatorFeatures
             {
                 const string nss = @"xmlns:psk=""http://schemas.microsoft.com/windows/2003/08/printing/printschemakeywords"" xmlns:psf=""http://schemas.microsoft.com/windows/2003/08/printing/printschemaframework"" xmlns:psk12=""http://schemas.microsoft.com/windows/2013/12/printing/printschemakeywordsv12""";
         
-                // Assumes the ticket has a JobPageOrder feature with an Option child; if it does
-                // not, this chain throws.
-                var xmlNode = _xmlManager.GetXmlNodeByNameNS(ptDoc, @"psf:Feature [@name = 'psk:JobPageOrder']", nss).SelectSingleNodeNS("psf:Option", nss).Attributes.GetNamedItem("name");
+                // A ticket without a JobPageOrder feature or its Option is left as it is.
+                var xmlNode = _xmlManager.GetXmlNodeByNameNS(ptDoc, @"psf:Feature [@name = 'psk:JobPageOrder']", nss)?.SelectSingleNodeNS("psf:Option", nss)?.Attributes.GetNamedItem("name");
 
-                xmlNode.InnerText = "psk:Standard";
+                if (xmlNode != null)
+                {
+                    xmlNode.InnerText = "psk:Standard";
+                }
             }
         }
     }
