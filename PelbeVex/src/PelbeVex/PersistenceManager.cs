@@ -168,9 +168,7 @@ namespace PelbeVex
             {
                 _directory.CreateDirectory(dir);
             }
-            // Escaped angle brackets are turned back into raw characters before writing, so markup
-            // stored as text is written out as markup.
-            _fileMan.WriteAllText(path, persistenceCache.GetXml().Replace("&lt;", "<").Replace("&gt;", ">"));
+            _fileMan.WriteAllText(path, persistenceCache.GetXml());
             // Rebuilds right after writing so the cached write time matches the new file and the
             // next read does not reload it needlessly.
             Build(queueName);
