@@ -24,7 +24,7 @@ public class SurveyTests
         public IAsyncOperation<IStorageFile> GetFileFromPathAsync(string path) => throw new NotSupportedException();
         public IAsyncOperation<IStorageItem> TryGetFileFromRoamingFolder(string name) => throw new NotSupportedException();
         public Task<IStorageFile> CreateFileAsyncInRoamingFolder(string name) => throw new NotSupportedException();
-        public void WriteTextAsync(IStorageFile storageFile, string text) => throw new NotSupportedException();
+        public Task WriteTextAsync(IStorageFile storageFile, string text) => throw new NotSupportedException();
     }
 
     sealed class Settings : IRhineheartHelper

@@ -42,7 +42,7 @@ namespace IXVEVO.PSA.PSALib.Interfaces
         System.Threading.Tasks.Task<bool> checkNPSSurveyAsync(bool needsWriteLastDate = true);
         bool checkNPSSurvey(bool needsWriteLastDate = true);
         void WriteDate(bool needsWriteLastDate = true);
-        void WriteDateAsync(bool needsWriteLastDate = true);
+        System.Threading.Tasks.Task WriteDateAsync(bool needsWriteLastDate = true);
         string GetURI();
     }
 

@@ -219,12 +219,12 @@ namespace IXVEVO.PSA.PSALib.Utilities
         /// Async Method to write date
         /// </summary>
         /// <param name="needsWriteLastDate"></param>
-        public async void WriteDateAsync(bool needsWriteLastDate)
+        public async Task WriteDateAsync(bool needsWriteLastDate)
         {
             if (needsWriteLastDate)
             {
                 IStorageFile file = await _storageFileWrapper.CreateFileAsyncInRoamingFolder("surveyDate.txt");
-                _storageFileWrapper.WriteTextAsync(file, _dateTimeWrapper.NowTicksToString());
+                await _storageFileWrapper.WriteTextAsync(file, _dateTimeWrapper.NowTicksToString());
             }
         }
 

@@ -44,11 +44,7 @@ namespace PelbeVex.Wrappers
             return task.Result;
         }
 
-        /// <summary>
-        /// async void: the caller cannot await completion, and exceptions are not returned to the
-        /// caller.
-        /// </summary>
-        public async void WriteTextAsync(IStorageFile storageFile, string text)
+        public async Task WriteTextAsync(IStorageFile storageFile, string text)
         {
             await FileIO.WriteTextAsync(storageFile, text);
         }

@@ -16,10 +16,7 @@ namespace PelbeVex.Wrappers.Interfaces
         Task<string> ReadTextAsync(IStorageFile storageFile);
         Task<IStorageFile> CreateFileAsyncInRoamingFolder(string name);
         IStorageFile CreateFileInRoamingFolder(string name);
-        /// <summary>
-        /// Returns void, so callers cannot tell when the write has finished or whether it failed.
-        /// </summary>
-        void WriteTextAsync(IStorageFile storageFile, string text);
+        Task WriteTextAsync(IStorageFile storageFile, string text);
         void WriteText(IStorageFile storageFile, string text);
     }
 }
