@@ -56,4 +56,15 @@ public class ComponentTests
             Assert.False(sharpen.Part.IsVisible);
         }
     }
+
+    [Fact]
+    public void A_printer_offering_job_and_page_input_bins_shows_its_job_bins()
+    {
+        var pageBins = ConstraintTests.Feature("psk:PageInputBin", "psk:Tray1");
+        foreach (var features in new[] { Bins + pageBins, pageBins + Bins })
+        {
+            using var d = Open(features);
+            Assert.Equal(["Roll1", "Roll2"], d.Parts.FeatureDictionary["PageInputBin"].Items.Select(i => i.Name.LocalName));
+        }
+    }
 }

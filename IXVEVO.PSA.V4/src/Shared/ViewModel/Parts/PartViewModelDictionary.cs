@@ -43,15 +43,16 @@ namespace IXVEVO.PSA.V4.Shared.ViewModel.Parts
                 if (vm.IsSupported)
                 {
                     // JobInputBin is stored under PageInputBin and always marked as applied to the
-                    // ticket, so lookups for JobInputBin miss.
+                    // ticket, so lookups for JobInputBin miss. It takes the key over from a
+                    // PageInputBin that the capability also offers, before or after it.
                     if (stringWrapper.Equals(f.Key, "JobInputBin", StringComparison.CurrentCulture))
                     {
-                        _FeatureDictionary.Add("PageInputBin", vm);
+                        _FeatureDictionary["PageInputBin"] = vm;
                         vm.IsAppliedToTIcket = true; //Needed for IPP5.0 reasons
                     }
                     else
                     {
-                        _FeatureDictionary.Add(f.Key, vm);
+                        _FeatureDictionary.TryAdd(f.Key, vm);
                     }
 
                 }
