@@ -200,8 +200,7 @@ namespace PDCManager
 												_log.I(() => "Added PDL=" + docFormat);
 
 										}
-										else if (string.Equals(docFormat, "application/pdf", StringComparison.OrdinalIgnoreCase)
-												 && dicPdlDefault.ContainsKey("ADBPDF"))
+										else if (string.Equals(docFormat, "application/pdf", StringComparison.OrdinalIgnoreCase))
 										{
 												if (dicPdlDefault.ContainsKey(docFormat) || dicPdlDefault.ContainsKey("PDF") || dicPdlDefault.ContainsKey("ADBPDF"))
 												{
