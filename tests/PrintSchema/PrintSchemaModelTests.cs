@@ -89,5 +89,6 @@ public class PrintSchemaModelTests : IDisposable
         CapabilityModel.PCNameSpaces = new Dictionary<string, string> { ["psk"] = "urn:example:override", ["my"] = PSNS.Ns0000.Namespace.NamespaceName };
         Assert.Equal(XName.Get("A4", "urn:example:override"), PSNS.PrefixNameToXName("psk:A4"));
         Assert.Equal("my:JobPin", PSNS.XNameToPrefixName(PSNS.Ns0000.JobPin));
+        Assert.Null(PSNS.XNameToPrefixName(XName.Get("JobPin")));
     }
 }

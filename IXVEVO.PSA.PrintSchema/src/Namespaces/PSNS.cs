@@ -345,8 +345,9 @@ namespace IXVEVO.PSA.PrintSchema.Namespaces
                     return value;
                 }
                 // Fallback match where a custom URI merely contains the name's URI. This is looser
-                // than the exact match above, so it runs second.
-                pcNamespace = CapabilityModel.PCNameSpaces.FirstOrDefault(ns => ns.Value.Contains(name.NamespaceName));
+                // than the exact match above, so it runs second. Every URI contains the empty one,
+                // so a name without a namespace is left to the built-in prefixes.
+                pcNamespace = CapabilityModel.PCNameSpaces.FirstOrDefault(ns => name.NamespaceName.Length > 0 && ns.Value.Contains(name.NamespaceName));
                 if (!string.IsNullOrWhiteSpace(pcNamespace.Key))
                 {
                     value = string.Format("{0}:{1}", pcNamespace.Key, name.LocalName);
