@@ -118,6 +118,11 @@ namespace PDCManager
             IXmlPrintDeviceCapabilitiesWrapper ownerDoc,
             IXmlPdcFeatureNode featureNode)
         {
+            // The parameter definitions must exist for the ParameterRef values in
+            // InsertMediaSizeNodes to resolve, so they come first: limits that fail to parse leave
+            // the PDC without a custom option.
+            AddCustomMediaSizeParameters(ownerDoc, dpbWrapper);
+
             // Added with isDefault false so the custom size never competes with the region default
             // chosen elsewhere.
             var newOptNode = featureNode.AddOption(Psk.CustomMediaSize, isDefault: false);
@@ -125,9 +130,6 @@ namespace PDCManager
             // Zero margins mean the whole custom sheet is imageable.
             InsertImageableMargins(newOptNode);
             InsertMediaSizeNodes(newOptNode);
-            // The parameter definitions must exist for the ParameterRef values in
-            // InsertMediaSizeNodes to resolve.
-            AddCustomMediaSizeParameters(ownerDoc, dpbWrapper);
         }
 
         /// <summary>
