@@ -90,9 +90,8 @@ namespace GarraRo.ViewModel
 
         public MainPageVM(IClickDriverIppHelper ippHelper, string printerName, ILocalizationService localizationService)
         {
-            // An empty name leaves every field null, so ExperienceTitle and every other property
-            // that uses _localizationService throws NullReferenceException, not only the ones that
-            // read the helper.
+            _localizationService = localizationService;
+            // An empty name leaves the printer fields null, so only the localized labels are shown.
             if (string.IsNullOrEmpty(printerName))
                 return;
 
@@ -100,10 +99,7 @@ namespace GarraRo.ViewModel
             // ippHelper is not checked for null, so the next call throws when a name is given
             // without a helper.
             clickDriverIppHelper = ippHelper;
-            // The query is issued here, before the localization service is stored, so the helper's
-            // data comes from this request.
             clickDriverIppHelper.queryIppRequestList();
-            _localizationService = localizationService;
 
         }
     }
